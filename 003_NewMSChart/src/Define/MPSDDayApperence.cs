@@ -1,0 +1,9 @@
+namespace NewMSChart.Define
+{
+    public class MPSDDayApperence:ChartApperance
+    {
+        public MPSDDayApperence() : base()
+        {
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace TeldaLor.PcLink.Exceptions
+{
+    public class NotSupportToEndUserException : Exception
+    {
+        public NotSupportToEndUserException()
+        {
+            
+        }
+
+        public NotSupportToEndUserException(string message):base(message)
+        {
+            
+        }
+    }
+}
