@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Windows;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.IO;
 using NewMSChart.DataDefine;

@@ -220,7 +220,7 @@ namespace NewMSChart
 
         /// <summary>
         /// Turns the filter flags into the tag list that showPoint matches against; bSurface maps
-        /// to the Other tag.
+        /// to the Surface tag.
         /// </summary>
         private void createFilterTagList()
         {
@@ -239,7 +239,7 @@ namespace NewMSChart
                 _FilterTag.Add(DataDefine.Para1TagEnum.Children);
 
             if (_Para1FilterTag.bSurface)
-                _FilterTag.Add(DataDefine.Para1TagEnum.Other);
+                _FilterTag.Add(DataDefine.Para1TagEnum.Surface);
 
             if (_Para1FilterTag.bRoom)
                 _FilterTag.Add(DataDefine.Para1TagEnum.Room);

@@ -1,6 +1,5 @@
 using log4net;
 using System.Management;
-using TeldaLor.PcLink.Transfer;
 
 namespace TeldaLor.PcLink.Connection
 {

@@ -125,7 +125,7 @@ namespace TeldaLor.PcLink.Connection
                 serialPort.ReadTimeout = this.RxTimeoutInMs;
                 serialPort.DtrEnable = true;
                 serialPort.RtsEnable = true;       // 啟用Rts, 解決 access error of IrSelector.Rev.E (20120605)
-                serialPort.BaudRate = (int)BaudRateType.BaudRate_19200;
+                serialPort.BaudRate = (int)BaudRateType.BR19200;
                 serialPort.Open();
             }
             catch (Exception ex)

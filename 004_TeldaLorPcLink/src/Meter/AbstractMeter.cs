@@ -10,6 +10,8 @@ namespace TeldaLor.PcLink.Meter
     public abstract class AbstractMeter
     {
         private static readonly ILog log = LogManager.GetLogger(typeof(AbstractMeter));
+        public const byte NOT_CARE = 0x00;
+        public const byte EOT = 0xA3;
         protected MeterInfo d;
         protected AbstractConnection connection;
 

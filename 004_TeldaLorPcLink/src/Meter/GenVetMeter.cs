@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using TeldaLor.PcLink.Connection;
-using TeldaLor.PcLink.Exception;
+using TeldaLor.PcLink.Exceptions;
 using TeldaLor.PcLink.Meter.Record;
 using log4net;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using TeldaLor.PcLink.Connection;
 using TeldaLor.PcLink.Meter.Record;
-using TeldaLor.PcLink.Buletooth.AU70;
 
 namespace TeldaLor.PcLink.Meter
 {

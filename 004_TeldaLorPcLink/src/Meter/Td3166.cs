@@ -5,7 +5,6 @@ using TeldaLor.PcLink.Connection;
 using TeldaLor.PcLink.Meter.Record;
 using TeldaLor.PcLink.Meter;
 using TeldaLor.PcLink.Exceptions;
-using TeldaLor.PcLink.Buletooth.AU70;
 
 namespace TeldaLor.PcLink.Meter
 {

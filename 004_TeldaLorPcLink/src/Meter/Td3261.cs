@@ -632,6 +632,16 @@ namespace TeldaLor.PcLink.Meter
             result = MeterCmdUtil.getString(response, 4, 132);
             return result;
         }
+
+        public override VetRecord GetVetRecord(int recIndex)
+        {
+            throw new NotSupportedException("not support this method");
+        }
+
+        public override VetRecordType.VetTypeEnum GetDefaultVet()
+        {
+            throw new NotSupportedException("not support this method");
+        }
     }
 
 }

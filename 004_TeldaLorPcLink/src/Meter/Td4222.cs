@@ -398,5 +398,15 @@ namespace TeldaLor.PcLink.Meter
 
             return builder.ToString();
         }
+
+        public override VetRecord GetVetRecord(int recIndex)
+        {
+            throw new NotSupportedException("not support this method");
+        }
+
+        public override VetRecordType.VetTypeEnum GetDefaultVet()
+        {
+            throw new NotSupportedException("not support this method");
+        }
     }
 }

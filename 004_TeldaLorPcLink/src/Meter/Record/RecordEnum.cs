@@ -70,6 +70,18 @@ namespace TeldaLor.PcLink.Meter.Record
         User4 = 4,
     }
 
+    /// <summary>
+    /// User code of the BW255X series scales (rx71Cmd[9]): user1-4 = 0-3, guest = 15
+    /// </summary>
+    public enum BW255XSeriealsUserNo
+    {
+        User1 = 0,
+        User2 = 1,
+        User3 = 2,
+        User4 = 3,
+        Guest = 15,
+    }
+
     public enum BloodParameter1 : byte
     {
         Gen = 0,
