@@ -329,7 +329,9 @@ namespace TeldaLor.BLE_PcLink.Connection
             BW,
             Is2in1,
             Others,
-            None
+            None,
+            BloodPressureMeter_Teldalor3400,
+            BloodPressureMeter_Teldalor
         }
 
         /// <summary>

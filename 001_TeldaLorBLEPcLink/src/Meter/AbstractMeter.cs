@@ -1,0 +1,232 @@
+using System;
+using log4net;
+using TeldaLor.BLE_PcLink.Connection;
+using TeldaLor.BLE_PcLink.Exceptions;
+using TeldaLor.BLE_PcLink.Meter.Record;
+
+namespace TeldaLor.BLE_PcLink.Meter
+{
+    public abstract class AbstractMeter
+    {
+        private static readonly ILog log = LogManager.GetLogger(typeof(AbstractMeter));
+        protected MeterInfo meterInfo;
+        protected AbstractConnection connection;
+
+        /// <summary>
+        /// 測量記錄(依照userNo回傳)
+        /// </summary>
+        /// <param name="recIndex">測量記錄的索引(0~最大測量記錄數)</param>
+        /// <param name="userNo">儀器記憶體使用者編號</param>
+        /// <returns>abstract record</returns>
+        public abstract AbstractRecord GetRecord(int recIndex, MeterUserNo userNo);
+
+        public AbstractMeter(AbstractConnection connection)
+        {
+            this.connection = connection;
+        }
+
+        /// <summary>
+        /// 實作建構子
+        /// </summary>
+        /// <param name="connection">已建立連線的物件</param>
+        /// <param name="txCommandDelayInMs">PCLINK送出指令完畢後的delay時間</param>
+        /// <param name="rxTimeoutInMS">PCLINK資料接收逾時時間設定</param>
+        /// <param name="retryTimes">PCLINK送出指令次數設定</param>
+        public AbstractMeter(AbstractConnection connection, int txCommandDelayInMs, int rxTimeoutInMS, int retryTimes)
+            : this(connection)
+        {
+            this.connection.TxCommandDelayInMs = txCommandDelayInMs;
+            this.connection.RxTimeoutInMs = rxTimeoutInMS;
+            this.connection.RetryTimes = retryTimes;
+        }
+
+        public void Disconnect()
+        {
+            connection.DisconnectMeter();
+        }
+
+        /// <summary>
+        /// 取得儀器設定的器材資訊
+        /// </summary>
+        /// <returns>MeterInfo</returns>
+        public virtual MeterInfo GetMeterInfo()
+        {
+            if (meterInfo == null)
+            {
+                byte[] cmd = new byte[] { 0x51, 0x24, 0x00, 0x00, 0x00, 0x00, 0xa3 };
+                byte[] rx = connection.SendAndReceive(cmd, 8);
+                String projectNo = String.Format("{0:X2}", rx[3]) + String.Format("{0:X2}", rx[2]);
+                String subModel = "" + (char)(64 + rx[4]);
+                int userNumber = rx[5];
+                meterInfo = new MeterInfo(projectNo, subModel, userNumber);
+                log.Debug(meterInfo);
+            }
+            return meterInfo;
+        }
+
+        /// <summary>
+        /// 取得韌體的版本資訊
+        /// </summary>
+        /// <returns>FirmwareInfo</returns>
+        public virtual FirmwareInfo GetFirmwareInfo()
+        {
+            byte[] cmd = new byte[] { 0x51, 0x29, 0x00, 0x00, 0x00, 0x00, 0xa3 };
+            byte[] rx = connection.SendAndReceive(cmd, 8);
+            int day = (rx[2] & 0x1f);
+            int month = ((rx[2] >> 5) + ((rx[3] & 0x1) << 3));
+            int year = (rx[3] >> 1) + 2000;
+            int fwId = rx[4];
+            int version = rx[5];
+            FirmwareInfo fw = new FirmwareInfo(String.Format("{0:D4}", year), String.Format("{0:D2}", month), String.Format("{0:D2}", day), fwId, version);
+            return fw;
+        }
+
+        /// <summary>
+        /// 取得時脈時間
+        /// </summary>
+        /// <returns>current datetime</returns>
+        public virtual DateTime GetDateTime()
+        {
+            byte[] cmd = new byte[] { 0x51, 0x23, 0x00, 0x00, 0x00, 0x00, 0xa3 };
+            byte[] rx = connection.SendAndReceive(cmd, 8);
+            int day = (rx[2] & 0x1f); // 1 ~ 31
+            int month = ((rx[2] >> 5) + ((rx[3] & 0x1) << 3));
+            int year = (rx[3] >> 1) + 2000;
+            int minute = (rx[4] & 0x3f); //前兩個bit為00
+            int hour = (rx[5] & 0x1f); //前三個bit為000
+            DateTime dt = new DateTime(year, month, day, hour, minute, 0);
+            log.Debug("Get System Clock Time : " + dt.ToString("yyyy/MM/dd HH:mm:ss"));
+            return dt;
+        }
+
+        /// <summary>
+        /// 設定時脈時間
+        /// </summary>
+        /// <param name="dateTime"></param>
+        public virtual void SetDateTime(DateTime dateTime)
+        {
+            log.Debug("Set System Clock Time : " + dateTime.ToString("yyyy/MM/dd HH:mm:ss"));
+            int year = dateTime.Year;
+            int month = dateTime.Month;
+            int day = dateTime.Day;
+            int hour = dateTime.Hour;
+            int min = dateTime.Minute;
+            byte[] dt = { 0x51, 0x33, (byte)(((month & 0x07) << 5) + day), (byte)((year - 2000 << 1) + (month >> 3)), (byte)min, (byte)hour, 0xa3 };
+            connection.SendAndReceive(dt, 8);
+        }
+
+        /// <summary>
+        /// 取得儀器的測量紀錄筆數
+        /// </summary>
+        /// <returns>測量紀錄筆數</returns>
+        public virtual int GetRecordAmount(MeterUserNo userNo)
+        {
+            if (IsSingleUserMeter())
+            {
+                userNo = MeterUserNo.CurrentUser;
+            }
+
+            byte userFlag = (byte)userNo;
+            byte[] cmd = new byte[] { 0x51, 0x2B, userFlag, 0x00, 0x00, 0x00, 0xa3 };
+            byte[] rx = connection.SendAndReceive(cmd, 8);
+            int amount = (rx[3] << 8) + rx[2];
+
+            log.Debug("User(0:CurrentUser , 1:User1 , 2:User2 , 3:User3 , 4:User4) : " + userFlag);
+            log.Debug("Storage Number : " + amount);
+
+            return amount;
+        }
+
+        public virtual bool PowerOff()
+        {
+            try
+            {
+                byte[] cmd = new byte[] { 0x51, 0x50, 0x00, 0x00, 0x00, 0x00, 0xa3 };
+                connection.SendAndReceive(cmd, 8, 1);
+                return true;
+            }
+            catch (Exception e)
+            {
+                log.Debug(e.Message);
+            }
+            return false;
+
+        }
+
+        public virtual void ClearAllRecords(MeterUserNo userNo)
+        {
+            if (IsSingleUserMeter())
+            {
+                if (meterInfo == null)
+                {
+                    connection.SendAndReceive(new byte[] { 0x51, 0x52, 0x00, 0x00, 0x00, 0x00, 0xa3 }, 8);
+                }
+                else if (meterInfo.ProjectNo == "4237" && meterInfo.SubModel.ToUpper() == "")
+                {
+                    Unlock(0x37, 0x42);
+                    WriteData(0xfc, 0x00, 0xff, 0xff);
+                    WriteData(0xfe, 0x00, 0xff, 0xff);
+                }
+                else
+                {
+                    connection.SendAndReceive(new byte[] { 0x51, 0x52, 0x00, 0x00, 0x00, 0x00, 0xa3 }, 8);
+                }
+            }
+            else
+            {
+                byte userFlag = (byte)userNo;
+                connection.SendAndReceive(new byte[] { 0x51, 0x52, userFlag, 0x00, 0x00, 0x00, 0xa3 }, 8);
+            }
+        }
+
+        public virtual string GetSerialNumber()
+        {
+            byte[] sn1 = new byte[] { 0x51, 0x27, 0x00, 0x00, 0x00, 0x00, 0xa3 };
+            byte[] data1 = connection.SendAndReceive(sn1, 8);
+
+            byte[] sn2 = new byte[] { 0x51, 0x28, 0x00, 0x00, 0x00, 0x00, 0xa3 };
+            byte[] data2 = connection.SendAndReceive(sn2, 8);
+
+            System.Text.StringBuilder resultIndex = new System.Text.StringBuilder();
+
+            resultIndex.Append(string.Format("{0:x2}", data2[5]));
+            resultIndex.Append(string.Format("{0:x2}", data2[4]));
+            resultIndex.Append(string.Format("{0:x2}", data2[3]));
+            resultIndex.Append(string.Format("{0:x2}", data2[2]));
+            resultIndex.Append(string.Format("{0:x2}", data1[5]));
+            resultIndex.Append(string.Format("{0:x2}", data1[4]));
+            resultIndex.Append(string.Format("{0:x2}", data1[3]));
+            resultIndex.Append(string.Format("{0:x2}", data1[2]));
+            log.Debug("Serial Number : " + resultIndex.ToString());
+            return resultIndex.ToString();
+        }
+
+        public virtual bool WriteData(byte lowByteAddress, byte hiByteAddress, byte lowByteData, byte hiByteData)
+        {
+            throw new NotSupportToEndUserException();
+        }
+
+        public virtual void Unlock(byte lowByteData, byte hiByteData)
+        {
+            throw new NotSupportToEndUserException();
+        }
+
+        /// <summary>
+        /// 是否為單一使用者的儀器, 並取得(填入)儀器資訊 meterInfo
+        /// </summary>
+        protected bool IsSingleUserMeter()
+        {
+            MeterInfo mi = GetMeterInfo();
+            bool isSingle = true;
+
+            if (mi.ProjectNo.Substring(0, 2) == "41" || mi.ProjectNo.Substring(0, 2) == "42")
+                isSingle = true;
+            else if (mi.UserNumber == 0 || mi.UserNumber == 1)
+                isSingle = true;
+            else
+                isSingle = false;
+
+            return isSingle;
+        }
+    }
+}
