@@ -202,7 +202,7 @@ namespace NewPCLink
                 {
                     #region skip 
                     if ((m.MeterType == eMeterType.MP) &&
-                        ((byte)MPParaTypeEnum.NonEX == (byte)m.iPara1Type))
+                        ((byte)MPParaTypeEnum.NaN == (byte)m.iPara1Type))
                         continue;
                     else
                         if (m.MeterType == eMeterType.MP)
@@ -239,7 +239,7 @@ namespace NewPCLink
                             sUnit2 = MainForm.rm.GetString("S_Unit_BMI");
                             SecondParameterVisible(true);
                             break;
-                        case eMeterType.Irt:
+                        case eMeterType.IRT:
                             sUnit = Public_Function.getIrtUnit();
                             sUnit2 = string.Empty;
                             sNowParameterstring2 = MainForm.rm.GetString("H_Value");
@@ -287,7 +287,7 @@ namespace NewPCLink
                                     sV1 = t.ToString();
                             }
                             if (m.MeterTag != "3")//not quick check
-                                if ((byte)m.iPara1Type == (byte)MPParaTypeEnum.KET)
+                                if ((byte)m.iPara1Type == (byte)MPParaTypeEnum.Ketone)
                                     if (Convert.ToInt32(m.Para1Value) > 240f && m.ValueRange == "0")
                                     {
                                         icon = Resources.H_ketone_warning;
@@ -304,14 +304,14 @@ namespace NewPCLink
                             UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.DBP,
                                 Public_Function.ParameterUnit2UnitEnum_NonMP(m.iPara2Type),
                                 float.Parse(m.Para2Value), out t2);
-                            UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.PulseRate,
+                            UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.HR,
                                 Public_Function.ParameterUnit2UnitEnum_NonMP(m.iPara3Type),
                                 float.Parse(m.Para3Value), out tPL);
                             sV1 = t1.ToString() + "/" + t2.ToString();
                             sV2 = tPL.ToString();
                             break;
-                        case eMeterType.Irt:
-                            if (m.iPara1Type == (byte)IrtParaTypeEnum.Surface)
+                        case eMeterType.IRT:
+                            if (m.iPara1Type == (byte)IrtParaTypeEnum.ObjectSurface)
                                 if (!Settings.Default.IsShowSurface)
                                     continue;
                             if (m.iPara1Type == (byte)IrtParaTypeEnum.Room)
@@ -370,7 +370,7 @@ namespace NewPCLink
                     switch (m.MeterType)
                     {
                         case eMeterType.MP:
-                        case eMeterType.Irt:
+                        case eMeterType.IRT:
                             uC_dataGridView1.dataGridView1.Rows.Add
                             (
                                 string.Empty,//No.
@@ -555,7 +555,7 @@ namespace NewPCLink
                         if (m == null) continue;
                         if (m.MeterType == eMeterType.MP)
                             if (m.MeterTag != "3")//not quick check
-                                if ((byte)m.iPara1Type == (byte)MPParaTypeEnum.KET)
+                                if ((byte)m.iPara1Type == (byte)MPParaTypeEnum.Ketone)
                                 {
                                     if (Convert.ToInt32(m.Para1Value) > 240f && m.ValueRange == "0")
                                     {

@@ -24,8 +24,8 @@ namespace NewPCLink
             // 增加預計桶限制
             float MMOLValue;
 
-            if(NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.BG,NewMSChart.Define.UnitEnum.mg_dL,_targetLimit_0,out MMOLValue)) _TGLimit_0 = Math.Round(MMOLValue, 0, MidpointRounding.AwayFromZero).ToString();
-            if (NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.BG, NewMSChart.Define.UnitEnum.mmol_l, _targetLimit_0, out MMOLValue)) _TGLimit_1 = Math.Round(MMOLValue, 1, MidpointRounding.AwayFromZero).ToString();
+            if(NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.Glucose,NewMSChart.Define.UnitEnum.mgdL,_targetLimit_0,out MMOLValue)) _TGLimit_0 = Math.Round(MMOLValue, 0, MidpointRounding.AwayFromZero).ToString();
+            if (NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.Glucose, NewMSChart.Define.UnitEnum.mmol, _targetLimit_0, out MMOLValue)) _TGLimit_1 = Math.Round(MMOLValue, 1, MidpointRounding.AwayFromZero).ToString();
         }
 
         #region 
@@ -84,10 +84,10 @@ namespace NewPCLink
 
             switch (Settings.Default.BG_Unit)
             {
-                case (int)NewMSChart.Define.UnitEnum.mg_dL:
+                case (int)NewMSChart.Define.UnitEnum.mgdL:
                     if (mValue > _targetLimit_0) returnValue = _TGLimit_0;
                     break;
-                case (int)NewMSChart.Define.UnitEnum.mmol_l:
+                case (int)NewMSChart.Define.UnitEnum.mmol:
                     if (mValue > Convert.ToDecimal(_targetLimit_1)) returnValue = _TGLimit_1;
                     break;
             }
@@ -108,7 +108,7 @@ namespace NewPCLink
             lb_PC_hi_Meter.Text = ConvertValue(_m_PH);
 
             #region [預計桶限制]
-            if (Settings.Default.BG_Unit ==(int) NewMSChart.Define.UnitEnum.mmol_l)
+            if (Settings.Default.BG_Unit ==(int) NewMSChart.Define.UnitEnum.mmol)
             {
                 lb_Gen_lo_PC.Text = getTargetCeiling(lb_Gen_lo_PC, MainForm._User_Profile.TG_BGGen_Lo_1);
                 lb_Gen_hi_PC.Text = getTargetCeiling(lb_Gen_hi_PC, MainForm._User_Profile.TG_BGGen_Hi_1);
@@ -131,7 +131,7 @@ namespace NewPCLink
             pb_Meter2PC.BackgroundImage = Resources.H_sync_PC;
             pb_PC2Meter.BackgroundImage = Resources.H_Sync_meter;
             pb_OK.BackgroundImage = Resources.H_ok;
-            lb_Unit.Text = "(" + MainForm.rm.GetString("ST_Unit") + ":" + Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.BG) + ")";
+            lb_Unit.Text = "(" + MainForm.rm.GetString("ST_Unit") + ":" + Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.Glucose) + ")";
             iSetTarget = SetTargetStatue.Meter2PC;
 
             Mark_diff_all();
@@ -172,7 +172,7 @@ namespace NewPCLink
         {
             float fConvertValue = 0;
             
-            NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.BG, Public_Function.ParameterUnit2UnitEnum(Convert.ToInt32(0)), iRowData, out fConvertValue);
+            NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.Glucose, Public_Function.ParameterUnit2UnitEnum(Convert.ToInt32(0)), iRowData, out fConvertValue);
             return fConvertValue.ToString();
         }
         /// <summary>

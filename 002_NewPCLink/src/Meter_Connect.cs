@@ -199,7 +199,7 @@ namespace NewPCLink
             {
                 if (_BLE_Watch == null)
                 {
-                    _BLE_Watch = new BLEDeviceWatcher(BLEDeviceWatcher.eWatchMode.WatchModeBoth);
+                    _BLE_Watch = new BLEDeviceWatcher(BLEDeviceWatcher.eWatchMode.Both);
                     _BLE_Watch.FilterDeviceName = MainForm._sysDefine.BLEPrefix.Split(';').ToList();
                     _BLE_Watch.Waitingdatatime = 8000; //8s
                 }
@@ -605,7 +605,7 @@ namespace NewPCLink
                                             Msg_Records.Add(record);
                                         break;
                                     case eMeterType.BP:
-                                    case eMeterType.Irt:
+                                    case eMeterType.IRT:
                                     case eMeterType.SPO2:
                                     case eMeterType.BW:
                                         Msg_Records.Add(record);
@@ -706,10 +706,10 @@ namespace NewPCLink
             {
                 if (connecting_Meter_info._stUserConnect.ConWay == ConWay_Status.BLE)
                 {
-                    ((TeldaLor.BLE_PcLink.Meter.GenSPO2Meter)myMeter_BLE).SPO2Monitoring(TeldaLor.BLE_PcLink.Meter.GenSPO2Meter.Monitor.StartMonitor);
+                    ((TeldaLor.BLE_PcLink.Meter.GenSPO2Meter)myMeter_BLE).SPO2Monitoring(TeldaLor.BLE_PcLink.Meter.GenSPO2Meter.Monitor.Enable);
                     ((TeldaLor.BLE_PcLink.Meter.GenSPO2Meter)myMeter_BLE).SPO2RealtimeDataEvent += new TeldaLor.BLE_PcLink.Meter.GenSPO2Meter.returnEvent(SPO2MonitorEvent);
 
-                    ((TeldaLor.BLE_PcLink.Meter.GenSPO2Meter)myMeter_BLE).SPO2displayWaveform(TeldaLor.BLE_PcLink.Meter.GenSPO2Meter.Waveform.StartWaveform);
+                    ((TeldaLor.BLE_PcLink.Meter.GenSPO2Meter)myMeter_BLE).SPO2displayWaveform(TeldaLor.BLE_PcLink.Meter.GenSPO2Meter.Waveform.Enable);
                     ( (TeldaLor.BLE_PcLink.Meter.GenSPO2Meter)myMeter_BLE).SPO2IRWaveEvent += new TeldaLor.BLE_PcLink.Meter.GenSPO2Meter.returnEventIRWave(SPO2IRWaveformEvent);
                 }
             }
@@ -875,8 +875,8 @@ namespace NewPCLink
                             if (TD3400_Info != null)
                             {
                                 connecting_Meter_info.unit_bp.bpUnit = (PressureUnitEnum)(byte)TD3400_Info.eUnit;
-                                if (connecting_Meter_info.unit_bp.bpUnit == PressureUnitEnum.Unit1mmHg ||
-                                    connecting_Meter_info.unit_bp.bpUnit == PressureUnitEnum.Unit0kpa)
+                                if (connecting_Meter_info.unit_bp.bpUnit == PressureUnitEnum.mmHg ||
+                                    connecting_Meter_info.unit_bp.bpUnit == PressureUnitEnum.kPa)
                                     isSupport = true;
                             }
                         }
@@ -942,7 +942,7 @@ namespace NewPCLink
                 {
                     case 0:
                         isShow =  MainForm._sysDefine.ShowParas.IsSHowBG;
-                        bloodPara2 = BloodParameter2.Generic;
+                        bloodPara2 = BloodParameter2.Glucose;
                         break;
                     case 1:
                         isShow =  MainForm._sysDefine.ShowParas.IsShowKET;
@@ -950,7 +950,7 @@ namespace NewPCLink
                         break;
                     case 2:
                         isShow =  MainForm._sysDefine.ShowParas.IsShowCHOL;
-                        bloodPara2 = BloodParameter2.Chol;
+                        bloodPara2 = BloodParameter2.CHOL;
                         break;
                     case 3:
                         isShow =  MainForm._sysDefine.ShowParas.IsShowTG;
@@ -962,7 +962,7 @@ namespace NewPCLink
                         break;
                     case 5:
                         isShow =  MainForm._sysDefine.ShowParas.IsShowLAC;
-                        bloodPara2 = BloodParameter2.LAC;
+                        bloodPara2 = BloodParameter2.Lactate;
                         break;
                     case 6:
                         isShow =  MainForm._sysDefine.ShowParas.IsHbA1c;
@@ -999,13 +999,13 @@ namespace NewPCLink
                                 if (tmpBloodPara2 == TeldaLor.PcLink.Meter.Record.BloodParameter2.Generic)
                                     connecting_Meter_info.unit.bgUnit = (GlucoseUnitEnum)(byte)unit2.bgUnit;
                                 else if (tmpBloodPara2 == TeldaLor.PcLink.Meter.Record.BloodParameter2.Ketone)
-                                    connecting_Meter_info.unit.ktUnit = KetoneUnitEnum.Unit1mmol;
+                                    connecting_Meter_info.unit.ktUnit = KetoneUnitEnum.mmolL;
                                 else if (tmpBloodPara2 == TeldaLor.PcLink.Meter.Record.BloodParameter2.Chol)
                                     connecting_Meter_info.unit.cholUnit = (CHOLUnitEnum)(byte)unit2.cholUnit;
                                 else if (tmpBloodPara2 == TeldaLor.PcLink.Meter.Record.BloodParameter2.UA)
                                     connecting_Meter_info.unit.uaUnit = (UAUnitEnum)(byte)unit2.uaUnit;
                                 else if (tmpBloodPara2 == TeldaLor.PcLink.Meter.Record.BloodParameter2.LAC)
-                                    connecting_Meter_info.unit.lacUnit = LACUnitEnum.Unit1mmol;
+                                    connecting_Meter_info.unit.lacUnit = LACUnitEnum.mmolL;
                                 else if (tmpBloodPara2 == TeldaLor.PcLink.Meter.Record.BloodParameter2.Hb)
                                     connecting_Meter_info.unit.hbUnit = (HbCUnitEnum)(byte)unit2.hbUnit;
                                 else if (tmpBloodPara2 == TeldaLor.PcLink.Meter.Record.BloodParameter2.Hct)
@@ -1116,9 +1116,9 @@ namespace NewPCLink
 
                 if (connecting_Meter_info._stUserConnect.ConWay == ConWay_Status.BLE)
                 {
-                    if (((GenBgmMeter)myMeter_BLE).ReadBGTargetRange(BloodParameter1.General, ref connecting_Meter_info.TargetRamge_Gen.lowValue, ref connecting_Meter_info.TargetRamge_Gen.HighValue)
-                        && ((GenBgmMeter)myMeter_BLE).ReadBGTargetRange(BloodParameter1.BeforeMeal, ref connecting_Meter_info.TargetRamge_PC.lowValue, ref connecting_Meter_info.TargetRamge_PC.HighValue)
-                        && ((GenBgmMeter)myMeter_BLE).ReadBGTargetRange(BloodParameter1.AfterMeal, ref connecting_Meter_info.TargetRamge_AC.lowValue, ref connecting_Meter_info.TargetRamge_AC.HighValue))
+                    if (((GenBgmMeter)myMeter_BLE).ReadBGTargetRange(BloodParameter1.Gen, ref connecting_Meter_info.TargetRamge_Gen.lowValue, ref connecting_Meter_info.TargetRamge_Gen.HighValue)
+                        && ((GenBgmMeter)myMeter_BLE).ReadBGTargetRange(BloodParameter1.PC, ref connecting_Meter_info.TargetRamge_PC.lowValue, ref connecting_Meter_info.TargetRamge_PC.HighValue)
+                        && ((GenBgmMeter)myMeter_BLE).ReadBGTargetRange(BloodParameter1.AC, ref connecting_Meter_info.TargetRamge_AC.lowValue, ref connecting_Meter_info.TargetRamge_AC.HighValue))
                     {
                         connecting_Meter_info._stMeterMapping.isSupportTargetRange = Support_Status.Support;
                         return CMD_status.Support;
@@ -1252,7 +1252,7 @@ namespace NewPCLink
                             result.RemoveAt(0);
                             break;
                         case Meter_Connect.ParasType.IRT:
-                            _Meter_Record.MeterType = eMeterType.Irt;
+                            _Meter_Record.MeterType = eMeterType.IRT;
                             _Meter_Record.UserNo = connecting_Meter_info._stMeterMapping.UserNo;
                             _Meter_Record.mDate = result[0].sDate;
                             _Meter_Record.mTime = result[0].sTime;
@@ -1477,7 +1477,7 @@ namespace NewPCLink
                 for (int Comparison = 1; Comparison < result.Count; Comparison++)
                 {
                     if (result[0].sDate == result[Comparison].sDate && result[0].sTime == result[Comparison].sTime
-                       && result[Comparison].BloodParameter == BloodParameter2.Hct && result[Comparison].SlotType == BloodParameter1.HctAuto)
+                       && result[Comparison].BloodParameter == BloodParameter2.HCT && result[Comparison].SlotType == BloodParameter1.HctAuto)
                     {
                         connecting_Meter_info._stMeterMapping.oneRec++;
                     }
@@ -1730,20 +1730,20 @@ namespace NewPCLink
         {
             try
             {
-                BloodParameter1 BleParameter1ToMeter = BloodParameter1.General;
+                BloodParameter1 BleParameter1ToMeter = BloodParameter1.Gen;
                 TeldaLor.PcLink.Meter.Record.BloodParameter1 HidParameter1ToMeter = TeldaLor.PcLink.Meter.Record.BloodParameter1.General;
                 switch (eMeterTag)
                 {
                     case NewPCLink.eMeterTag.Gen:
-                        BleParameter1ToMeter = BloodParameter1.General;
+                        BleParameter1ToMeter = BloodParameter1.Gen;
                         HidParameter1ToMeter = TeldaLor.PcLink.Meter.Record.BloodParameter1.General;
                         break;
                     case NewPCLink.eMeterTag.AC:
-                        BleParameter1ToMeter = BloodParameter1.AfterMeal;
+                        BleParameter1ToMeter = BloodParameter1.AC;
                         HidParameter1ToMeter = TeldaLor.PcLink.Meter.Record.BloodParameter1.AfterMeal;
                         break;
                     case NewPCLink.eMeterTag.PC:
-                        BleParameter1ToMeter = BloodParameter1.BeforeMeal;
+                        BleParameter1ToMeter = BloodParameter1.PC;
                         HidParameter1ToMeter = TeldaLor.PcLink.Meter.Record.BloodParameter1.BeforeMeal;
                         break;
                     case NewPCLink.eMeterTag.QC:
@@ -1818,7 +1818,7 @@ namespace NewPCLink
 
                 if (_sDeviceName.Contains("3400"))
                 {
-                    BTConn.eMeterMode = BLEConnection.eBLEMeterMode.NoChangeHandle;
+                    BTConn.eMeterMode = BLEConnection.eBLEMeterMode.TD3400;
                     BP_Type = MeterType.TD3400;
                 }
 
@@ -1829,19 +1829,19 @@ namespace NewPCLink
 
                     switch (eType)
                     {
-                        case BLEConnection.eMeterType.Glucose:
+                        case BLEConnection.eMeterType.MP:
                             nowParasType = Meter_Connect.ParasType.MP;
                             myMeter_BLE = MeterManager.GetConnectedMeter(BTConn, MeterType.BGMeter, connecting_Meter_info._stUserConnect.ConNote);
                             break;
-                        case BLEConnection.eMeterType.BloodPressureMeter:
+                        case BLEConnection.eMeterType.BP:
                             nowParasType = Meter_Connect.ParasType.BP;
                             myMeter_BLE = MeterManager.GetConnectedMeter(BTConn, BP_Type, connecting_Meter_info._stUserConnect.ConNote);
                             break;
-                        case BLEConnection.eMeterType.InfraredThermometer:
+                        case BLEConnection.eMeterType.IRT:
                             nowParasType = Meter_Connect.ParasType.IRT;
                             myMeter_BLE = MeterManager.GetConnectedMeter(BTConn, MeterType.IRTMeter, connecting_Meter_info._stUserConnect.ConNote);
                             break;
-                        case BLEConnection.eMeterType.WeightScale:
+                        case BLEConnection.eMeterType.BW:
                             nowParasType = Meter_Connect.ParasType.BW;
                             myMeter_BLE = MeterManager.GetConnectedMeter(BTConn, MeterType.BWMeter, connecting_Meter_info._stUserConnect.ConNote);
                             break;

@@ -118,7 +118,7 @@ namespace NewPCLink
             NewMSChart.Define.UnitEnum mUnit = (NewMSChart.Define.UnitEnum)Properties.Settings.Default.BG_Unit;
             try
             {
-                mpTable = MainForm._DBObj.Query_MPRecords(Properties.Settings.Default.UserNo, NewMSChart.DataDefine.MPParaTypeEnum.BG
+                mpTable = MainForm._DBObj.Query_MPRecords(Properties.Settings.Default.UserNo, NewMSChart.DataDefine.MPParaTypeEnum.Glucose
                     , Properties.Settings.Default.QueryFromDay, Properties.Settings.Default.QueryEndDay);
 
                 if (mpTable != null && mpTable.Rows.Count > 0)
@@ -140,12 +140,12 @@ namespace NewPCLink
                             }
                             else
                             {
-                                if (BGTag == NewMSChart.DataDefine.BGTagEnum.Carb || BGTag == NewMSChart.DataDefine.BGTagEnum.Insulin)
+                                if (BGTag == NewMSChart.DataDefine.BGTagEnum.Carbs || BGTag == NewMSChart.DataDefine.BGTagEnum.Insulin)
                                     BGTag = (NewMSChart.DataDefine.BGTagEnum)Convert.ToByte(mpTable.Rows[i]["MeterTag"]);
                             }
                         }
 
-                        if (NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.BG, mUnit, value, out convertValue))
+                        if (NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.Glucose, mUnit, value, out convertValue))
                         {
                             _DataList[0].rawData.Add(convertValue);
                             for (int j = 1; j < _DataList.Count; j++)
@@ -193,19 +193,19 @@ namespace NewPCLink
                     if (bgtsDest.rawData[i] < d_min) d_min = bgtsDest.rawData[i];
                     if (bgtsDest.rawData[i] > d_max) d_max = bgtsDest.rawData[i];
 
-                    switch (NewPCLink.General.Public_Function.GetTGStatus(NewMSChart.DataDefine.MPParaTypeEnum.BG, Convert.ToSingle(bgtsDest.rawData[i]), bgtsDest.showType))
+                    switch (NewPCLink.General.Public_Function.GetTGStatus(NewMSChart.DataDefine.MPParaTypeEnum.Glucose, Convert.ToSingle(bgtsDest.rawData[i]), (NewMSChart.DataDefine.BGTagEnum)bgtsDest.showType))
                     {
-                        case NewMSChart.DataDefine.RangeEnum.UP:
+                        case NewMSChart.DataDefine.RangeEnum.High:
                             {
                                 bgtsDest.AboveTargetCount++;
                                 break;
                             }
-                        case NewMSChart.DataDefine.RangeEnum.Normal:
+                        case NewMSChart.DataDefine.RangeEnum.InRange:
                             {
                                 bgtsDest.InTargetCount++;
                                 break;
                             }
-                        case NewMSChart.DataDefine.RangeEnum.Below:
+                        case NewMSChart.DataDefine.RangeEnum.Low:
                             {
                                 bgtsDest.BelowTargetCount++;
                                 break;
@@ -296,15 +296,15 @@ namespace NewPCLink
                     BG_Table[1, i + 1] = Math.Round(_DataList[i].Avg, 1, MidpointRounding.AwayFromZero).ToString();
                     switch (mUnit)
                     {
-                        case NewMSChart.Define.UnitEnum.mg_dL:
+                        case NewMSChart.Define.UnitEnum.mgdL:
                             BG_Table[2, i + 1] = Math.Round(_DataList[i].Highest, 0, MidpointRounding.AwayFromZero).ToString();
                             BG_Table[3, i + 1] = Math.Round(_DataList[i].Lowest, 0, MidpointRounding.AwayFromZero).ToString();
                             break;
-                        case NewMSChart.Define.UnitEnum.mmol_L:
+                        case NewMSChart.Define.UnitEnum.mmol:
                             BG_Table[2, i + 1] = Math.Round(_DataList[i].Highest, 1, MidpointRounding.AwayFromZero).ToString();
                             BG_Table[3, i + 1] = Math.Round(_DataList[i].Lowest, 1, MidpointRounding.AwayFromZero).ToString();
                             break;
-                        case NewMSChart.Define.UnitEnum.umol_L:
+                        case NewMSChart.Define.UnitEnum.uM:
                             BG_Table[2, i + 1] = Math.Round(_DataList[i].Highest, 1, MidpointRounding.AwayFromZero).ToString();
                             BG_Table[3, i + 1] = Math.Round(_DataList[i].Lowest, 1, MidpointRounding.AwayFromZero).ToString();
                             break;

@@ -2,9 +2,9 @@ using System;
 
 namespace NewMSChart
 {
-    public class CommonFunction
+    public static class CommonFunction
     {
-        public static String convertDateToString(DateTime mDT, String sDateformat)
+        public static String convertDateToString(this DateTime mDT, String sDateformat)
         {
             String sRES = sDateformat.ToUpper();
             sRES = sRES.Replace("YYYY", mDT.Year.ToString("D4"));

@@ -1,11 +1,11 @@
 using NewMSChart;
+using DataDefine = NewMSChart.DataDefine;
 using System;
 using System.Data;
 using System.Data.SQLite;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
-using PcLinkLibrary;
 
 
 namespace NewPCLink.General

@@ -127,7 +127,7 @@ namespace NewPCLink.General
                     item.KTUnit = (NewMSChart.Define.UnitEnum)(byte)Convert.ToInt32(dr["KTUnit"].ToString(), 16);
                     item.CHOLUnit = (NewMSChart.Define.UnitEnum)(byte)Convert.ToInt32(dr["CHOLUnit"].ToString(), 16);
                     item.UAUnit = (NewMSChart.Define.UnitEnum)(byte)Convert.ToInt32(dr["UAUnit"].ToString(), 16);
-                    item.LACUnit = (NewMSChart.Define.UnitEnum)NewMSChart.Define.UnitEnum.mg_dL;
+                    item.LACUnit = (NewMSChart.Define.UnitEnum)NewMSChart.Define.UnitEnum.mgdL;
                     item.HbUnit = (NewMSChart.Define.UnitEnum)(byte)Convert.ToInt32(dr["HbUnit"].ToString(), 16);
                     item.HCTUnit = (NewMSChart.Define.UnitEnum)NewMSChart.Define.UnitEnum.percent;
                     item.TGUnit = (NewMSChart.Define.UnitEnum)(byte)Convert.ToInt32(dr["TGUnit"].ToString(), 16);

@@ -14,9 +14,6 @@ namespace NewPCLink.General
     {
 
         #region 其他
-        /// <summary> SQLite 物件 </summary>
-        private SQLiteConnection SQL_Connection;
-
         /// <summary>
         /// 從資料庫取得量測數值資料
         /// </summary>
@@ -61,7 +58,7 @@ namespace NewPCLink.General
                     else if (row["MeterType"].ToString() == "1")
                         stV1.MeterType = eMeterType.BP;
                     else if (row["MeterType"].ToString() == "2")
-                        stV1.MeterType = eMeterType.Irt;
+                        stV1.MeterType = eMeterType.IRT;
                     else if (row["MeterType"].ToString() == "3")
                         stV1.MeterType = eMeterType.SPO2;
                     else if (row["MeterType"].ToString() == "4")
@@ -385,17 +382,17 @@ namespace NewPCLink.General
                 mycommand.Parameters.AddWithValue("@Value7", PC_Hi);
 
                 float fResule = 0;
-                NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.BloodSugarBeforeMeal, NewMSChart.Define.UnitEnum.SI, Gen_Lo, out fResule);
+                NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.Glucose, NewMSChart.Define.UnitEnum.mmol, Gen_Lo, out fResule);
                 mycommand.Parameters.AddWithValue("@Value8", Convert.ToDecimal(fResule));
-                NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.BloodSugarBeforeMeal, NewMSChart.Define.UnitEnum.SI, Gen_Hi, out fResule);
+                NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.Glucose, NewMSChart.Define.UnitEnum.mmol, Gen_Hi, out fResule);
                 mycommand.Parameters.AddWithValue("@Value9", Convert.ToDecimal(fResule));
-                NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.BloodSugarBeforeMeal, NewMSChart.Define.UnitEnum.SI, AC_Lo, out fResule);
+                NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.Glucose, NewMSChart.Define.UnitEnum.mmol, AC_Lo, out fResule);
                 mycommand.Parameters.AddWithValue("@Value10", Convert.ToDecimal(fResule));
-                NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.BloodSugarBeforeMeal, NewMSChart.Define.UnitEnum.SI, AC_Hi, out fResule);
+                NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.Glucose, NewMSChart.Define.UnitEnum.mmol, AC_Hi, out fResule);
                 mycommand.Parameters.AddWithValue("@Value11", Convert.ToDecimal(fResule));
-                NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.BloodSugarBeforeMeal, NewMSChart.Define.UnitEnum.SI, PC_Lo, out fResule);
+                NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.Glucose, NewMSChart.Define.UnitEnum.mmol, PC_Lo, out fResule);
                 mycommand.Parameters.AddWithValue("@Value12", Convert.ToDecimal(fResule));
-                NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.BloodSugarBeforeMeal, NewMSChart.Define.UnitEnum.SI, PC_Hi, out fResule);
+                NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.Glucose, NewMSChart.Define.UnitEnum.mmol, PC_Hi, out fResule);
                 mycommand.Parameters.AddWithValue("@Value13", Convert.ToDecimal(fResule));
 
                 try

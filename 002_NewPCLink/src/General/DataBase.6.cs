@@ -4,8 +4,6 @@ using System.Linq;
 using System.Data.SQLite;
 using System.Windows.Forms;
 using NewMSChart;
-using HealthManager.Measure.PulseOx.PcLInk;
-using NewPCLink.UserData;
 using NewPCLink.Setting;
 
 namespace NewPCLink.General

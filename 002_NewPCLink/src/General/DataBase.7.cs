@@ -4,9 +4,10 @@ using System.Data.SQLite;
 using System.Data;
 using System.Windows.Forms;
 using TeldaLor.BLE_PcLink.Meter.Record;
-using TeldaLor.BLE_PcLink.Meter.GenBgmMeter;
-using TeldaLor.BLE_PcLink.Meter.GenBpmMeter;
+using static TeldaLor.BLE_PcLink.Meter.GenBgmMeter;
+using static TeldaLor.BLE_PcLink.Meter.GenBpmMeter;
 using NewMSChart;
+using NewPCLink.Properties;
 using NewPCLink.LogBook;
 using System.Globalization;
 using NewPCLink.General;
@@ -33,14 +34,14 @@ namespace NewPCLink.General
             sSql = sSql + " BGUnit='" + ((int)unit.bgUnit).ToString() + "'";
             sSql = sSql + ",KTUnit='" + ((int)unit.ktUnit).ToString() + "'";
             sSql = sSql + ",CHOLUnit='" + ((int)unit.cholUnit).ToString() + "'";
-            if (unit.uaUnit == UAUnitEnum.mg_dL)
+            if (unit.uaUnit == UAUnitEnum.mgdL)
                 sSql += ",UAUnit='0'";
-            else if (unit.uaUnit == UAUnitEnum.mmol_L)
+            else if (unit.uaUnit == UAUnitEnum.umolL)
                 sSql += ",UAUnit='2'";
             sSql = sSql + ",LacUnit='" + ((int)unit.lacUnit).ToString() + "'";
-            if (unit.hbUnit == HbCUnitEnum.g_dL)
+            if (unit.hbUnit == HbCUnitEnum.gdL)
                 sSql += ",HbUnit='3'";
-            else if (unit.hbUnit == HbCUnitEnum.mmol_L )
+            else if (unit.hbUnit == HbCUnitEnum.mmolL )
                 sSql += ",HbUnit='1'";
             sSql = sSql + ",HCTUnit='" + ((int)unit.hctUnit).ToString() + "'";
             sSql = sSql + ",TGUnit='" + ((int)unit.tgUnit).ToString() + "'";
@@ -66,13 +67,13 @@ namespace NewPCLink.General
                 NewPCLink.Properties.Settings.Default.KET_Unit = Convert.ToByte((int)unit.ktUnit);
                 NewPCLink.Properties.Settings.Default.CHOL_Unit = Convert.ToByte((int)unit.cholUnit);
                 NewPCLink.Properties.Settings.Default.TG_Unit = Convert.ToByte((int)unit.tgUnit);
-                if (unit.uaUnit == UAUnitEnum.mg_dL)
+                if (unit.uaUnit == UAUnitEnum.mgdL)
                     NewPCLink.Properties.Settings.Default.UA_Unit = 0;
-                else if (unit.uaUnit == UAUnitEnum.mmol_L)
+                else if (unit.uaUnit == UAUnitEnum.umolL)
                     NewPCLink.Properties.Settings.Default.UA_Unit = 2;
-                if (unit.hbUnit == HbCUnitEnum.g_dL)
+                if (unit.hbUnit == HbCUnitEnum.gdL)
                     NewPCLink.Properties.Settings.Default.Hb_Unit = 3;
-                else if (unit.hbUnit == HbCUnitEnum.mmol_L)
+                else if (unit.hbUnit == HbCUnitEnum.mmolL)
                     NewPCLink.Properties.Settings.Default.Hb_Unit = 1;
                 NewPCLink.Properties.Settings.Default.LAC_Unit = Convert.ToByte((int)unit.lacUnit);
                 #endregion
@@ -618,13 +619,13 @@ namespace NewPCLink.General
         internal bool Set_SoftwareSetting(DateExpressionEnum mDateExp, TimeExpressionEnum mTimeExp)
         {
             string sDateExp;
-            if (mDateExp == DateExpressionEnum.YYMMDD)
+            if (mDateExp == DateExpressionEnum.MMDD)
                 sDateExp = "0";
             else
                 sDateExp = "1";
 
             string sTimeExp;
-            if (mTimeExp == TimeExpressionEnum.hhmmss)
+            if (mTimeExp == TimeExpressionEnum.Exp24)
                 sTimeExp = "0";
             else
                 sTimeExp = "1";

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Data.SQLite;
-using MyLinkPlusIns;
 using System.Windows.Forms;
 
 namespace NewPCLink.General
@@ -308,7 +307,7 @@ namespace NewPCLink.General
         }
    
 
-        private bool ExecuteUpdate(string tableName, Dictionary<string, object> values, Dictionary<string, object> conditions)
+        private bool ExecuteUpdate(string tableName, Dictionary<string, object> values, Dictionary<string, object> conditions = null)
         {
             int result = 0;
 

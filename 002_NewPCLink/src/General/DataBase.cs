@@ -286,7 +286,7 @@ namespace NewPCLink.General
                 else if (dr["MeterType"].ToString() == "1")
                     mTmp.MeterType = eMeterType.BP;
                 else if (dr["MeterType"].ToString() == "2")
-                    mTmp.MeterType = eMeterType.Irt;
+                    mTmp.MeterType = eMeterType.IRT;
                 else if (dr["MeterType"].ToString() == "3")
                     mTmp.MeterType = eMeterType.SPO2;
                 else if (dr["MeterType"].ToString() == "4")

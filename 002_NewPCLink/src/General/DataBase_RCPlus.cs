@@ -5,9 +5,7 @@ using System.Text;
 using System.Data;
 using System.Data.SQLite;
 using System.Windows.Forms;
-using BLE_PCLink_Model;
 
-using PcLinkLibrary;
 using System.Threading;
 using System.Globalization;
 

@@ -11,6 +11,19 @@ namespace NewPCLink.General
         private WebRequest webRequest;
         public const string GroupID= "UR01";
 
+        /// <summary> Data types of the earlier upload format (0 = blood pressure) </summary>
+        internal enum eMeterParaType
+        {
+            eBloodPressure = 0,
+            eTemperature,
+            eWeight,
+            eGlucose,
+            eHeartRate,
+            eOximetry,
+            ePWV,
+            eSpirometry
+        }
+
         internal UploadStatus UpDate2TeleHealth(string sUploadURL, stMRecords item)
         {
                  bool bSend = false;

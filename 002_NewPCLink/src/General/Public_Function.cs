@@ -9,14 +9,10 @@ using System.Globalization;
 using System.Windows.Forms;
 using System.Resources;
 using NewMSChart;
-using MeterReport;
-using TeldaLor.BLE_PcLink.Macro;
 using TeldaLor.BLE_PcLink.Meter;
 using TeldaLor.BLE_PcLink.Meter.Record;
-using IPHelper;
 using System.Collections.Generic;
 using TeldaLor.BLE_PcLink.Connection;
-using TeldaLor.BLE_PcLink.Meter.MeasureData;
 using NewMSChart.DataDefine;
 using NewMSChart.Define;
 using System.Security.Cryptography;
@@ -26,8 +22,22 @@ using Microsoft.Win32;
 
 namespace NewPCLink.General
 {
-    class Public_Function
+    static class Public_Function
     {
+        /// <summary> Lang.LangNo of the languages that write a decimal comma (no Lang row for the last five) </summary>
+        public enum eLang
+        {
+            ES = 2,
+            DE_DE = 4,
+            FR_FR = 6,
+            NL = 9,
+            IT_IT = 11,
+            CH_S = 12,
+            PT,
+            PL,
+            CA_CA,
+            AR
+        }
         #region resize form
         public enum eParameterTypeNoneBlood
         {
@@ -172,7 +182,7 @@ namespace NewPCLink.General
             string sValue = string.Empty;
             switch (mPara)
             {
-                case MPParaTypeEnum.BG:
+                case MPParaTypeEnum.Glucose:
                     sValue = MainForm.rm.GetString("S_Unit_" + Properties.Settings.Default.BG_Unit);
                     break;
                 case MPParaTypeEnum.CHOL:
@@ -181,13 +191,13 @@ namespace NewPCLink.General
                 case MPParaTypeEnum.TG:
                     sValue = MainForm.rm.GetString("S_Unit_" + Properties.Settings.Default.TG_Unit);
                     break;
-                case MPParaTypeEnum.KET:
+                case MPParaTypeEnum.Ketone:
                     sValue = MainForm.rm.GetString("S_Unit_" + Properties.Settings.Default.KET_Unit);
                     break;
                 case MPParaTypeEnum.UA:
                     sValue = MainForm.rm.GetString("S_Unit_" + Properties.Settings.Default.UA_Unit);
                     break;
-                case MPParaTypeEnum.LAC:
+                case MPParaTypeEnum.Lactate:
                     sValue = MainForm.rm.GetString("S_Unit_" + Properties.Settings.Default.LAC_Unit);
                     break;
                 case MPParaTypeEnum.Hb:
@@ -254,25 +264,25 @@ namespace NewPCLink.General
 
             switch ((NewMSChart.Define.DatePeriedEnum)Properties.Settings.Default.DatePeriod)
             {
-                case NewMSChart.Define.DatePeriedEnum.OneWeek:
+                case NewMSChart.Define.DatePeriedEnum.week1:
                     if (mAction == SoftwareDefined.QueryActionEnum.Next)
                         _FromDateTime = _FromDateTime.AddDays(7);
                     else
                         _FromDateTime = _FromDateTime.AddDays(-7);
                     break;
-                case NewMSChart.Define.DatePeriedEnum.TwoWeek:
+                case NewMSChart.Define.DatePeriedEnum.week2:
                     if (mAction == SoftwareDefined.QueryActionEnum.Next)
                         _FromDateTime = _FromDateTime.AddDays(14);
                     else
                         _FromDateTime = _FromDateTime.AddDays(-14);
                     break;
-                case NewMSChart.Define.DatePeriedEnum.OneMonth:
+                case NewMSChart.Define.DatePeriedEnum.month1:
                     if (mAction == SoftwareDefined.QueryActionEnum.Next)
                         _FromDateTime = _FromDateTime.AddMonths(1);
                     else
                         _FromDateTime = _FromDateTime.AddMonths(-1);
                     break;
-                case NewMSChart.Define.DatePeriedEnum.ThreeMonth:
+                case NewMSChart.Define.DatePeriedEnum.month3:
                     if (mAction == SoftwareDefined.QueryActionEnum.Next)
                         _FromDateTime = _FromDateTime.AddMonths(3);
                     else
@@ -291,23 +301,23 @@ namespace NewPCLink.General
             switch (mDatePeriod)
             {
 
-                case NewMSChart.Define.DatePeriedEnum.OneWeek:
+                case NewMSChart.Define.DatePeriedEnum.week1:
                     _EndDate = mFromDate.AddDays(7);
                     _EndDate = _EndDate.AddDays(-1);
                     break;
-                case NewMSChart.Define.DatePeriedEnum.TwoWeek:
+                case NewMSChart.Define.DatePeriedEnum.week2:
                     _EndDate = mFromDate.AddDays(14);
                     _EndDate = _EndDate.AddDays(-1);
                     break;
-                case NewMSChart.Define.DatePeriedEnum.OneMonth:
+                case NewMSChart.Define.DatePeriedEnum.month1:
                     _EndDate = mFromDate.AddMonths(1);
                     _EndDate = _EndDate.AddDays(-1);
                     break;
-                case NewMSChart.Define.DatePeriedEnum.ThreeMonth:
+                case NewMSChart.Define.DatePeriedEnum.month3:
                     _EndDate = mFromDate.AddMonths(3);
                     _EndDate = _EndDate.AddDays(-1);
                     break;
-                case NewMSChart.Define.DatePeriedEnum.Customize:
+                case NewMSChart.Define.DatePeriedEnum.Custom:
                     _EndDate = Properties.Settings.Default.QueryEndDay;
                     break;
                 default:
@@ -324,19 +334,19 @@ namespace NewPCLink.General
 
             switch (mDatePeriod)
             {
-                case NewMSChart.Define.DatePeriedEnum.OneWeek:
+                case NewMSChart.Define.DatePeriedEnum.week1:
                     _Value = _Today.AddDays(-7);
                     break;
-                case NewMSChart.Define.DatePeriedEnum.TwoWeek:
+                case NewMSChart.Define.DatePeriedEnum.week2:
                     _Value = _Today.AddDays(-14);
                     break;
-                case NewMSChart.Define.DatePeriedEnum.OneMonth:
+                case NewMSChart.Define.DatePeriedEnum.month1:
                     _Value = _Today.AddMonths(-1);
                     break;
-                case NewMSChart.Define.DatePeriedEnum.ThreeMonth:
+                case NewMSChart.Define.DatePeriedEnum.month3:
                     _Value = _Today.AddMonths(-3);
                     break;
-                case NewMSChart.Define.DatePeriedEnum.Customize:
+                case NewMSChart.Define.DatePeriedEnum.Custom:
                     _Value = Properties.Settings.Default.QueryFromDay;
                     break;
                 default:
@@ -348,7 +358,7 @@ namespace NewPCLink.General
             return _Value;
         }
 
-        internal static Image ScaleImage(Image pBmp, Size size)
+        internal static Image ScaleImage(this Image pBmp, Size size)
         {
             try
             {
@@ -478,12 +488,12 @@ namespace NewPCLink.General
 
 
 
-            RangeEnum _status = RangeEnum.Normal;
+            RangeEnum _status = RangeEnum.InRange;
             switch (Para)
             {
-                case Para2TypeEnum.Irt:
+                case Para2TypeEnum.Weight:
                     #region Irt
-                    mUnit = (UnitEnum)Properties.Settings.Default.Irt_Unit;
+                    mUnit = (UnitEnum)Properties.Settings.Default.BW_Unit;
                     switch (mUnit)
                     {
                         case UnitEnum.kg:
@@ -494,7 +504,7 @@ namespace NewPCLink.General
                         case UnitEnum.pound:
                             mLow = Convert.ToSingle(MainForm._User_Profile.TG_BW_Lo_1);
                             mHigh = Convert.ToSingle(MainForm._User_Profile.TG_BW_Hi_1);
-                            UnitConversion.BW_MeterValueToOthers(BWParaTypeEnum.Bodytemp, mUnit, Pvalue, out mValue);
+                            UnitConversion.BW_MeterValueToOthers(BWParaTypeEnum.Weight, mUnit, Pvalue, out mValue);
                             break;
                     }
 
@@ -507,14 +517,14 @@ namespace NewPCLink.General
                     mValue = Pvalue;
                     #endregion
                     break;
-                case Para2TypeEnum.Spo2:
+                case Para2TypeEnum.SPO2:
                     #region Sop2
                     mLow = Convert.ToSingle(MainForm._User_Profile.TG_O2_Lo);
                     mHigh = Convert.ToSingle(100);
                     mValue = Pvalue;
                     #endregion
                     break;
-                case Para2TypeEnum.Pulse:
+                case Para2TypeEnum.HR:
                     #region Pulse
                     mLow = Convert.ToSingle(MainForm._User_Profile.TG_HR_Lo);
                     mHigh = Convert.ToSingle(MainForm._User_Profile.TG_HR_Hi);
@@ -524,11 +534,11 @@ namespace NewPCLink.General
             }
 
             if (mValue >= mLow && mValue <= mHigh)
-                _status = RangeEnum.Normal;
+                _status = RangeEnum.InRange;
             else if (mValue < mLow)
                 _status = RangeEnum.Low;
             else if (mValue > mHigh)
-                _status = RangeEnum.Hi;
+                _status = RangeEnum.High;
 
             return _status;
         }
@@ -555,10 +565,10 @@ namespace NewPCLink.General
 
 
 
-            RangeEnum _status = RangeEnum.Normal;
+            RangeEnum _status = RangeEnum.InRange;
             switch (Para)
             {
-                case Para1TypeEnum.Irt:
+                case Para1TypeEnum.IRT:
 
                     mUnit = (UnitEnum)Properties.Settings.Default.Irt_Unit;
                     switch (mTag)
@@ -567,12 +577,12 @@ namespace NewPCLink.General
 
                             switch (mUnit)
                             {
-                                case UnitEnum.IrtC:
+                                case UnitEnum.celsius:
                                     mLow = (float)MainForm._User_Profile.TG_IRT_Ear_Lo;
                                     mHigh = (float)MainForm._User_Profile.TG_IRT_Ear_Hi;
                                     mValue = Pvalue;
                                     break;
-                                case UnitEnum.IrtF:
+                                case UnitEnum.fahrenheit:
                                     mLow = (float)MainForm._User_Profile.TG_IRT_Ear_Lo_1;
                                     mHigh = (float)MainForm._User_Profile.TG_IRT_Ear_Hi_1;
                                     UnitConversion.Irt_MeterValueToOthers(mUnit, Pvalue, out mValue);
@@ -580,31 +590,31 @@ namespace NewPCLink.General
                             }
 
                             break;
-                        case Para1TagEnum.Gen:
+                        case Para1TagEnum.GEN:
                             switch (mUnit)
                             {
-                                case UnitEnum.IrtC:
+                                case UnitEnum.celsius:
                                     mLow = (float)MainForm._User_Profile.TG_IRT_GEN_Lo;
                                     mHigh = (float)MainForm._User_Profile.TG_IRT_GEN_Hi;
                                     mValue = Pvalue;
                                     break;
-                                case UnitEnum.IrtF:
+                                case UnitEnum.fahrenheit:
                                     mLow = (float)MainForm._User_Profile.TG_IRT_GEN_Lo_1;
                                     mHigh = (float)MainForm._User_Profile.TG_IRT_GEN_Hi_1;
                                     UnitConversion.Irt_MeterValueToOthers(mUnit, Pvalue, out mValue);
                                     break;
                             }
                             break;
-                        case Para1TagEnum.Child:
+                        case Para1TagEnum.Children:
 
                             switch (mUnit)
                             {
-                                case UnitEnum.IrtC:
+                                case UnitEnum.celsius:
                                     mLow = (float)MainForm._User_Profile.TG_IRT_Child_Lo;
                                     mHigh = (float)MainForm._User_Profile.TG_IRT_Child_Hi;
                                     mValue = Pvalue;
                                     break;
-                                case UnitEnum.IrtF:
+                                case UnitEnum.fahrenheit:
                                     mLow = (float)MainForm._User_Profile.TG_IRT_Child_Lo_1;
                                     mHigh = (float)MainForm._User_Profile.TG_IRT_Child_Hi_1;
                                     UnitConversion.Irt_MeterValueToOthers(mUnit, Pvalue, out mValue);
@@ -621,11 +631,11 @@ namespace NewPCLink.General
 
 
             if (mValue >= mLow && mValue <= mHigh)
-                _status = RangeEnum.Normal;
+                _status = RangeEnum.InRange;
             else if (mValue < mLow)
                 _status = RangeEnum.Low;
             else if (mValue > mHigh)
-                _status = RangeEnum.Hi;
+                _status = RangeEnum.High;
 
             return _status;
         }
@@ -646,7 +656,7 @@ namespace NewPCLink.General
             float mValue = 0;
 
 
-            RangeEnum _status = RangeEnum.Normal;
+            RangeEnum _status = RangeEnum.InRange;
             switch (para)
             {
                 case BPParaTypeEnum.SBP:
@@ -679,11 +689,11 @@ namespace NewPCLink.General
 
 
             if (mValue >= mLow && mValue <= mHigh)
-                _status = RangeEnum.Normal;
+                _status = RangeEnum.InRange;
             else if (mValue < mLow)
                 _status =  RangeEnum.Low;
             else if (mValue > mHigh)
-                _status =  RangeEnum.Hi;
+                _status =  RangeEnum.High;
 
             return _status;
         }
@@ -705,10 +715,10 @@ namespace NewPCLink.General
 
 
 
-            RangeEnum _status = RangeEnum.Normal;
+            RangeEnum _status = RangeEnum.InRange;
             switch (Paras)
             {
-                case MPParaTypeEnum.BG:
+                case MPParaTypeEnum.Glucose:
 
 
 
@@ -719,10 +729,10 @@ namespace NewPCLink.General
 
                     switch (mTag)
                     {
-                        case BGTagEnum.BG_NotSet:
+                        case BGTagEnum.Gen:
                             switch (mUnit)
                             {
-                                case UnitEnum.mgdl:
+                                case UnitEnum.mgdL:
                                     mLow = MainForm._User_Profile.TG_BGGen_Lo;
                                     mHigh = MainForm._User_Profile.TG_BGGen_Hi;
                                     mValue = Pvalue;
@@ -735,10 +745,10 @@ namespace NewPCLink.General
                                     break;
                             }
                             break;
-                        case BGTagEnum.BG_AC:
+                        case BGTagEnum.AC:
                             switch (mUnit)
                             {
-                                case UnitEnum.mgdl:
+                                case UnitEnum.mgdL:
                                     mLow = MainForm._User_Profile.TG_BGAC_Lo;
                                     mHigh = MainForm._User_Profile.TG_BGAC_Hi;
                                     mValue = Pvalue;
@@ -751,10 +761,10 @@ namespace NewPCLink.General
                                     break;
                             }
                             break;
-                        case BGTagEnum.BG_PC:
+                        case BGTagEnum.PC:
                             switch (mUnit)
                             {
-                                case UnitEnum.mgdl:
+                                case UnitEnum.mgdL:
                                     mLow = MainForm._User_Profile.TG_BGPC_Lo;
                                     mHigh = MainForm._User_Profile.TG_BGPC_Hi;
                                     mValue = Pvalue;
@@ -766,10 +776,10 @@ namespace NewPCLink.General
                                     break;
                             }
                             break;
-                        case BGTagEnum.BG_NoRecord:
+                        case BGTagEnum.Exercise:
                             switch (mUnit)
                             {
-                                case UnitEnum.mgdl:
+                                case UnitEnum.mgdL:
                                     mLow = MainForm._User_Profile.TG_BGExercise_Lo;
                                     mHigh = MainForm._User_Profile.TG_BGExercise_Hi;
                                     mValue = Pvalue;
@@ -782,10 +792,10 @@ namespace NewPCLink.General
                                     break;
                             }
                             break;
-                        case BGTagEnum.BG_NoRecord2:
+                        case BGTagEnum.Fasting:
                             switch (mUnit)
                             {
-                                case UnitEnum.mgdl:
+                                case UnitEnum.mgdL:
                                     mLow = MainForm._User_Profile.TG_BGFast_Lo;
                                     mHigh = MainForm._User_Profile.TG_BGFast_Hi;
                                     mValue = Pvalue;
@@ -798,10 +808,10 @@ namespace NewPCLink.General
                                     break;
                             }
                             break;
-                        case BGTagEnum.BG_NoRecord3:
+                        case BGTagEnum.BedTime:
                             switch (mUnit)
                             {
-                                case UnitEnum.mgdl:
+                                case UnitEnum.mgdL:
                                     mLow = MainForm._User_Profile.TG_BGBedTime_Lo;
                                     mHigh = MainForm._User_Profile.TG_BGBedTime_Hi;
                                     mValue = Pvalue;
@@ -813,10 +823,10 @@ namespace NewPCLink.General
                                     break;
                             }
                             break;
-                        case BGTagEnum.BG_Carbs:
+                        case BGTagEnum.Carbs:
                             switch (mUnit)
                             {
-                                case UnitEnum.mgdl:
+                                case UnitEnum.mgdL:
                                     mLow = MainForm._User_Profile.TG_BGCarbs_Lo;
                                     mHigh = MainForm._User_Profile.TG_BGCarbs_Hi;
                                     mValue = Pvalue;
@@ -828,10 +838,10 @@ namespace NewPCLink.General
                                     break;
                             }
                             break;
-                        case BGTagEnum.BG_Insulin:
+                        case BGTagEnum.Insulin:
                             switch (mUnit)
                             {
-                                case UnitEnum.mgdl:
+                                case UnitEnum.mgdL:
                                     mLow = MainForm._User_Profile.TG_BGInsulin_Lo;
                                     mHigh = MainForm._User_Profile.TG_BGInsulin_Hi;
                                     mValue = Pvalue;
@@ -849,7 +859,7 @@ namespace NewPCLink.General
                     mUnit = (UnitEnum)Properties.Settings.Default.CHOL_Unit;
                     switch (mUnit)
                     {
-                        case UnitEnum.mgdl:
+                        case UnitEnum.mgdL:
                             mLow = MainForm._User_Profile.TG_CHOL_Lo;
                             mHigh = MainForm._User_Profile.TG_CHOL_Hi;
                             mValue = Pvalue;
@@ -866,7 +876,7 @@ namespace NewPCLink.General
                     mUnit = (UnitEnum)Properties.Settings.Default.TG_Unit;
                     switch (mUnit)
                     {
-                        case UnitEnum.mgdl:
+                        case UnitEnum.mgdL:
                             mLow = Convert.ToSingle(MainForm._User_Profile.TG_TG_Lo);
                             mHigh = Convert.ToSingle(MainForm._User_Profile.TG_TG_Hi);
                             mValue = Pvalue;
@@ -879,7 +889,7 @@ namespace NewPCLink.General
                             break;
                     }
                     break;
-                case MPParaTypeEnum.KET:
+                case MPParaTypeEnum.Ketone:
                     mUnit = (UnitEnum)Properties.Settings.Default.KET_Unit;
                     if (mUnit == UnitEnum.mmol)
                     {
@@ -893,20 +903,20 @@ namespace NewPCLink.General
                     mUnit = (UnitEnum)Properties.Settings.Default.UA_Unit;
                     switch (mUnit)
                     {
-                        case UnitEnum.mgdl:
+                        case UnitEnum.mgdL:
                             mLow = Convert.ToSingle(MainForm._User_Profile.TG_UA_Lo);
                             mHigh = Convert.ToSingle(MainForm._User_Profile.TG_UA_Hi);
 
                             UnitConversion.MP_MeterValueToOthers(Paras, mUnit, Pvalue, out mValue);
                             break;
-                        case UnitEnum.mg:
+                        case UnitEnum.uM:
                             mLow = Convert.ToInt32(MainForm._User_Profile.TG_UA_Lo_2);
                             mHigh = Convert.ToInt32(MainForm._User_Profile.TG_UA_Hi_2);
                             UnitConversion.MP_MeterValueToOthers(Paras, mUnit, Pvalue, out mValue);
                             break;
                     }
                     break;
-                case MPParaTypeEnum.LAC:
+                case MPParaTypeEnum.Lactate:
                     mUnit = (UnitEnum)Properties.Settings.Default.LAC_Unit;
                     if (mUnit == UnitEnum.mmol)
                     {
@@ -919,7 +929,7 @@ namespace NewPCLink.General
                     mUnit = (UnitEnum)Properties.Settings.Default.Hb_Unit;
                     switch (mUnit)
                     {
-                        case UnitEnum.g_dL:
+                        case UnitEnum.gdL:
                             if (MainForm._User_Profile.Gender == eGender.Male)
                             {
                                 mLow = Convert.ToSingle(MainForm._User_Profile.TG_Hb_Lo);
@@ -947,7 +957,7 @@ namespace NewPCLink.General
                             break;
                     }
                     break;
-                case MPParaTypeEnum.None:
+                case MPParaTypeEnum.NaN:
                     break;
 
             }
@@ -956,11 +966,11 @@ namespace NewPCLink.General
 
 
             if (mValue >= mLow && mValue <= mHigh)
-                _status = RangeEnum.Normal;
+                _status = RangeEnum.InRange;
             else if (mValue < mLow)
                 _status = RangeEnum.Low;
             else if (mValue > mHigh)
-                _status = RangeEnum.Hi;
+                _status = RangeEnum.High;
 
             return _status;
         }
@@ -1005,7 +1015,7 @@ namespace NewPCLink.General
                         case BloodParameter2.CHOL:
                             Properties.Settings.Default.ActiveCHOL = true;
                             break;
-                        case BloodParameter2.GLU:
+                        case BloodParameter2.Glucose:
                             Properties.Settings.Default.ActiveBG = true;
                             break;
                         case BloodParameter2.Hb:
@@ -1013,10 +1023,10 @@ namespace NewPCLink.General
                             break;
                         case BloodParameter2.HbA1c:
                             break;
-                        case BloodParameter2.KET:
+                        case BloodParameter2.Ketone:
                             Properties.Settings.Default.ActiveKET = true;
                             break;
-                        case BloodParameter2.LAC:
+                        case BloodParameter2.Lactate:
                             Properties.Settings.Default.ActiveLAC = true;
                             break;
                         case BloodParameter2.TG:
@@ -1033,7 +1043,7 @@ namespace NewPCLink.General
                 case eMeterType.BW:
                     Properties.Settings.Default.ActiveBW = true;
                     break;
-                case eMeterType.Irt:
+                case eMeterType.IRT:
                     Properties.Settings.Default.ActiveIrt = true;
                     break;
                 case eMeterType.SPO2:
@@ -1057,7 +1067,7 @@ namespace NewPCLink.General
                 case BloodParameter2.CHOL:
                     result = MainForm._sysDefine.ShowParas.IsShowCHOL;
                     break;
-                case BloodParameter2.GLU:
+                case BloodParameter2.Glucose:
                     result = MainForm._sysDefine.ShowParas.IsSHowBG;
                     break;
                 case BloodParameter2.Hb:
@@ -1065,10 +1075,10 @@ namespace NewPCLink.General
                     break;
                 case BloodParameter2.HbA1c:
                     break;
-                case BloodParameter2.KET:
+                case BloodParameter2.Ketone:
                     result = MainForm._sysDefine.ShowParas.IsShowKET;
                     break;
-                case BloodParameter2.LAC:
+                case BloodParameter2.Lactate:
                     result = MainForm._sysDefine.ShowParas.IsShowLAC;
                     break;
                 case BloodParameter2.TG:
@@ -1116,7 +1126,7 @@ namespace NewPCLink.General
             List<DailyUnit> _value = new List<DailyUnit>();
             DailyUnit item = new DailyUnit();
 
-            item.dailyType = DailyTypeEnum.Carbs;
+            item.dailyType = DailyTypeEnum.Carb;
             item.sUnit = MainForm.rm.GetString("S_CarbsUnit"); //g
             _value.Add(item);
 
@@ -1131,7 +1141,7 @@ namespace NewPCLink.General
             _value.Add(item);
 
             item = new DailyUnit();
-            item.dailyType = DailyTypeEnum.Medication;
+            item.dailyType = DailyTypeEnum.Medicine;
             item.sUnit = MainForm.rm.GetString("ST_Unit_s");  //times
             _value.Add(item);
 
@@ -1157,16 +1167,16 @@ namespace NewPCLink.General
                         case BloodParameter2.CHOL:
                             _Value = "CHOL";
                             break;
-                        case BloodParameter2.GLU:
+                        case BloodParameter2.Glucose:
                             _Value = "GLU";
                             break;
                         case BloodParameter2.Hb:
                             _Value = "Hb";
                             break;
-                        case BloodParameter2.KET:
+                        case BloodParameter2.Ketone:
                             _Value = "KET";
                             break;
-                        case BloodParameter2.LAC:
+                        case BloodParameter2.Lactate:
                             _Value = "LAC";
                             break;
                         case BloodParameter2.TG:
@@ -1187,7 +1197,7 @@ namespace NewPCLink.General
                 case eMeterType.SPO2:
                     _Value = MainForm.rm.GetString("S_SPO2");
                     break;
-                case eMeterType.Irt:
+                case eMeterType.IRT:
                     _Value = MainForm.rm.GetString("L_Temp");
                     break;
                 case eMeterType.BW:
@@ -1206,7 +1216,7 @@ namespace NewPCLink.General
                     switch ((BloodParameter2)ParameterType)
                     {
                         #region BG
-                        case BloodParameter2.GLU:
+                        case BloodParameter2.Glucose:
                             if (iMeterTag == 1)
                             {
                                 if (_User_Profile.TG_BGAC_Hi < value)
@@ -1244,13 +1254,13 @@ namespace NewPCLink.General
                             break;
                         case BloodParameter2.HbA1c:
                             break;
-                        case BloodParameter2.KET:
+                        case BloodParameter2.Ketone:
                             if ((float)_User_Profile.TG_KT_Hi < value)
                                 _Value = SoftwareDefined.color_Hi;
                             else if ((float)_User_Profile.TG_KT_Lo > value)
                                 _Value = SoftwareDefined.color_Lo;
                             break;
-                        case BloodParameter2.LAC:
+                        case BloodParameter2.Lactate:
                             if ((float)_User_Profile.TG_Lac_Hi < value)
                                 _Value = SoftwareDefined.color_Hi;
                             else if ((float)_User_Profile.TG_Lac_Lo > value)
@@ -1293,9 +1303,9 @@ namespace NewPCLink.General
                 case eMeterType.BW:
                     if (!bIsTwoColumn)
                     {
-                        if (_User_Profile.TG_BW_Hi * 10 < value)
+                        if ((float)_User_Profile.TG_BW_Hi * 10 < value)
                             _Value = SoftwareDefined.color_Lo;
-                        if (_User_Profile.TG_BW_Lo * 10 > value)
+                        if ((float)_User_Profile.TG_BW_Lo * 10 > value)
                             _Value = SoftwareDefined.color_Lo;
                     }
                     else
@@ -1306,25 +1316,25 @@ namespace NewPCLink.General
                             _Value = SoftwareDefined.color_Lo;
                     }
                     break;
-                case eMeterType.Irt:
+                case eMeterType.IRT:
                     switch ((IrtParaTypeEnum)(byte)ParameterType)
                     {
                         case IrtParaTypeEnum.Ear:
-                            if (_User_Profile.TG_IRT_Ear_Hi * 10 < value)
+                            if ((float)_User_Profile.TG_IRT_Ear_Hi * 10 < value)
                                 _Value = SoftwareDefined.color_Lo;
-                            else if (_User_Profile.TG_IRT_Ear_Lo * 10 > value)
-                                _Value = SoftwareDefined.color_Lo;
-                            break;
-                        case IrtParaTypeEnum.Child:
-                            if (_User_Profile.TG_IRT_Child_Hi * 10 < value)
-                                _Value = SoftwareDefined.color_Lo;
-                            else if (_User_Profile.TG_IRT_Child_Lo * 10 > value)
+                            else if ((float)_User_Profile.TG_IRT_Ear_Lo * 10 > value)
                                 _Value = SoftwareDefined.color_Lo;
                             break;
-                        case IrtParaTypeEnum.Gen:
-                            if (_User_Profile.TG_IRT_GEN_Hi * 10 < value)
+                        case IrtParaTypeEnum.Children:
+                            if ((float)_User_Profile.TG_IRT_Child_Hi * 10 < value)
                                 _Value = SoftwareDefined.color_Lo;
-                            else if (_User_Profile.TG_IRT_GEN_Lo * 10 > value)
+                            else if ((float)_User_Profile.TG_IRT_Child_Lo * 10 > value)
+                                _Value = SoftwareDefined.color_Lo;
+                            break;
+                        case IrtParaTypeEnum.Forehead:
+                            if ((float)_User_Profile.TG_IRT_GEN_Hi * 10 < value)
+                                _Value = SoftwareDefined.color_Lo;
+                            else if ((float)_User_Profile.TG_IRT_GEN_Lo * 10 > value)
                                 _Value = SoftwareDefined.color_Lo;
                             break;
                     }
@@ -1363,7 +1373,7 @@ namespace NewPCLink.General
                 case DailyTypeEnum.HbA1c:
                     _Value = MainForm.rm.GetString("L_NewLog_HbA1c");
                     break;
-                case DailyTypeEnum.Carbs:
+                case DailyTypeEnum.Carb:
                     _Value = MainForm.rm.GetString("L_Carb");
                     break;
                 case DailyTypeEnum.Exercise:
@@ -1372,7 +1382,7 @@ namespace NewPCLink.General
                 case DailyTypeEnum.Injection:
                     _Value = MainForm.rm.GetString("S_Injection");
                     break;
-                case DailyTypeEnum.Medication:
+                case DailyTypeEnum.Medicine:
                     _Value = MainForm.rm.GetString("L_NewLog_Medication");
                     break;
             }
@@ -1391,7 +1401,7 @@ namespace NewPCLink.General
 
             switch (dailyType)
             {
-                case DailyTypeEnum.Carbs: //公克
+                case DailyTypeEnum.Carb: //公克
                     _Value = MainForm.rm.GetString("L_grams");
                     break;
                 case DailyTypeEnum.Injection:
@@ -1400,7 +1410,7 @@ namespace NewPCLink.General
                 case DailyTypeEnum.Exercise: //分鐘
                     _Value = MainForm.rm.GetString("L_mins");
                     break;
-                case DailyTypeEnum.Medication: //次
+                case DailyTypeEnum.Medicine: //次
                     _Value = MainForm.rm.GetString("ST_Unit_s");
                     break;
                 case DailyTypeEnum.HbA1c: //%
@@ -1612,7 +1622,7 @@ namespace NewPCLink.General
             NewMSChart.Define.UnitEnum
             ParameterUnit2UnitEnum(Int32 ParameterType)
         {
-            NewMSChart.Define.UnitEnum _Value = NewMSChart.Define.UnitEnum.mgdl;
+            NewMSChart.Define.UnitEnum _Value = NewMSChart.Define.UnitEnum.mgdL;
 
             switch ((BloodParameter2)ParameterType)
             {
@@ -1622,19 +1632,19 @@ namespace NewPCLink.General
 
                     _Value = (UnitEnum)Properties.Settings.Default.CHOL_Unit;
                     break;
-                case BloodParameter2.GLU:
+                case BloodParameter2.Glucose:
                     _Value = (UnitEnum)Properties.Settings.Default.BG_Unit;
                     break;
                 case BloodParameter2.Hb:
                     _Value = (UnitEnum)Properties.Settings.Default.Hb_Unit;
                     break;
                 case BloodParameter2.HbA1c:
-                    _Value = UnitEnum.Percentage;
+                    _Value = UnitEnum.percent;
                     break;
-                case BloodParameter2.KET:
+                case BloodParameter2.Ketone:
                     _Value = (UnitEnum)Properties.Settings.Default.KET_Unit;
                     break;
-                case BloodParameter2.LAC:
+                case BloodParameter2.Lactate:
                     _Value = (UnitEnum)Properties.Settings.Default.LAC_Unit;
                     break;
                 case BloodParameter2.TG:
@@ -1658,15 +1668,15 @@ namespace NewPCLink.General
                     _Value = Properties.Settings.Default.BP_Unit == 5 ? UnitEnum.mmHg : UnitEnum.kPa;
                     break;
                 case 2:
-                    _Value = UnitEnum.Pulse;
+                    _Value = UnitEnum.bpm;
                     break;
                 case 3:
-                    _Value = UnitEnum.Percentage;
+                    _Value = UnitEnum.percent;
                     break;
                 case 4:
                     _Value = Properties.Settings.Default.BW_Unit == 11 ? UnitEnum.kg : UnitEnum.pound;
                     break;
-                case 5: _Value = UnitEnum.BMI;
+                case 5: _Value = UnitEnum.bmi;
                     break;
             }
             return _Value;
@@ -1676,7 +1686,7 @@ namespace NewPCLink.General
         internal static NewMSChart.Define.UnitEnum ParameterUnit2UnitEnum_Irt(Int32 ParameterType)
         {
 
-            UnitEnum _Value = Properties.Settings.Default.Irt_Unit == 9 ? UnitEnum.IrtC : UnitEnum.IrtF;
+            UnitEnum _Value = Properties.Settings.Default.Irt_Unit == 9 ? UnitEnum.celsius : UnitEnum.fahrenheit;
 
 
             return _Value;
@@ -1887,22 +1897,22 @@ namespace NewPCLink.General
             int _Value = 0;
             switch (eTemperatureType)
             {
-                case TemperatureType.Local:
-                case TemperatureType.LiquidCrystalLocal:
-                    _Value = (int)IrtTag.Ear;
+                case TemperatureType.Ear:
+                case TemperatureType.Armpit:
+                    _Value = (int)Meter_Connect.eIrtMeterTag.Ear;
                     break;
-                case TemperatureType.GEN:
-                    _Value = (int)IrtTag.Gen;
+                case TemperatureType.Forehead:
+                    _Value = (int)Meter_Connect.eIrtMeterTag.General;
                     break;
-                case TemperatureType.Cow:
-                case TemperatureType.Child:
-                    _Value = (int)IrtTag.Child;
+                case TemperatureType.Rectal:
+                case TemperatureType.Children:
+                    _Value = (int)Meter_Connect.eIrtMeterTag.Child;
                     break;
-                case TemperatureType.Liquid_Body:
-                    _Value = (int)IrtTag.Liquid_Body;
+                case TemperatureType.ObjectSurface:
+                    _Value = (int)Meter_Connect.eIrtMeterTag.Surface;
                     break;
-                case TemperatureType.Liquid_Room:
-                    _Value = (int)IrtTag.Liquid_Room;
+                case TemperatureType.Room:
+                    _Value = (int)Meter_Connect.eIrtMeterTag.Room;
                     break;
             }
             return _Value;

@@ -6,13 +6,7 @@ using System.Windows.Forms;
 using System.Data;
 using NewMSChart.General;
 using NewMSChart.DataDefine;
-using NewMSChart.Base;
 using NewMSChart.Define;
-using NewMSChart.Forms;
-using BLE_PCLink_Library;
-using PcLinkLibrary;
-using NewPCLink.DbAccess;
-using NewPCLink.Forms;
 using System.Management;
 
 namespace NewPCLink.General
@@ -126,7 +120,7 @@ namespace NewPCLink.General
                         _DataList[1].rawData.Add(unitValue);
 
                     rawValue = Convert.ToSingle(DT.Rows[i]["Para3Value"]);
-                    if (UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.HR, UnitEnum.NA, rawValue, out oValue))
+                    if (UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.HR, UnitEnum.bpm, rawValue, out oValue))
                         _DataList[2].rawData.Add(oValue);
                 }
             }
@@ -167,7 +161,7 @@ namespace NewPCLink.General
                         case RangeEnum.High:
                             mA.AboveTargetCount++;
                             break;
-                        case RangeEnum.Normal:
+                        case RangeEnum.InRange:
                             mA.InTargetCount++;
                             break;
                         case RangeEnum.Low:

@@ -6,10 +6,6 @@ using System.Windows.Forms;
 using System.Data;
 using NewMSChart.General;
 using NewMSChart.DataDefine;
-using BLE_PCLink_Library;
-using PcLinkLibrary;
-using NewPCLink.DbAccess;
-using NewPCLink.Forms;
 using System.Management;
 using NewMSChart.Define;
 
@@ -80,7 +76,7 @@ namespace NewPCLink.General
             _DataList.Clear();
 
             if (MainForm._sysDefine.ShowParas.IsShowKET)
-                initOneType(MPParaTypeEnum.KET);
+                initOneType(MPParaTypeEnum.Ketone);
 
             if (MainForm._sysDefine.ShowParas.IsShowCHOL)
                 initOneType(MPParaTypeEnum.CHOL);
@@ -92,7 +88,7 @@ namespace NewPCLink.General
                 initOneType(MPParaTypeEnum.UA);
 
             if (MainForm._sysDefine.ShowParas.IsShowLAC)
-                initOneType(MPParaTypeEnum.LAC);
+                initOneType(MPParaTypeEnum.Lactate);
 
             if (MainForm._sysDefine.ShowParas.IsShowHb)
                 initOneType(MPParaTypeEnum.Hb);
@@ -127,7 +123,7 @@ namespace NewPCLink.General
             {
                 switch (_DataList[i].showType)
                 {
-                    case MPParaTypeEnum.KET:
+                    case MPParaTypeEnum.Ketone:
                         u=(UnitEnum)Properties.Settings.Default.KET_Unit;
                         break;
                     case MPParaTypeEnum.CHOL:
@@ -139,7 +135,7 @@ namespace NewPCLink.General
                     case MPParaTypeEnum.UA:
                         u = (UnitEnum)Properties.Settings.Default.UA_Unit;
                         break;
-                    case MPParaTypeEnum.LAC:
+                    case MPParaTypeEnum.Lactate:
                         u = (UnitEnum)Properties.Settings.Default.LAC_Unit;
                         break;
                     case MPParaTypeEnum.Hb:
@@ -196,12 +192,12 @@ namespace NewPCLink.General
                     if (mA.rawData[p] > rawMax)
                         rawMax = mA.rawData[p];
 
-                    switch (Public_Function.GetTGStatus(mA.showType, Convert.ToSingle(mA.rawData[p]), BGTagEnum.None))
+                    switch (Public_Function.GetTGStatus(mA.showType, Convert.ToSingle(mA.rawData[p]), BGTagEnum.Gen))
                     {
                         case RangeEnum.High:
                             mA.AboveTargetCount++;
                             break;
-                        case RangeEnum.Normal:
+                        case RangeEnum.InRange:
                             mA.InTargetCount++;
                             break;
                         case RangeEnum.Low:
@@ -252,9 +248,9 @@ namespace NewPCLink.General
 
                     switch (_DataList[i].pUnit)
                     {
-                        case UnitEnum.mg_dl:
-                        case UnitEnum.umol_L:
-                            if (_DataList[i].showType == MPParaTypeEnum.UA&& _DataList[i].pUnit==UnitEnum.mg_dl)
+                        case UnitEnum.mgdL:
+                        case UnitEnum.uM:
+                            if (_DataList[i].showType == MPParaTypeEnum.UA&& _DataList[i].pUnit==UnitEnum.mgdL)
                             {
                                 MP_Table[2, i + 1] = (Math.Round(_DataList[i].Highest * 10) / 10).ToString();
                                 MP_Table[3, i + 1] = (Math.Round(_DataList[i].Lowest * 10) / 10).ToString();
@@ -286,7 +282,7 @@ namespace NewPCLink.General
                             break;
                     }
 
-                    if (_DataList[i].showType == MPParaTypeEnum.TG && _DataList[i].pUnit == UnitEnum.mmol_L)
+                    if (_DataList[i].showType == MPParaTypeEnum.TG && _DataList[i].pUnit == UnitEnum.mmol)
                         MP_Table[4, i + 1] = Math.Round(_DataList[i].SD, 2, MidpointRounding.AwayFromZero).ToString();
                     else
                         MP_Table[4, i + 1] = Math.Round(_DataList[i].SD, 1, MidpointRounding.AwayFromZero).ToString();

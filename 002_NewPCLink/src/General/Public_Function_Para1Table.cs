@@ -6,10 +6,6 @@ using System.Windows.Forms;
 using System.Data;
 using NewMSChart.General;
 using NewMSChart.DataDefine;
-using BLE_PCLink_Library;
-using PcLinkLibrary;
-using NewPCLink.DbAccess;
-using NewPCLink.Forms;
 using System.Management;
 using NewMSChart.Define;
 
@@ -199,12 +195,12 @@ namespace NewPCLink.General
                     if (mA.rawData[p] > rawMax)
                         rawMax = mA.rawData[p];
 
-                    switch (Public_Function.GetPara1TGStatus(Para1TypeEnum.IRT, _DataList[i].showType, Convert.ToSingle(mA.rawData[p])))
+                    switch (Public_Function.GetPara1TGStatus(Para1TypeEnum.IRT, (Para1TagEnum)_DataList[i].showType, Convert.ToSingle(mA.rawData[p])))
                     {
                         case RangeEnum.High:
                             mA.AboveTargetCount++;
                             break;
-                        case RangeEnum.Normal:
+                        case RangeEnum.InRange:
                             mA.InTargetCount++;
                             break;
                         case RangeEnum.Low:

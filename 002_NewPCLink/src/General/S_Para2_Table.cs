@@ -45,12 +45,12 @@ namespace NewPCLink.General
             this.Para2_Table[0, 0] = MainForm.rm.GetString("F_Statistics");
             switch (this._para)
             {
-                case Para2TypeEnum.BP:
+                case Para2TypeEnum.SPO2:
                     this.Para2_Table[0, 1] = MainForm.rm.GetString("S_SPO2") + "(" + MainForm.rm.GetString("S_Unit_4") + ")";
                     this.Para2_Table[0, 2] = MainForm.rm.GetString("S_HR") + "(" + MainForm.rm.GetString("S_Unit_HR") + ")";
                     break;
 
-                case Para2TypeEnum.BW:
+                case Para2TypeEnum.Weight:
                     this.Para2_Table[0, 1] = MainForm.rm.GetString("S_BW") + "(" + Public_Function.getBWUnit() + ")";
                     this.Para2_Table[0, 2] = MainForm.rm.GetString("S_BMI");
                     break;
@@ -77,13 +77,13 @@ namespace NewPCLink.General
 
             switch (this._para)
             {
-                case Para2TypeEnum.BP:
-                    this.initOneType(Para2TypeEnum.BP);
-                    this.initOneType(Para2TypeEnum.PR);
+                case Para2TypeEnum.SPO2:
+                    this.initOneType(Para2TypeEnum.SPO2);
+                    this.initOneType(Para2TypeEnum.HR);
                     break;
 
-                case Para2TypeEnum.BW:
-                    this.initOneType(Para2TypeEnum.BW);
+                case Para2TypeEnum.Weight:
+                    this.initOneType(Para2TypeEnum.Weight);
                     this.initOneType(Para2TypeEnum.BMI);
                     break;
             }
@@ -122,7 +122,7 @@ namespace NewPCLink.General
                     covertedPara1Value = 0;
                     Para1 = Convert.ToSingle(alldata.Rows[i]["Para1Value"]);
                     Para2 = Convert.ToSingle(alldata.Rows[i]["Para2Value"]);
-                    if (this._para == Para2TypeEnum.BW)
+                    if (this._para == Para2TypeEnum.Weight)
                     {
                         Para1 = Para1 / 10;
                         Para2 = Para2 / 10;
@@ -130,13 +130,13 @@ namespace NewPCLink.General
 
                     switch (this._para)
                     {
-                        case Para2TypeEnum.BP:
+                        case Para2TypeEnum.SPO2:
                             this._DataList[0].rawData.Add(Para1);
                             this._DataList[1].rawData.Add(Para2);
                             break;
 
-                        case Para2TypeEnum.BW:
-                            if (UnitConversion.BW_MeterValueToOthers(BWParaTypeEnum.BW, targetUT, Para1, out covertedPara1Value))
+                        case Para2TypeEnum.Weight:
+                            if (UnitConversion.BW_MeterValueToOthers(BWParaTypeEnum.Weight, targetUT, Para1, out covertedPara1Value))
                             {
                                 this._DataList[0].rawData.Add(covertedPara1Value);
                             }
@@ -183,15 +183,15 @@ namespace NewPCLink.General
 
                     switch (Public_Function.GetPara2TGStatus(this._DataList[index].showType, Convert.ToSingle(item.rawData[j])))
                     {
-                        case RangeEnum.ABOVE:
+                        case RangeEnum.High:
                             item.AboveTargetCount++;
                             break;
 
-                        case RangeEnum.IN:
+                        case RangeEnum.InRange:
                             item.InTargetCount++;
                             break;
 
-                        case RangeEnum.BELOW:
+                        case RangeEnum.Low:
                             item.BelowTargetCount++;
                             break;
                     }

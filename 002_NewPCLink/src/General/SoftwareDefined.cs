@@ -30,6 +30,8 @@ namespace NewPCLink.General
         /** Charts Height **/
         public const int ChartHeight = 450;
         public const int ChartHeight_MP = 480;
+        /** Standard-day chart height **/
+        public const int MSChartHeight = 290;
         public const int ChartPading = 10;
         public const int ChartTitleHeight = 60;
         public const int ChartTitleHeight_MP = 40;

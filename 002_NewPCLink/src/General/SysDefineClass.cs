@@ -328,38 +328,38 @@ namespace NewPCLink.General
                     this._TargetRange.TG_BGBedTime_Hi = Convert.ToInt32(mDT.Rows[0]["TG_BGBedTime_Hi"]);
 
                     float targetvalue = 0;
-                    NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.KET, NewMSChart.Define.UnitEnum.mM, Convert.ToSingle(mDT.Rows[0]["TG_KT_Lo"].ToString()), out targetvalue);
+                    NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.Ketone, NewMSChart.Define.UnitEnum.mmol, Convert.ToSingle(mDT.Rows[0]["TG_KT_Lo"].ToString()), out targetvalue);
                     this._TargetRange.TG_KT_Lo = Convert.ToDecimal(targetvalue);
 
-                    NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.KET, NewMSChart.Define.UnitEnum.mM, Convert.ToSingle(mDT.Rows[0]["TG_KT_Hi"].ToString()), out targetvalue);
+                    NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.Ketone, NewMSChart.Define.UnitEnum.mmol, Convert.ToSingle(mDT.Rows[0]["TG_KT_Hi"].ToString()), out targetvalue);
                     this._TargetRange.TG_KT_Hi = Convert.ToDecimal(targetvalue);
                     targetvalue = 0;
                     this._TargetRange.TG_CHOL_Lo = Convert.ToInt32(mDT.Rows[0]["TG_CHOL_Lo"]);
                     this._TargetRange.TG_CHOL_Hi = Convert.ToInt32(mDT.Rows[0]["TG_CHOL_Hi"]);
-                    NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.CHOL, NewMSChart.Define.UnitEnum.mg_dL, ((float)Convert.ToDecimal(mDT.Rows[0]["TG_UA_Lo"])), out targetvalue);
+                    NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.UA, NewMSChart.Define.UnitEnum.mgdL, ((float)Convert.ToDecimal(mDT.Rows[0]["TG_UA_Lo"])), out targetvalue);
                     this._TargetRange.TG_UA_Lo = Convert.ToDecimal(targetvalue);
-                    NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.CHOL, NewMSChart.Define.UnitEnum.mg_dL, ((float)Convert.ToDecimal(mDT.Rows[0]["TG_UA_Hi"])), out targetvalue);
+                    NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.UA, NewMSChart.Define.UnitEnum.mgdL, ((float)Convert.ToDecimal(mDT.Rows[0]["TG_UA_Hi"])), out targetvalue);
                     this._TargetRange.TG_UA_Hi = Convert.ToDecimal(targetvalue);
 
-                    NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.LAC, NewMSChart.Define.UnitEnum.mM, Convert.ToSingle(mDT.Rows[0]["TG_Lac_Lo"].ToString()), out targetvalue);
+                    NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.Lactate, NewMSChart.Define.UnitEnum.mmol, Convert.ToSingle(mDT.Rows[0]["TG_Lac_Lo"].ToString()), out targetvalue);
                     this._TargetRange.TG_Lac_Lo = Convert.ToDecimal(targetvalue);
 
-                    NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.LAC, NewMSChart.Define.UnitEnum.mM, Convert.ToSingle(mDT.Rows[0]["TG_Lac_Hi"].ToString()), out targetvalue);
+                    NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.Lactate, NewMSChart.Define.UnitEnum.mmol, Convert.ToSingle(mDT.Rows[0]["TG_Lac_Hi"].ToString()), out targetvalue);
                     this._TargetRange.TG_Lac_Hi = Convert.ToDecimal(targetvalue);
 
                     this._TargetRange.TG_TG_Lo = Convert.ToDecimal(mDT.Rows[0]["TG_TG_Lo"]);
                     this._TargetRange.TG_TG_Hi = Convert.ToDecimal(mDT.Rows[0]["TG_TG_Hi"]);
 
-                    NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.Hb, NewMSChart.Define.UnitEnum.g_dL, Convert.ToSingle(mDT.Rows[0]["TG_Hb_Lo"].ToString()), out targetvalue);
+                    NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.Hb, NewMSChart.Define.UnitEnum.gdL, Convert.ToSingle(mDT.Rows[0]["TG_Hb_Lo"].ToString()), out targetvalue);
                     this._TargetRange.TG_Hb_Lo = Convert.ToDecimal(targetvalue);
 
-                    NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.Hb, NewMSChart.Define.UnitEnum.g_dL, Convert.ToSingle(mDT.Rows[0]["TG_Hb_Hi"].ToString()), out targetvalue);
+                    NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.Hb, NewMSChart.Define.UnitEnum.gdL, Convert.ToSingle(mDT.Rows[0]["TG_Hb_Hi"].ToString()), out targetvalue);
                     this._TargetRange.TG_Hb_Hi = Convert.ToDecimal(targetvalue);
 
-                    NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.Hb, NewMSChart.Define.UnitEnum.g_dL, Convert.ToSingle(mDT.Rows[0]["TG_Hb_Lo_F"].ToString()), out targetvalue);
+                    NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.Hb, NewMSChart.Define.UnitEnum.gdL, Convert.ToSingle(mDT.Rows[0]["TG_Hb_Lo_F"].ToString()), out targetvalue);
                     this._TargetRange.TG_Hb_Lo_F = Convert.ToDecimal(targetvalue);
 
-                    NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.Hb, NewMSChart.Define.UnitEnum.g_dL, Convert.ToSingle(mDT.Rows[0]["TG_Hb_Hi_F"].ToString()), out targetvalue);
+                    NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.Hb, NewMSChart.Define.UnitEnum.gdL, Convert.ToSingle(mDT.Rows[0]["TG_Hb_Hi_F"].ToString()), out targetvalue);
                     this._TargetRange.TG_Hb_Hi_F = Convert.ToDecimal(targetvalue);
 
 
@@ -420,13 +420,13 @@ namespace NewPCLink.General
                     this._TargetRange.TG_DBP_Lo_1 = Math.Round((decimal)this._TargetRange.TG_DBP_Lo * (decimal)133.32239 / 1000, 1);
                     this._TargetRange.TG_BW_Hi_1 = Math.Round((decimal)this._TargetRange.TG_BW_Hi * (decimal)2.20462, 1);
                     this._TargetRange.TG_BW_Lo_1 = Math.Round((decimal)this._TargetRange.TG_BW_Lo * (decimal)2.20462, 1);
-                    this._TargetRange.TG_IRT_GEN_Hi_1 = ((decimal)this._TargetRange.TG_IRT_GEN_Hi * 9 / 5) + (decimal)32;
-                    this._TargetRange.TG_IRT_GEN_Lo_1 = ((decimal)this._TargetRange.TG_IRT_GEN_Lo * 9 / 5) + (decimal)32;
+                    this._TargetRange.TG_IRT_GEN_Hi_1 = ((decimal)this._TargetRange.TG_IRT_GEN_Hi * 9 / 5) + (decimal)320;
+                    this._TargetRange.TG_IRT_GEN_Lo_1 = ((decimal)this._TargetRange.TG_IRT_GEN_Lo * 9 / 5) + (decimal)320;
 
-                    this._TargetRange.TG_IRT_Ear_Hi_1 = ((decimal)this._TargetRange.TG_IRT_Ear_Hi * 9 / 5) + (decimal)32;
-                    this._TargetRange.TG_IRT_Ear_Lo_1 = ((decimal)this._TargetRange.TG_IRT_Ear_Lo * 9 / 5) + (decimal)32;
-                    this._TargetRange.TG_IRT_Child_Hi_1 = ((decimal)this._TargetRange.TG_IRT_Child_Hi * 9 / 5) + (decimal)32;
-                    this._TargetRange.TG_IRT_Child_Lo_1 = ((decimal)this._TargetRange.TG_IRT_Child_Lo * 9 / 5) + (decimal)32;
+                    this._TargetRange.TG_IRT_Ear_Hi_1 = ((decimal)this._TargetRange.TG_IRT_Ear_Hi * 9 / 5) + (decimal)320;
+                    this._TargetRange.TG_IRT_Ear_Lo_1 = ((decimal)this._TargetRange.TG_IRT_Ear_Lo * 9 / 5) + (decimal)320;
+                    this._TargetRange.TG_IRT_Child_Hi_1 = ((decimal)this._TargetRange.TG_IRT_Child_Hi * 9 / 5) + (decimal)320;
+                    this._TargetRange.TG_IRT_Child_Lo_1 = ((decimal)this._TargetRange.TG_IRT_Child_Lo * 9 / 5) + (decimal)320;
                     #endregion
             
                     #region SpecRange

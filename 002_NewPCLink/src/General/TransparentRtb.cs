@@ -24,6 +24,25 @@ namespace NewPCLink.General
         private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wp, IntPtr lp);
         private const int WM_ERASEBKGND = 0x14;
         private const int WM_SETREDRAW = 11;
+        private const int EM_SETRECT = 0xB3;
+
+        [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential)]
+        private struct RECT
+        {
+            public int Left, Top, Right, Bottom;
+        }
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wp, ref RECT lp);
+
+        /// <summary>
+        /// 設定文字區與外框之間的距離(EM_SETRECT)
+        /// </summary>
+        public void SetInnerMargins(int left, int top, int right, int bottom)
+        {
+            RECT rc = new RECT { Left = left, Top = top, Right = ClientSize.Width - right, Bottom = ClientSize.Height - bottom };
+            SendMessage(Handle, EM_SETRECT, IntPtr.Zero, ref rc);
+        }
 
         /// <summary>
         /// Show all the content

@@ -1,15 +1,9 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using MyStruct;
 using NewMSChart;
 using NewPCLink.Properties;
-using NewPCLink.History;
-using NewPCLink.Alarm;
 using NewPCLink.LogBook;
-using NewPCLink.Database;
-using NewPCLink.Config;
-using BLE_PCLink;
 
 namespace NewPCLink.General
 {
@@ -66,8 +60,8 @@ namespace NewPCLink.General
             _FromDate = Settings.Default.QueryFromDay;
             switch ((NewMSChart.Define.DatePeriedEnum)Settings.Default.DatePeriod)
             {
-                case NewMSChart.Define.DatePeriedEnum.H1:
-                case NewMSChart.Define.DatePeriedEnum.D1:
+                case NewMSChart.Define.DatePeriedEnum.All:
+                case NewMSChart.Define.DatePeriedEnum.Custom:
                     // previous && next
                     pb_Next.Visible = false;
                     pb_Pervious.Visible = false;

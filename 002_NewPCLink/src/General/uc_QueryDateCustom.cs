@@ -3,15 +3,9 @@ using System.Drawing;
 using System.Globalization;
 using System.Text;
 using System.Windows.Forms;
-using MyStruct;
 using NewMSChart;
 using NewPCLink.Properties;
-using NewPCLink.History;
-using NewPCLink.Alarm;
 using NewPCLink.LogBook;
-using NewPCLink.Database;
-using NewPCLink.Config;
-using BLE_PCLink;
 namespace NewPCLink.General
 {
     public partial class uc_QueryDateCustom : UserControl

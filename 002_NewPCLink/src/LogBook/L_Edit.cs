@@ -113,7 +113,7 @@ namespace NewPCLink.LogBook
             {
                 switch ((eMeterType)Convert.ToInt32(d.sMeterType))
                 {
-                    case eMeterType.Irt:
+                    case eMeterType.IRT:
                         if (Convert.ToInt32(d.sMeterType) == (int)edit_data.MeterType)
                         {
                             if (d.sDataType == "0")

@@ -195,7 +195,7 @@ namespace NewPCLink.LogBook
                         sParameterUnit2 = edit_data.sParameterUnit2;
                         UC_Label2_Visible(true);
                         break;
-                    case eMeterType.Irt:
+                    case eMeterType.IRT:
                         float fValueIr = 0;
                         NewMSChart.General.UnitConversion.Irt_MeterValueToOthers(Public_Function.ParameterUnit2UnitEnum_Irt(edit_data.iParameterType), (float.Parse(edit_data.RowValue.ToString()) / 10f), out fValueIr);
 
@@ -277,7 +277,7 @@ namespace NewPCLink.LogBook
                             uC_Label_13.setUI(SoftwareDefined.color_SFGray, Public_Function.getReSize(new Size(200, 57)), new Bitmap(1, 1), L_Label_1.UI_Arc.Right);
                         }
                         break;
-                    case eMeterType.Irt:
+                    case eMeterType.IRT:
                         EnableButton(false);
                         uC_Label_13.setUI(SoftwareDefined.color_SFGray, Public_Function.getReSize(new Size(200, 57)), findMarker_Image_PC_Irt(edit_data.MeterTag), L_Label_1.UI_Arc.Right);
                         break;
@@ -322,35 +322,35 @@ namespace NewPCLink.LogBook
 
             switch (pCTag)
             {
-                case (int)BGTagEnum.TAG_NONE:
+                case (int)BGTagEnum.Gen:
                     break;
-                case (int)BGTagEnum.TAG_HI:
+                case (int)BGTagEnum.QC:
                     break;
-                case (int)BGTagEnum.TAG_B_AC:
+                case (int)BGTagEnum.AC:
                     pb_Click(pb_2, EventArgs.Empty);
                     break;
-                case (int)BGTagEnum.TAG_B_PC:
+                case (int)BGTagEnum.PC:
                     pb_Click(pb_3, EventArgs.Empty);
                     break;
-                case (int)BGTagEnum.TAG_EXERCISE:
+                case (int)BGTagEnum.Exercise:
                     if (Settings.Default.LangNo != 5)
                         pb_Click(pb_4, EventArgs.Empty);
                     break;
-                case (int)BGTagEnum.TAG_FASTING:
+                case (int)BGTagEnum.Fasting:
                     if (Settings.Default.LangNo == 5)
                         pb_Click(pb_4, EventArgs.Empty);
                     else
                         pb_Click(pb_5, EventArgs.Empty);
                     break;
-                case (int)BGTagEnum.TAG_BEDTIME:
+                case (int)BGTagEnum.BedTime:
                     if (Settings.Default.LangNo != 5)
                         pb_Click(pb_6, EventArgs.Empty);
                     break;
-                case (int)BGTagEnum.TAG_B_MEALB://碳水與胰島素是設在備份資料庫 等未來殺掉備份資料庫可確定
+                case (int)BGTagEnum.Carbs://碳水與胰島素是設在備份資料庫 等未來殺掉備份資料庫可確定
                     if (Settings.Default.LangNo == 5)
                         pb_Click(pb_5, EventArgs.Empty);
                     break;
-                case (int)BGTagEnum.TAG_BOLUS:
+                case (int)BGTagEnum.Insulin:
                     if (Settings.Default.LangNo == 5)
                         pb_Click(pb_6, EventArgs.Empty);
                     break;
@@ -383,31 +383,31 @@ namespace NewPCLink.LogBook
             Bitmap bm = null;
             switch (meterTag)
             {
-                case (int)BGTagEnum.TAG_NONE:
+                case (int)BGTagEnum.Gen:
                     bm = Resources.S_Gen_Active;
                     break;
-                case (int)BGTagEnum.TAG_B_AC:
+                case (int)BGTagEnum.AC:
                     bm = Resources.S_AC_Active;
                     break;
-                case (int)BGTagEnum.TAG_B_PC:
+                case (int)BGTagEnum.PC:
                     bm = Resources.S_PC_Active;
                     break;
-                case (int)BGTagEnum.TAG_HI:
+                case (int)BGTagEnum.QC:
                     bm = Resources.L_QC;
                     break;
-                case (int)BGTagEnum.TAG_EXERCISE:
+                case (int)BGTagEnum.Exercise:
                     bm = Resources.S_Exercise_Active;
                     break;
-                case (int)BGTagEnum.TAG_BEDTIME:
+                case (int)BGTagEnum.BedTime:
                     bm = Resources.S_BedTime_Active;
                     break;
-                case (int)BGTagEnum.TAG_FASTING:
+                case (int)BGTagEnum.Fasting:
                     bm = Resources.S_Fasting_Active;
                     break;
-                case (int)BGTagEnum.TAG_BOLUS:
+                case (int)BGTagEnum.Insulin:
                     bm = Resources.S_Insulin_Active;
                     break;
-                case (int)BGTagEnum.TAG_B_MEALB:
+                case (int)BGTagEnum.Carbs:
                     bm = Resources.S_CarbsF_Active;
                     break;
             }

@@ -146,7 +146,7 @@ namespace NewPCLink.LogBook
             _User.SetUnActivate();
             switch ((DatePeriedEnum)Properties.Settings.Default.DatePeriod)
             {
-                case DatePeriedEnum.OneWeek:
+                case DatePeriedEnum.week1:
                     _OneWeek.SetActivate();
                     _TwoWeek.SetUnActivate();
                     _OneMonth.SetUnActivate();
@@ -154,7 +154,7 @@ namespace NewPCLink.LogBook
                     _Custom.SetUnActivate();
                     _All.SetUnActivate();
                     break;
-                case DatePeriedEnum.TwoWeeks:
+                case DatePeriedEnum.week2:
                     _TwoWeek.SetActivate();
                     _OneWeek.SetUnActivate();
                     _OneMonth.SetUnActivate();
@@ -162,7 +162,7 @@ namespace NewPCLink.LogBook
                     _Custom.SetUnActivate();
                     _All.SetUnActivate();
                     break;
-                case DatePeriedEnum.OneMonth:
+                case DatePeriedEnum.month1:
                     _OneMonth.SetActivate();
                     _OneWeek.SetUnActivate();
                     _TwoWeek.SetUnActivate();
@@ -170,7 +170,7 @@ namespace NewPCLink.LogBook
                     _Custom.SetUnActivate();
                     _All.SetUnActivate();
                     break;
-                case DatePeriedEnum.ThreeMonths:
+                case DatePeriedEnum.month3:
                     _ThreeMonth.SetActivate();
                     _OneWeek.SetUnActivate();
                     _TwoWeek.SetUnActivate();
@@ -178,7 +178,7 @@ namespace NewPCLink.LogBook
                     _Custom.SetUnActivate();
                     _All.SetUnActivate();
                     break;
-                case DatePeriedEnum.CustomRange:
+                case DatePeriedEnum.Custom:
                     _Custom.SetActivate();
                     _OneWeek.SetUnActivate();
                     _TwoWeek.SetUnActivate();
@@ -341,7 +341,7 @@ namespace NewPCLink.LogBook
             {
                 b_Click = true;
                 this.Format = 0;
-                Properties.Settings.Default.DatePeriod = (int)DatePeriedEnum.OneWeek;
+                Properties.Settings.Default.DatePeriod = (int)DatePeriedEnum.week1;
 
                 Range();
             }
@@ -362,7 +362,7 @@ namespace NewPCLink.LogBook
             {
                 b_Click = true;
                 this.Format = 1;
-                Properties.Settings.Default.DatePeriod = (int)DatePeriedEnum.TwoWeeks;
+                Properties.Settings.Default.DatePeriod = (int)DatePeriedEnum.week2;
                 Range();
             }
             else
@@ -382,7 +382,7 @@ namespace NewPCLink.LogBook
             {
                 b_Click = true;
                 this.Format = 2;
-                Properties.Settings.Default.DatePeriod = (int)DatePeriedEnum.OneMonth;
+                Properties.Settings.Default.DatePeriod = (int)DatePeriedEnum.month1;
                 Range();
             }
             else
@@ -402,7 +402,7 @@ namespace NewPCLink.LogBook
             {
                 b_Click = true;
                 this.Format = 3;
-                Properties.Settings.Default.DatePeriod = (int)DatePeriedEnum.ThreeMonths;
+                Properties.Settings.Default.DatePeriod = (int)DatePeriedEnum.month3;
                 Range();
             }
             else
@@ -446,7 +446,7 @@ namespace NewPCLink.LogBook
                 _L_MonthCalendar = new G_MonthCalendar(Properties.Settings.Default.QueryFromDay, Properties.Settings.Default.QueryEndDay, true);
                 _L_MonthCalendar.selectRange += _Canlendar_selectRange;
                 _L_MonthCalendar.ShowDialog();
-                Properties.Settings.Default.DatePeriod = (int)DatePeriedEnum.CustomRange;
+                Properties.Settings.Default.DatePeriod = (int)DatePeriedEnum.Custom;
 
                 Range();
             }
@@ -805,7 +805,7 @@ namespace NewPCLink.LogBook
                                     bAdd = true;
                                 break;
 
-                            case eMeterType.Irt:
+                            case eMeterType.IRT:
                                 if (Properties.Settings.Default.ActiveIrt)
                                     bAdd = true;
                                 break;
@@ -816,12 +816,12 @@ namespace NewPCLink.LogBook
                 {
                     switch ((DailyTypeEnum)Enum.ToObject(typeof(DailyTypeEnum), (byte)mRecord.dailyType))
                     {
-                        case DailyTypeEnum.HbA1C:
+                        case DailyTypeEnum.HbA1c:
                             if (Properties.Settings.Default.ActiveA1C)
                                 bAdd = true;
                             break;
 
-                        case DailyTypeEnum.Carbs:
+                        case DailyTypeEnum.Carb:
                             if (Properties.Settings.Default.ActiveD_Carbs)
                                 bAdd = true;
                             break;
@@ -921,9 +921,9 @@ namespace NewPCLink.LogBook
                             float fS_P = 0;
                             float vPulse = 0;
 
-                            UnitConversion.BP_MeterValueToOthers((BPParaTypeEnum)(byte)BPParaTypeEnum.BPHigh, Public_Function.ParameterUnit2UnitEnum_NonMP(id.iParameterType), (float)float.Parse(id.RowValue.ToString()), out fD_P);
-                            UnitConversion.BP_MeterValueToOthers((BPParaTypeEnum)(byte)BPParaTypeEnum.BPLow, Public_Function.ParameterUnit2UnitEnum_NonMP(id.iParameterType2), (float)float.Parse(id.RowValue2.ToString()), out fS_P);
-                            UnitConversion.BP_MeterValueToOthers((BPParaTypeEnum)(byte)BPParaTypeEnum.Pulse, Public_Function.ParameterUnit2UnitEnum_NonMP(id.iParameterType3), (float)float.Parse(id.RowValue3.ToString()), out vPulse);
+                            UnitConversion.BP_MeterValueToOthers((BPParaTypeEnum)(byte)BPParaTypeEnum.SBP, Public_Function.ParameterUnit2UnitEnum_NonMP(id.iParameterType), (float)float.Parse(id.RowValue.ToString()), out fD_P);
+                            UnitConversion.BP_MeterValueToOthers((BPParaTypeEnum)(byte)BPParaTypeEnum.DBP, Public_Function.ParameterUnit2UnitEnum_NonMP(id.iParameterType2), (float)float.Parse(id.RowValue2.ToString()), out fS_P);
+                            UnitConversion.BP_MeterValueToOthers((BPParaTypeEnum)(byte)BPParaTypeEnum.HR, Public_Function.ParameterUnit2UnitEnum_NonMP(id.iParameterType3), (float)float.Parse(id.RowValue3.ToString()), out vPulse);
                             value = fD_P.ToString() + "/" + fS_P.ToString() + "\r\n" + vPulse.ToString() + "";
                             value1 = fD_P.ToString();
                             value2 = fS_P.ToString();
@@ -934,7 +934,7 @@ namespace NewPCLink.LogBook
                             vN3 = id.sParameterUnit2;
                             break;
 
-                        case eMeterType.Irt:
+                        case eMeterType.IRT:
                             float fTemperature = 0;
                             UnitConversion.Irt_MeterValueToOthers(Public_Function.ParameterUnit2UnitEnum_Irt(id.iParameterType), (float)float.Parse(id.RowValue.ToString()) / 10, out fTemperature);
                             value = value1 = fTemperature.ToString("0.0");
@@ -1032,12 +1032,12 @@ namespace NewPCLink.LogBook
                     BGTagEnum mPCtag = (BGTagEnum)pCTag;
                     if (Properties.Settings.Default.LangNo == 5)
                     {
-                        if (mPCtag == BGTagEnum.ExerciseAfter || mPCtag == BGTagEnum.BedTime)
+                        if (mPCtag == BGTagEnum.Exercise || mPCtag == BGTagEnum.BedTime)
                             mPCtag = (BGTagEnum)meterTag;
                     }
                     else
                     {
-                        if (mPCtag == BGTagEnum.MedDinner || mPCtag == BGTagEnum.MedLunch)
+                        if (mPCtag == BGTagEnum.Insulin || mPCtag == BGTagEnum.Carbs)
                             mPCtag = (BGTagEnum)meterTag;
                     }
 
@@ -1045,7 +1045,7 @@ namespace NewPCLink.LogBook
                     {
                         switch (mPCtag)
                         {
-                            case BGTagEnum.NoTag:
+                            case BGTagEnum.Gen:
                                 break;
 
                             case BGTagEnum.AC:
@@ -1060,7 +1060,7 @@ namespace NewPCLink.LogBook
                                 type = MainForm.rm.GetString("L_QC");
                                 break;
 
-                            case BGTagEnum.ExerciseAfter:
+                            case BGTagEnum.Exercise:
                                 type = MainForm.rm.GetString("S_Exercise");
                                 break;
 
@@ -1072,11 +1072,11 @@ namespace NewPCLink.LogBook
                                 type = MainForm.rm.GetString("L_Fasting");
                                 break;
 
-                            case BGTagEnum.MedLunch:
+                            case BGTagEnum.Carbs:
                                 type = MainForm.rm.GetString("S_Carbs");
                                 break;
 
-                            case BGTagEnum.MedDinner:
+                            case BGTagEnum.Insulin:
                                 type = MainForm.rm.GetString("ST_Insulin");
                                 break;
                         }
@@ -1085,7 +1085,7 @@ namespace NewPCLink.LogBook
                     {
                         switch (mTmpTag)
                         {
-                            case BGTagEnum.NoTag:
+                            case BGTagEnum.Gen:
                                 break;
 
                             case BGTagEnum.AC:
@@ -1100,7 +1100,7 @@ namespace NewPCLink.LogBook
                                 type = MainForm.rm.GetString("L_QC");
                                 break;
 
-                            case BGTagEnum.ExerciseAfter:
+                            case BGTagEnum.Exercise:
                                 type = MainForm.rm.GetString("S_Exercise");
                                 break;
 
@@ -1112,18 +1112,18 @@ namespace NewPCLink.LogBook
                                 type = MainForm.rm.GetString("L_Fasting");
                                 break;
 
-                            case BGTagEnum.MedLunch:
+                            case BGTagEnum.Carbs:
                                 type = MainForm.rm.GetString("S_Carbs");
                                 break;
 
-                            case BGTagEnum.MedDinner:
+                            case BGTagEnum.Insulin:
                                 type = MainForm.rm.GetString("ST_Insulin");
                                 break;
                         }
                     }
                     break;
 
-                case eMeterType.Irt:
+                case eMeterType.IRT:
                     switch ((Meter_Connect.eIrtMeterTag)meterTag)
                     {
                         case Meter_Connect.eIrtMeterTag.Ear:
@@ -1168,7 +1168,7 @@ namespace NewPCLink.LogBook
                     Properties.Settings.Default.QueryEndDay = End;
                 }
             }
-            else if ((byte)Format == (byte)DatePeriedEnum.CustomRange)
+            else if ((byte)Format == (byte)DatePeriedEnum.Custom)
             {
                 From = Properties.Settings.Default.QueryFromDay;
                 End = Properties.Settings.Default.QueryEndDay;
@@ -1245,7 +1245,7 @@ namespace NewPCLink.LogBook
                             Record.sParameterUnit = Public_Function.getBWUnit();
                             Record.sParameterUnit2 = MainForm.rm.GetString("S_Unit_BMI");
                             break;
-                        case eMeterType.Irt:
+                        case eMeterType.IRT:
                             Record.sParameterUnit = Public_Function.getIrtUnit();
                             break;
                     }
@@ -1445,7 +1445,7 @@ namespace NewPCLink.LogBook
                 //BW
                 if (Properties.Settings.Default.ActiveBW)
                 {
-                    _BWTable.CalculateTableData(Para2TypeEnum.BW);
+                    _BWTable.CalculateTableData(Para2TypeEnum.Weight);
                     switch (reportType)
                     {
                         case ReportEnum.CSV:
@@ -1461,7 +1461,7 @@ namespace NewPCLink.LogBook
                 //Irt
                 if (Properties.Settings.Default.ActiveIrt)
                 {
-                    _IrtTable.CalculateTableData(Para1TypeEnum.Irt);
+                    _IrtTable.CalculateTableData(Para1TypeEnum.IRT);
                     switch (reportType)
                     {
                         case ReportEnum.CSV:

@@ -1,5 +1,4 @@
-using Meter_Connect;
-using MyLinkMonthCalendar;
+using static NewPCLink.Meter_Connect;
 using NewMSChart.DataDefine;
 using NewPCLink.General;
 using NewPCLink.HOME;
@@ -339,17 +338,17 @@ namespace NewPCLink.LogBook
 								case eMeterType.BP:
 								{
 									float value3 = default(float);
-									NewMSChart.General.UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.SYS, Public_Function.ParameterUnit2UnitEnum_NonMP(item2.iParameterType), float.Parse(item2.RowValue.ToString()), out value3);
+									NewMSChart.General.UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.SBP, Public_Function.ParameterUnit2UnitEnum_NonMP(item2.iParameterType), float.Parse(item2.RowValue.ToString()), out value3);
 									float value4 = default(float);
-									NewMSChart.General.UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.DIA, Public_Function.ParameterUnit2UnitEnum_NonMP(item2.iParameterType2), float.Parse(item2.RowValue2.ToString()), out value4);
+									NewMSChart.General.UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.DBP, Public_Function.ParameterUnit2UnitEnum_NonMP(item2.iParameterType2), float.Parse(item2.RowValue2.ToString()), out value4);
 									float value5 = default(float);
-									NewMSChart.General.UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.PUL, Public_Function.ParameterUnit2UnitEnum_NonMP(item2.iParameterType3), float.Parse(item2.RowValue3.ToString()), out value5);
+									NewMSChart.General.UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.HR, Public_Function.ParameterUnit2UnitEnum_NonMP(item2.iParameterType3), float.Parse(item2.RowValue3.ToString()), out value5);
 									text4 = value3.ToString() + "/" + value4.ToString();
 									text5 = value5.ToString();
 									text3 = item2.sParameterUnit2;
 									break;
 								}
-								case eMeterType.Irt:
+								case eMeterType.IRT:
 								{
 									if (item2.iParameterType == 4 && !Settings.Default.IsShowSurface)
 									{
@@ -423,8 +422,8 @@ namespace NewPCLink.LogBook
 							this.uC_dataGridView1.dataGridView1.Rows[this.uC_dataGridView1.dataGridView1.Rows.Count - 1].Cells[7].Style.Font = Public_Function.getReFont(SoftwareDefined.font_B_18);
 							if (item2.bIs_MRecord && (item2.ValueRange == "0" || item2.MeterType != 0))
 							{
-								this.uC_dataGridView1.dataGridView1.Rows[this.uC_dataGridView1.dataGridView1.Rows.Count - 1].Cells[5].Style.ForeColor = Public_Function.getVlue_Color(MainForm._User_Profile, item2.MeterType, item2.iParameterType, item2.RowValue, item2.RowValue2, item2.RowValue3, item2.MeterTag, isValue2: false);
-								this.uC_dataGridView1.dataGridView1.Rows[this.uC_dataGridView1.dataGridView1.Rows.Count - 1].Cells[7].Style.ForeColor = Public_Function.getVlue_Color(MainForm._User_Profile, item2.MeterType, item2.iParameterType, item2.RowValue, item2.RowValue2, item2.RowValue3, item2.MeterTag, isValue2: true);
+								this.uC_dataGridView1.dataGridView1.Rows[this.uC_dataGridView1.dataGridView1.Rows.Count - 1].Cells[5].Style.ForeColor = Public_Function.getVlue_Color(MainForm._User_Profile, item2.MeterType, item2.iParameterType, item2.RowValue, item2.RowValue2, item2.RowValue3, item2.MeterTag, bIsTwoColumn: false);
+								this.uC_dataGridView1.dataGridView1.Rows[this.uC_dataGridView1.dataGridView1.Rows.Count - 1].Cells[7].Style.ForeColor = Public_Function.getVlue_Color(MainForm._User_Profile, item2.MeterType, item2.iParameterType, item2.RowValue, item2.RowValue2, item2.RowValue3, item2.MeterTag, bIsTwoColumn: true);
 							}
 							this.uC_dataGridView1.dataGridView1.Rows[this.uC_dataGridView1.dataGridView1.Rows.Count - 1].Cells[0].Style.Alignment = DataGridViewContentAlignment.MiddleRight;
 							this.uC_dataGridView1.dataGridView1.Rows[this.uC_dataGridView1.dataGridView1.Rows.Count - 1].Cells[4].Style.Alignment = DataGridViewContentAlignment.MiddleRight;
@@ -523,7 +522,7 @@ namespace NewPCLink.LogBook
 			case eMeterType.MP:
 				switch ((BGTagEnum)(byte)meterTag)
 				{
-				case BGTagEnum.None:
+				case BGTagEnum.Gen:
 					break;
 				case BGTagEnum.AC:
 					bitmap = Resources.L_Marker_AC;
@@ -546,7 +545,7 @@ namespace NewPCLink.LogBook
 				}
 				switch ((BGTagEnum)(byte)pCTag)
 				{
-				case BGTagEnum.None:
+				case BGTagEnum.Gen:
 					break;
 				case BGTagEnum.AC:
 					bitmap = Resources.L_Marker_AC;
@@ -585,7 +584,7 @@ namespace NewPCLink.LogBook
 					break;
 				}
 				break;
-			case eMeterType.Irt:
+			case eMeterType.IRT:
 				switch ((eIrtMeterTag)meterTag)
 				{
 				case eIrtMeterTag.Ear:

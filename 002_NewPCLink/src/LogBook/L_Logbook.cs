@@ -65,7 +65,7 @@ namespace NewPCLink.LogBook
 
         private void _ucDateRangeCustom_changeRange()
         {
-            Settings.Default.DatePeriod = Convert.ToByte(DatePeriedEnum._Custom);
+            Settings.Default.DatePeriod = Convert.ToByte(DatePeriedEnum.Custom);
             getAllRecordbyDate();
         }
 
@@ -136,7 +136,7 @@ namespace NewPCLink.LogBook
         private void uC_Combobox1_select(string select)
         {
             DatePeriedEnum nDate = (DatePeriedEnum)Convert.ToByte(select);
-            if (_nowDateType != nDate || nDate == DatePeriedEnum._Custom)
+            if (_nowDateType != nDate || nDate == DatePeriedEnum.Custom)
             {
                 _nowDateType = nDate;
                 Settings.Default.DatePeriod = (byte)_nowDateType;
@@ -218,7 +218,7 @@ namespace NewPCLink.LogBook
                                 if (Settings.Default.ActiveBW)
                                     _bAdd = true;
                                 break;
-                            case eMeterType.Irt:
+                            case eMeterType.IRT:
                                 if (Settings.Default.ActiveIrt)
                                     _bAdd = true;
                                 break;
@@ -229,11 +229,11 @@ namespace NewPCLink.LogBook
                 {
                     switch ((DailyTypeEnum)Enum.ToObject(typeof(DailyTypeEnum), data.dailyType))
                     {
-                        case DailyTypeEnum.A1C:
+                        case DailyTypeEnum.HbA1c:
                             if (Settings.Default.ActiveA1C)
                                 _bAdd = true;
                             break;
-                        case DailyTypeEnum.Carbs:
+                        case DailyTypeEnum.Carb:
                             if (Settings.Default.ActiveD_Carbs)
                                 _bAdd = true;
                             break;
@@ -245,7 +245,7 @@ namespace NewPCLink.LogBook
                             if (Settings.Default.ActiveD_Injection)
                                 _bAdd = true;
                             break;
-                        case DailyTypeEnum.Medication:
+                        case DailyTypeEnum.Medicine:
                             if (Settings.Default.ActiveD_Medicine)
                                 _bAdd = true;
                             break;
@@ -261,7 +261,7 @@ namespace NewPCLink.LogBook
         private void changeDateRange()
         {
             DateTime _fromtime, _endtime;
-            if (_nowDateType == DatePeriedEnum._Max)
+            if (_nowDateType == DatePeriedEnum.All)
             {
                 if (MainForm._DBObj.Find_MPRecords_DailyRecords_Max_Min_Time_forLogBook(Settings.Default.UserNo, out _fromtime, out _endtime) == true)
                 {
@@ -272,7 +272,7 @@ namespace NewPCLink.LogBook
                     _ucDateRange.changeDateRange();
                 }
             }
-            else if (_nowDateType == DatePeriedEnum._Custom)
+            else if (_nowDateType == DatePeriedEnum.Custom)
             {
                 _ucDateRangeCustom.Visible = true;
                 _ucDateRange.Visible = false;
@@ -412,7 +412,7 @@ namespace NewPCLink.LogBook
                             record.sParameterUnit = Public_Function.getBWUnit();
                             record.sParameterUnit2 = MainForm.rm.GetString("S_Unit_BMI");
                             break;
-                        case eMeterType.Irt:
+                        case eMeterType.IRT:
                             record.sParameterUnit = Public_Function.getIrtUnit();
                             break;
                     }

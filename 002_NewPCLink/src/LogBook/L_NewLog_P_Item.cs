@@ -1,6 +1,6 @@
 using NewMSChart.DataDefine;
 using NewPCLink.General;
-using NewPCLink.General.DataBase;
+using static NewPCLink.General.DataBase;
 using NewPCLink.Properties;
 using System;
 using System.Text;
@@ -187,20 +187,23 @@ namespace NewPCLink.LogBook
 
             switch (edit_data.dailyType)
             {
-                case DailyTypeEnum.DT_Null:
+                case DailyTypeEnum.HbA1c:
                 default:
                     break;
-                case DailyTypeEnum.DT_Pressure:
+                case DailyTypeEnum.Carb:
                     break;
-                case DailyTypeEnum.DT_Exercise:
+                case DailyTypeEnum.Exercise:
                     ucb_cb3.setSelect(((int)edit_data.exerciseTyp).ToString());
+                    SaveValue = (int)edit_data.exerciseTyp;
                     break;
-                case DailyTypeEnum.DT_Injection:
+                case DailyTypeEnum.Injection:
                     ucb_cb3.setSelect(((int)edit_data.injectType).ToString());
+                    SaveValue = (int)edit_data.injectType;
                     utb_NO4.setValue(_edit_data.medicationName);
                     break;
-                case DailyTypeEnum.DT_Pill:
+                case DailyTypeEnum.Medicine:
                     ucb_cb3.setSelect(((int)edit_data.MeterType).ToString());
+                    SaveValue = (int)edit_data.MeterType;
                     utb_NO4.setValue(_edit_data.medicationName);
                     break;
             }
@@ -237,19 +240,19 @@ namespace NewPCLink.LogBook
 
                 switch (_edit_data.dailyType)
                 {
-                    case DailyTypeEnum.DT_Null:
+                    case DailyTypeEnum.HbA1c:
                     default:
                         break;
-                    case DailyTypeEnum.DT_Pressure:
+                    case DailyTypeEnum.Carb:
                         break;
-                    case DailyTypeEnum.DT_Exercise:
+                    case DailyTypeEnum.Exercise:
                         _edit_data.exerciseTyp = (ExerciseTypeEnum)SaveValue;
                         break;
-                    case DailyTypeEnum.DT_Injection:
+                    case DailyTypeEnum.Injection:
                         _edit_data.injectType = (InjectionTypeEnum)SaveValue;
                         _edit_data.medicationName = utb_NO4.getValue();
                         break;
-                    case DailyTypeEnum.DT_Pill:
+                    case DailyTypeEnum.Medicine:
                         _edit_data.MeterType = (eMeterType)SaveValue;
                         _edit_data.medicationName = utb_NO4.getValue();
                         break;

@@ -86,7 +86,7 @@ namespace NewPCLink.Setting
         internal void unit_change()
         {
             DoubleBuffered = true;
-            l_mgdl.Text = General.Public_Function.getMPUnit(MPParaTypeEnum.BG);
+            l_mgdl.Text = General.Public_Function.getMPUnit(MPParaTypeEnum.Glucose);
             l_mgdl.BackColor = General.SoftwareDefined.color_white;
             Bolus_value();
         }
@@ -269,14 +269,14 @@ namespace NewPCLink.Setting
                     InitArr = LoadArr = new[] { utb_Maximum.getValue(), utb_Duration.getValue(), utb_ISF.getValue(), utb_Carbotydrate.getValue(), utb_Target.getValue() };
                 }
                 else
-                    Warning(MainForm.rm.GetString("ST_OutOfRangeFore")+" "+MainForm.rm.GetString("ST_LeftParentheses")+"90-140"+MainForm.rm.GetString("ST_LeftParentheses")+General.Public_Function.getMPUnit(MPParaTypeEnum.BG)+MainForm.rm.GetString("ST_RightParentheses")+MainForm.rm.GetString("ST_RightParentheses")+MainForm.rm.GetString("ST_Period")+" "+MainForm.rm.GetString("ST_OutOfRangeBack")+MainForm.rm.GetString("ST_Period"));
+                    Warning(MainForm.rm.GetString("ST_OutOfRangeFore")+" "+MainForm.rm.GetString("ST_LeftParentheses")+"90-140"+MainForm.rm.GetString("ST_LeftParentheses")+General.Public_Function.getMPUnit(MPParaTypeEnum.Glucose)+MainForm.rm.GetString("ST_RightParentheses")+MainForm.rm.GetString("ST_RightParentheses")+MainForm.rm.GetString("ST_Period")+" "+MainForm.rm.GetString("ST_OutOfRangeBack")+MainForm.rm.GetString("ST_Period"));
             }
         }
 
         private void pb_Bolus_click_Click(object sender, EventArgs e)
         {
             if (checkValue()) ValueCheck(true);
-            else Warning(MainForm.rm.GetString("ST_OutOfRangeFore")+" "+ MainForm.rm.GetString("ST_LeftParentheses")+"90-140" + MainForm.rm.GetString("ST_LeftParentheses") + General.Public_Function.getMPUnit(MPParaTypeEnum.BG) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period")+" "+ MainForm.rm.GetString("ST_OutOfRangeBack")+MainForm.rm.GetString("ST_Period"));
+            else Warning(MainForm.rm.GetString("ST_OutOfRangeFore")+" "+ MainForm.rm.GetString("ST_LeftParentheses")+"90-140" + MainForm.rm.GetString("ST_LeftParentheses") + General.Public_Function.getMPUnit(MPParaTypeEnum.Glucose) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period")+" "+ MainForm.rm.GetString("ST_OutOfRangeBack")+MainForm.rm.GetString("ST_Period"));
         }
 
         private bool checkValue()
@@ -329,9 +329,9 @@ namespace NewPCLink.Setting
                                 break;
                             case "utb_Target":
                                 if (Settings.Default.BG_Unit != 1)
-                                    now_utb.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "90-140" + MainForm.rm.GetString("ST_LeftParentheses") + General.Public_Function.getMPUnit(MPParaTypeEnum.BG) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
+                                    now_utb.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "90-140" + MainForm.rm.GetString("ST_LeftParentheses") + General.Public_Function.getMPUnit(MPParaTypeEnum.Glucose) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
                                 else
-                                    now_utb.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "5-7.7" + MainForm.rm.GetString("ST_LeftParentheses") + General.Public_Function.getMPUnit(MPParaTypeEnum.BG) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
+                                    now_utb.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "5-7.7" + MainForm.rm.GetString("ST_LeftParentheses") + General.Public_Function.getMPUnit(MPParaTypeEnum.Glucose) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
                                 break;
                         }
 
@@ -383,12 +383,12 @@ namespace NewPCLink.Setting
                                 if (Settings.Default.BG_Unit != 1)
                                 {
                                     if (Convert.ToSingle(utb_Target.getValue()) < 90 || Convert.ToSingle(utb_Target.getValue()) > 140)
-                                        utb_Target.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "90-140" + MainForm.rm.GetString("ST_LeftParentheses") + General.Public_Function.getMPUnit(MPParaTypeEnum.BG) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
+                                        utb_Target.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "90-140" + MainForm.rm.GetString("ST_LeftParentheses") + General.Public_Function.getMPUnit(MPParaTypeEnum.Glucose) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
                                 }
                                 else
                                 {
                                     if (Convert.ToSingle(utb_Target.getValue()) < 5 || Convert.ToSingle(utb_Target.getValue()) > 7.7)
-                                        now_utb.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "5-7.7" + MainForm.rm.GetString("ST_LeftParentheses") + General.Public_Function.getMPUnit(MPParaTypeEnum.BG) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
+                                        now_utb.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "5-7.7" + MainForm.rm.GetString("ST_LeftParentheses") + General.Public_Function.getMPUnit(MPParaTypeEnum.Glucose) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
                                 }
                                 break;
 
@@ -527,7 +527,7 @@ namespace NewPCLink.Setting
                 if (Settings.Default.BG_Unit != 1)
                 {
                     if (Convert.ToSingle(utb_Target.getValue()) < 90 || Convert.ToSingle(utb_Target.getValue()) > 140)
-                        utb_Target.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "90-140" + MainForm.rm.GetString("ST_LeftParentheses") + General.Public_Function.getMPUnit(MPParaTypeEnum.BG) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
+                        utb_Target.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "90-140" + MainForm.rm.GetString("ST_LeftParentheses") + General.Public_Function.getMPUnit(MPParaTypeEnum.Glucose) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
                     else
                     {
                         utb_Target.SetError(false, null);
@@ -536,7 +536,7 @@ namespace NewPCLink.Setting
                 else
                 {
                     if (Convert.ToSingle(utb_Target.getValue()) < 5 || Convert.ToSingle(utb_Target.getValue()) > 7.7)
-                        utb_Target.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "5-7.7" + MainForm.rm.GetString("ST_LeftParentheses") + General.Public_Function.getMPUnit(MPParaTypeEnum.BG) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
+                        utb_Target.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "5-7.7" + MainForm.rm.GetString("ST_LeftParentheses") + General.Public_Function.getMPUnit(MPParaTypeEnum.Glucose) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
                     else
                     {
                         utb_Target.SetError(false, null);

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Resources;
 using NewPCLink.General;
-using NewPCLink.General.DataBase;
+using static NewPCLink.General.DataBase;
 
 namespace NewPCLink.Setting
 {
@@ -273,17 +273,17 @@ namespace NewPCLink.Setting
             TitleLabel();
             readAllLang();
 
-            _English = new ST_Select(ST_Select.LanguageEnum.English, b_Click);
-            _Spanish = new ST_Select(ST_Select.LanguageEnum.Spanish, b_Click);
-            _Swedish = new ST_Select(ST_Select.LanguageEnum.Swedish, b_Click);
-            _German = new ST_Select(ST_Select.LanguageEnum.German, b_Click);
-            _Finnish = new ST_Select(ST_Select.LanguageEnum.Finnish, b_Click);
-            _Franch = new ST_Select(ST_Select.LanguageEnum.Franch, b_Click);
-            _Slovenija = new ST_Select(ST_Select.LanguageEnum.Slovenija, b_Click);
-            _Romania = new ST_Select(ST_Select.LanguageEnum.Romania, b_Click);
-            _Nederlands = new ST_Select(ST_Select.LanguageEnum.Nederlands, b_Click);
-            _Turkish = new ST_Select(ST_Select.LanguageEnum.Turkish, b_Click);
-            _Italian = new ST_Select(ST_Select.LanguageEnum.Italian, b_Click);
+            _English = new ST_Select(LanguageEnum.English, b_Click);
+            _Spanish = new ST_Select(LanguageEnum.Spanish, b_Click);
+            _Swedish = new ST_Select(LanguageEnum.Swedish, b_Click);
+            _German = new ST_Select(LanguageEnum.German, b_Click);
+            _Finnish = new ST_Select(LanguageEnum.Finnish, b_Click);
+            _Franch = new ST_Select(LanguageEnum.Franch, b_Click);
+            _Slovenija = new ST_Select(LanguageEnum.Slovenija, b_Click);
+            _Romania = new ST_Select(LanguageEnum.Romania, b_Click);
+            _Nederlands = new ST_Select(LanguageEnum.Nederlands, b_Click);
+            _Turkish = new ST_Select(LanguageEnum.Turkish, b_Click);
+            _Italian = new ST_Select(LanguageEnum.Italian, b_Click);
 
             _English.TabChange += _English_TabChange;
             _Spanish.TabChange += _Spanish_TabChange;

@@ -1,9 +1,8 @@
 using NewMSChart.DataDefine;
 using NewPCLink;
 using NewPCLink.General;
-using NewPCLink.General.DataBase;
+using static NewPCLink.General.DataBase;
 using NewPCLink.LogBook;
-using NewPCLink.Message;
 using NewPCLink.Properties;
 using System;
 using System.ComponentModel;
@@ -281,8 +280,8 @@ namespace NewPCLink.Setting
 		{
 			this.currentBG = sValue;
 			this.utb_Current.setValue(this.getBG_Value(Convert.ToInt16(this.currentBG)));
-			this.l_mgdl1.Text = Public_Function.getMPUnit(MPParaTypeEnum.Para_BG);
-			this.l_mgdl2.Text = Public_Function.getMPUnit(MPParaTypeEnum.Para_BG);
+			this.l_mgdl1.Text = Public_Function.getMPUnit(MPParaTypeEnum.Glucose);
+			this.l_mgdl2.Text = Public_Function.getMPUnit(MPParaTypeEnum.Glucose);
 			this.load_DB(true, true);
 			this.utb_Current.Enabled = false;
 		}
@@ -388,8 +387,8 @@ namespace NewPCLink.Setting
 			{
 				this.utb_Target.setValue(this.getBG_Value(Convert.ToInt16(this._UserProfile.B_BGTarget / 1000)));
 			}
-			this.l_mgdl1.Text = Public_Function.getMPUnit(MPParaTypeEnum.Para_BG);
-			this.l_mgdl2.Text = Public_Function.getMPUnit(MPParaTypeEnum.Para_BG);
+			this.l_mgdl1.Text = Public_Function.getMPUnit(MPParaTypeEnum.Glucose);
+			this.l_mgdl2.Text = Public_Function.getMPUnit(MPParaTypeEnum.Glucose);
 		}
 
 		private void TOInit(bool bClear)
@@ -523,16 +522,16 @@ namespace NewPCLink.Setting
 									{
 										continue;
 									}
-									this.Warning(MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "5-7.7" + MainForm.rm.GetString("ST_LeftParentheses") + Public_Function.getMPUnit(MPParaTypeEnum.Para_BG) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
-									uC_MultipleTexbox.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "5-7.7" + MainForm.rm.GetString("ST_LeftParentheses") + Public_Function.getMPUnit(MPParaTypeEnum.Para_BG) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
+									this.Warning(MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "5-7.7" + MainForm.rm.GetString("ST_LeftParentheses") + Public_Function.getMPUnit(MPParaTypeEnum.Glucose) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
+									uC_MultipleTexbox.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "5-7.7" + MainForm.rm.GetString("ST_LeftParentheses") + Public_Function.getMPUnit(MPParaTypeEnum.Glucose) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
 									return false;
 								}
 								else if (Convert.ToSingle(uC_MultipleTexbox.getValue()) >= 90f && Convert.ToSingle(uC_MultipleTexbox.getValue()) <= 140f)
 								{
 									continue;
 								}
-								this.Warning(MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "90-140" + MainForm.rm.GetString("ST_LeftParentheses") + Public_Function.getMPUnit(MPParaTypeEnum.Para_BG) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
-								uC_MultipleTexbox.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "90-140" + MainForm.rm.GetString("ST_LeftParentheses") + Public_Function.getMPUnit(MPParaTypeEnum.Para_BG) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
+								this.Warning(MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "90-140" + MainForm.rm.GetString("ST_LeftParentheses") + Public_Function.getMPUnit(MPParaTypeEnum.Glucose) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
+								uC_MultipleTexbox.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "90-140" + MainForm.rm.GetString("ST_LeftParentheses") + Public_Function.getMPUnit(MPParaTypeEnum.Glucose) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
 								return false;
 							}
 							continue;
@@ -726,7 +725,7 @@ namespace NewPCLink.Setting
 		private string getBG_Value(int BG_Value)
 		{
 			float result = 0f;
-			NewMSChart.General.UnitConversion.MP_MeterValueToOthers(MPParaTypeEnum.Para_BG, Public_Function.ParameterUnit2UnitEnum(0), (float)Convert.ToInt32(BG_Value), out result);
+			NewMSChart.General.UnitConversion.MP_MeterValueToOthers(MPParaTypeEnum.Glucose, Public_Function.ParameterUnit2UnitEnum(0), (float)Convert.ToInt32(BG_Value), out result);
 			return result.ToString();
 		}
 

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using OptionsTypeEnum = NewPCLink.Setting.ST_TabItems.Tabtarget;
 
 namespace NewPCLink.Setting
 {
@@ -173,7 +174,7 @@ namespace NewPCLink.Setting
         private void initControls()
         {
             loadLeft();
-            _TabTarget = new ST_TabItems(ST_TabItems.Tabtarget.Target, _OptionsType == OptionsTypeEnum.TargetRange ? true : false);
+            _TabTarget = new ST_TabItems(ST_TabItems.Tabtarget.TargetRange, _OptionsType == OptionsTypeEnum.TargetRange ? true : false);
             _TabDisplay = new ST_TabItems(ST_TabItems.Tabtarget.Display, _OptionsType == OptionsTypeEnum.Display ? true : false);
             _TabBolus = new ST_TabItems(ST_TabItems.Tabtarget.Bolus, _OptionsType == OptionsTypeEnum.Bolus ? true : false);
             _TabManual = new ST_TabItems(ST_TabItems.Tabtarget.Manual, _OptionsType == OptionsTypeEnum.Manual ? true : false);

@@ -4,6 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
+using LanguageEnum = NewPCLink.Setting.ST_Display.LanguageEnum;
 
 namespace NewPCLink.Setting
 {
@@ -13,21 +14,6 @@ namespace NewPCLink.Setting
         {
             MDY = 7,
             YMD = 8,
-        }
-
-        public enum LanguageEnum
-        {
-            English = 0,
-            Spanish = 1,
-            Swedish = 2,
-            German = 3,
-            Finnish = 4,
-            Franch = 5,
-            Slovenija = 6,
-            Romania = 7,
-            Nederlands = 8,
-            Turkish = 9,
-            Italian = 10,
         }
 
         public enum TimeEnum

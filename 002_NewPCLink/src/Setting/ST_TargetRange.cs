@@ -6,10 +6,9 @@ using System.Linq;
 using System.Windows.Forms;
 using static NewPCLink.General.UC_Combobox2;
 using static NewPCLink.General.UC_MultipleTexbox;
-using static NewMSChart.Define;
+using NewMSChart.Define;
 using NewPCLink.General;
 using NewPCLink.Properties;
-using Renvitra.BLE_PCLink.Protocol.ProtocolParse;
 
 namespace NewPCLink.Setting
 {
@@ -526,25 +525,25 @@ namespace NewPCLink.Setting
             {
                 switch (eUnit)
                 {
-                    case UnitEnum.PRES_KPA:
+                    case UnitEnum.kPa:
                         result = (parsed * 133.32239 / 1000).ToString("F1");
                         break;
 
-                    case UnitEnum.PRES_MMHG:
+                    case UnitEnum.mmHg:
                         result = (parsed * 0.007500616 * 1000).ToString("F0");
                         break;
 
-                    case UnitEnum.TEMP_C:
+                    case UnitEnum.celsius:
                         result = ((parsed - 32) * 5.0 / 9.0).ToString("F1");
                         break;
 
-                    case UnitEnum.TEMP_F:
+                    case UnitEnum.fahrenheit:
                         result = ((parsed * 9.0 / 5.0) + 32).ToString("F1");
                         break;
-                    case UnitEnum.WT_KG:
+                    case UnitEnum.kg:
                         result = (parsed * 0.453592).ToString("F1");
                         break;
-                    case UnitEnum.WT_LBS:
+                    case UnitEnum.pound:
                         result = (parsed * 2.20462).ToString("F1");
                         break;
 
@@ -563,26 +562,26 @@ namespace NewPCLink.Setting
             {
                 switch (eUnit)
                 {
-                    case UnitEnum.PRES_KPA:
+                    case UnitEnum.kPa:
                         result = (parsed * 133.32239 / 1000).ToString("F1");
                         break;
 
-                    case UnitEnum.PRES_MMHG:
+                    case UnitEnum.mmHg:
                         result = (parsed * 0.007500616 * 1000).ToString("F0");
                         break;
 
-                    case UnitEnum.TEMP_C:
+                    case UnitEnum.celsius:
                         result = ((parsed - 32) * 5.0 / 9.0).ToString("F1");
                         break;
 
-                    case UnitEnum.TEMP_F:
+                    case UnitEnum.fahrenheit:
                         result = ((parsed * 9.0 / 5.0) + 32).ToString("F1");
                         break;
-                    case UnitEnum.WT_KG:
+                    case UnitEnum.kg:
                         result = (parsed * 0.453592).ToString("F1");
                         break;
 
-                    case UnitEnum.WT_LBS:
+                    case UnitEnum.pound:
                         result = (parsed * 2.20462).ToString("F1");
                         break;
 
@@ -757,49 +756,49 @@ namespace NewPCLink.Setting
                     string conv2 = string.Empty;
                     switch ((NewMSChart.Define.UnitEnum)Convert.ToByte(data.UnitValue))
                     {
-                        case UnitEnum.PRES_KPA:
-                            conv1 = ConvertUnit(UnitEnum.PRES_MMHG, tb1);
-                            conv2 = ConvertUnit(UnitEnum.PRES_MMHG, tb2);
+                        case UnitEnum.kPa:
+                            conv1 = ConvertUnit(UnitEnum.mmHg, tb1);
+                            conv2 = ConvertUnit(UnitEnum.mmHg, tb2);
                             data.Value1 = conv1;
                             data.Value2 = conv2;
                             data.Value3 = val1;
                             data.Value4 = val2;
                             break;
-                        case UnitEnum.TEMP_F:
-                            conv1 = ConvertUnit(UnitEnum.TEMP_C, tb1);
-                            conv2 = ConvertUnit(UnitEnum.TEMP_C, tb2);
+                        case UnitEnum.fahrenheit:
+                            conv1 = ConvertUnit(UnitEnum.celsius, tb1);
+                            conv2 = ConvertUnit(UnitEnum.celsius, tb2);
                             data.Value1 = conv1;
                             data.Value2 = conv2;
                             data.Value3 = val1;
                             data.Value4 = val2;
                             break;
-                        case UnitEnum.WT_LBS:
-                            conv1 = ConvertUnit(UnitEnum.WT_KG, tb1);
-                            conv2 = ConvertUnit(UnitEnum.WT_KG, tb2);
+                        case UnitEnum.pound:
+                            conv1 = ConvertUnit(UnitEnum.kg, tb1);
+                            conv2 = ConvertUnit(UnitEnum.kg, tb2);
                             data.Value1 = conv1;
                             data.Value2 = conv2;
                             data.Value3 = val1;
                             data.Value4 = val2;
                             break;
-                        case UnitEnum.PRES_MMHG:
-                            conv1 = ConvertUnit(UnitEnum.PRES_KPA, tb1);
-                            conv2 = ConvertUnit(UnitEnum.PRES_KPA, tb2);
+                        case UnitEnum.mmHg:
+                            conv1 = ConvertUnit(UnitEnum.kPa, tb1);
+                            conv2 = ConvertUnit(UnitEnum.kPa, tb2);
                             data.Value1 = val1;
                             data.Value2 = val2;
                             data.Value3 = conv1;
                             data.Value4 = conv2;
                             break;
-                        case UnitEnum.TEMP_C:
-                            conv1 = ConvertUnit(UnitEnum.TEMP_F, tb1);
-                            conv2 = ConvertUnit(UnitEnum.TEMP_F, tb2);
+                        case UnitEnum.celsius:
+                            conv1 = ConvertUnit(UnitEnum.fahrenheit, tb1);
+                            conv2 = ConvertUnit(UnitEnum.fahrenheit, tb2);
                             data.Value1 = val1;
                             data.Value2 = val2;
                             data.Value3 = conv1;
                             data.Value4 = conv2;
                             break;
-                        case UnitEnum.WT_KG:
-                            conv1 = ConvertUnit(UnitEnum.WT_LBS, tb1);
-                            conv2 = ConvertUnit(UnitEnum.WT_LBS, tb2);
+                        case UnitEnum.kg:
+                            conv1 = ConvertUnit(UnitEnum.pound, tb1);
+                            conv2 = ConvertUnit(UnitEnum.pound, tb2);
                             data.Value1 = val1;
                             data.Value2 = val2;
                             data.Value3 = conv1;

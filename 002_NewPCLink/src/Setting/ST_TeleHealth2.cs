@@ -1,4 +1,3 @@
-using PcLinkLibrary;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -7,7 +6,6 @@ using System.Threading;
 using System.Windows.Forms;
 
 using NewPCLink.General;
-using NewPCLink.Data;
 using NewPCLink.Properties;
 
 namespace NewPCLink.Setting

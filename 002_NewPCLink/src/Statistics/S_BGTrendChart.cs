@@ -9,7 +9,7 @@ using NewMSChart;
 using NewMSChart.Define;
 using NewMSChart.DataDefine;
 using NewPCLink.General;
-using NewPCLink.General.SoftwareDefined;
+using static NewPCLink.General.SoftwareDefined;
 using NewPCLink.Properties;
 
 namespace NewPCLink.Statistics
@@ -29,7 +29,7 @@ namespace NewPCLink.Statistics
         private TrendCharsStructure _NowDailyShow;
         private DateTime _FromDate;
         private DateTime _EndDate;
-        private DatePeriedEnum _DatePeriod = DatePeriedEnum.ThreeMonths;
+        private DatePeriedEnum _DatePeriod = DatePeriedEnum.month3;
         private List<TargetRangeStructure> _TGRange = new List<TargetRangeStructure>();
         private string _BGTitle;
         private string _CarbsTitle;
@@ -187,7 +187,7 @@ namespace NewPCLink.Statistics
             _InjectTitle = MainForm.rm.GetString("S_Injection") + " (" +
                 MainForm.rm.GetString("ST_Unit_s") + " )";
             _BGTitle = MainForm.rm.GetString("S_BG_C") + " (" +
-                Public_Function.getMPUnit(MPParaTypeEnum.BG) + ")";
+                Public_Function.getMPUnit(MPParaTypeEnum.Glucose) + ")";
         }
         #endregion
         public void createBGChart()
@@ -220,11 +220,11 @@ namespace NewPCLink.Statistics
             _BGChartAppr.HourType = (HoursEnum)Convert.ToByte(Settings.Default.TimeFormat);
 
             _BGChart = new BGTrendChart(_BGChartAppr, (UnitEnum)Settings.Default.BG_Unit,
-                Public_Function.getMPUnit(MPParaTypeEnum.BG));
+                Public_Function.getMPUnit(MPParaTypeEnum.Glucose));
             _BGChart.changeIconSize(MainForm.dRatioBase);
             _BGChart.Location = new Point(0, 60);
             _BGTitle = MainForm.rm.GetString("S_BG_C") + " (" + Public_Function.getMPUnit(
-                MPParaTypeEnum.BG) + ")";
+                MPParaTypeEnum.Glucose) + ")";
             _BGChart.setAxisY_Title(_BGTitle, _InjectTitle);
             _BGChart.setDaily_Title(_CarbsTitle, _ExerciseTitle);
             _BGChart.setDailyUnit(Public_Function.getDailyUnitList());
@@ -237,7 +237,7 @@ namespace NewPCLink.Statistics
                 _BGChart.InjectionContent = MainForm.rm.GetString("S_Injection");
                 _BGChart.SetTarget(_TGRange);
                 _BGChart.setBGData(_BGList, getBGFilterTag());
-                _BGChart.setDailyData(DailyTypeEnum.Carbs, _CarbsList);
+                _BGChart.setDailyData(DailyTypeEnum.Carb, _CarbsList);
                 _BGChart.setDailyData(DailyTypeEnum.Exercise, _ExerciseList);
                 _BGChart.setDailyData(DailyTypeEnum.Injection, _InjectionList);
                 _BGChart.setDailyData(DailyTypeEnum.Medicine, _MedicineList);
@@ -266,7 +266,7 @@ namespace NewPCLink.Statistics
             TargetRangeStructure t;
             //Gen
             t = new TargetRangeStructure();
-            t.Paras = MPParaTypeEnum.BG;
+            t.Paras = MPParaTypeEnum.Glucose;
             t.Tag = BGTagEnum.Gen;
             switch ((UnitEnum)Settings.Default.BG_Unit)
             {
@@ -274,7 +274,7 @@ namespace NewPCLink.Statistics
                     t.Lo = MainForm._User_Profile.TG_BGGen_Lo;
                     t.Hi = MainForm._User_Profile.TG_BGGen_Hi;
                     break;
-                case UnitEnum.mmolL:
+                case UnitEnum.mmol:
                     t.Lo = MainForm._User_Profile.TG_BGGen_Lo_1;
                     t.Hi = MainForm._User_Profile.TG_BGGen_Hi_1;
                     break;
@@ -282,7 +282,7 @@ namespace NewPCLink.Statistics
             _TGRange.Add(t);
             //Before Meals
             t = new TargetRangeStructure();
-            t.Paras = MPParaTypeEnum.BG;
+            t.Paras = MPParaTypeEnum.Glucose;
             t.Tag = BGTagEnum.AC;
             switch ((UnitEnum)Settings.Default.BG_Unit)
             {
@@ -290,7 +290,7 @@ namespace NewPCLink.Statistics
                     t.Lo = MainForm._User_Profile.TG_BGAC_Lo;
                     t.Hi = MainForm._User_Profile.TG_BGAC_Hi;
                     break;
-                case UnitEnum.mmolL:
+                case UnitEnum.mmol:
                     t.Lo = MainForm._User_Profile.TG_BGAC_Lo_1;
                     t.Hi = MainForm._User_Profile.TG_BGAC_Hi_1;
                     break;
@@ -298,7 +298,7 @@ namespace NewPCLink.Statistics
             _TGRange.Add(t);
             //After Meals
             t = new TargetRangeStructure();
-            t.Paras = MPParaTypeEnum.BG;
+            t.Paras = MPParaTypeEnum.Glucose;
             t.Tag = BGTagEnum.PC;
             switch ((UnitEnum)Settings.Default.BG_Unit)
             {
@@ -306,7 +306,7 @@ namespace NewPCLink.Statistics
                     t.Lo = MainForm._User_Profile.TG_BGPC_Lo;
                     t.Hi = MainForm._User_Profile.TG_BGPC_Hi;
                     break;
-                case UnitEnum.mmolL:
+                case UnitEnum.mmol:
                     t.Lo = MainForm._User_Profile.TG_BGPC_Lo_1;
                     t.Hi = MainForm._User_Profile.TG_BGPC_Hi_1;
                     break;
@@ -314,7 +314,7 @@ namespace NewPCLink.Statistics
             _TGRange.Add(t);
             //Fasting
             t = new TargetRangeStructure();
-            t.Paras = MPParaTypeEnum.BG;
+            t.Paras = MPParaTypeEnum.Glucose;
             t.Tag = BGTagEnum.Fasting;
             switch ((UnitEnum)Settings.Default.BG_Unit)
             {
@@ -322,7 +322,7 @@ namespace NewPCLink.Statistics
                     t.Lo = MainForm._User_Profile.TG_BGFast_Lo;
                     t.Hi = MainForm._User_Profile.TG_BGFast_Hi;
                     break;
-                case UnitEnum.mmolL:
+                case UnitEnum.mmol:
                     t.Lo = MainForm._User_Profile.TG_BGFast_Lo_1;
                     t.Hi = MainForm._User_Profile.TG_BGFast_Hi_1;
                     break;
@@ -330,15 +330,15 @@ namespace NewPCLink.Statistics
             _TGRange.Add(t);
             //Bedtime
             t = new TargetRangeStructure();
-            t.Paras = MPParaTypeEnum.BG;
-            t.Tag = BGTagEnum.Bedtime;
+            t.Paras = MPParaTypeEnum.Glucose;
+            t.Tag = BGTagEnum.BedTime;
             switch ((UnitEnum)Settings.Default.BG_Unit)
             {
                 case UnitEnum.mgdL:
                     t.Lo = MainForm._User_Profile.TG_BGBedTime_Lo;
                     t.Hi = MainForm._User_Profile.TG_BGBedTime_Hi;
                     break;
-                case UnitEnum.mmolL:
+                case UnitEnum.mmol:
                     t.Lo = MainForm._User_Profile.TG_BGBedTime_Lo_1;
                     t.Hi = MainForm._User_Profile.TG_BGBedTime_Hi_1;
                     break;
@@ -346,7 +346,7 @@ namespace NewPCLink.Statistics
             _TGRange.Add(t);
             //Exercise
             t = new TargetRangeStructure();
-            t.Paras = MPParaTypeEnum.BG;
+            t.Paras = MPParaTypeEnum.Glucose;
             t.Tag = BGTagEnum.Exercise;
             switch ((UnitEnum)Settings.Default.BG_Unit)
             {
@@ -354,7 +354,7 @@ namespace NewPCLink.Statistics
                     t.Lo = MainForm._User_Profile.TG_BGExercise_Lo;
                     t.Hi = MainForm._User_Profile.TG_BGExercise_Hi;
                     break;
-                case UnitEnum.mmolL:
+                case UnitEnum.mmol:
                     t.Lo = MainForm._User_Profile.TG_BGExercise_Lo_1;
                     t.Hi = MainForm._User_Profile.TG_BGExercise_Hi_1;
                     break;
@@ -362,7 +362,7 @@ namespace NewPCLink.Statistics
             _TGRange.Add(t);
             //Carbs
             t = new TargetRangeStructure();
-            t.Paras = MPParaTypeEnum.BG;
+            t.Paras = MPParaTypeEnum.Glucose;
             t.Tag = BGTagEnum.Carbs;
             switch ((UnitEnum)Settings.Default.BG_Unit)
             {
@@ -370,7 +370,7 @@ namespace NewPCLink.Statistics
                     t.Lo = MainForm._User_Profile.TG_BGCarbs_Lo;
                     t.Hi = MainForm._User_Profile.TG_BGCarbs_Hi;
                     break;
-                case UnitEnum.mmolL:
+                case UnitEnum.mmol:
                     t.Lo = MainForm._User_Profile.TG_BGCarbs_Lo_1;
                     t.Hi = MainForm._User_Profile.TG_BGCarbs_Hi_1;
                     break;
@@ -378,7 +378,7 @@ namespace NewPCLink.Statistics
             _TGRange.Add(t);
             //Insulin
             t = new TargetRangeStructure();
-            t.Paras = MPParaTypeEnum.BG;
+            t.Paras = MPParaTypeEnum.Glucose;
             t.Tag = BGTagEnum.Insulin;
             switch ((UnitEnum)Settings.Default.BG_Unit)
             {
@@ -386,7 +386,7 @@ namespace NewPCLink.Statistics
                     t.Lo = MainForm._User_Profile.TG_BGInsulin_Lo;
                     t.Hi = MainForm._User_Profile.TG_BGInsulin_Hi;
                     break;
-                case UnitEnum.mmolL:
+                case UnitEnum.mmol:
                     t.Lo = MainForm._User_Profile.TG_BGInsulin_Lo_1;
                     t.Hi = MainForm._User_Profile.TG_BGInsulin_Hi_1;
                     break;
@@ -400,7 +400,7 @@ namespace NewPCLink.Statistics
             try
             {
                 DataTable _data = MainForm._DBObj.Query_MPRecords(
-                    Settings.Default.UserNo, MPParaTypeEnum.BG, fromDay, endDay);
+                    Settings.Default.UserNo, MPParaTypeEnum.Glucose, fromDay, endDay);
                 if (_data != null && _data.Rows.Count > 0)
                 {
                     BGRecords _bg;
@@ -419,7 +419,7 @@ namespace NewPCLink.Statistics
                             _bg.mTag = (BGTagEnum)Convert.ToByte(_data.Rows[i]["PCTag"]);
                             if (Settings.Default.LangNo == 5)
                             {//JP
-                                if (_bg.mTag == BGTagEnum.Exercise || _bg.mTag == BGTagEnum.Bedtime)
+                                if (_bg.mTag == BGTagEnum.Exercise || _bg.mTag == BGTagEnum.BedTime)
                                     _bg.mTag = (BGTagEnum)Convert.ToByte(_data.Rows[i]["MeterTag"]);
                             }
                             else
@@ -428,7 +428,7 @@ namespace NewPCLink.Statistics
                                     _bg.mTag = (BGTagEnum)Convert.ToByte(_data.Rows[i]["MeterTag"]);
                             }
                         }
-                        _bg.mTGStatus = Public_Function.GetTGStatus(MPParaTypeEnum.BG,
+                        _bg.mTGStatus = Public_Function.GetTGStatus(MPParaTypeEnum.Glucose,
                             _bg.mPvalue, _bg.mTag);
                         _BGList.Add(_bg);
                     }

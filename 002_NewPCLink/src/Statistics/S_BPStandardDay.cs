@@ -342,9 +342,9 @@ namespace NewPCLink.Statistics
                         oneRecord.Time = QueryResult.Rows[i]["mTime"].ToString();
                         // Each value is judged against its own target, which gives the chart's
                         // above, in or below marking.
-                        oneRecord.SBPStatus = Public_Function.GetBPTGStatus(BPParaTypeEnum.SBPPara, SBP);
-                        oneRecord.DBPStatus = Public_Function.GetBPTGStatus(BPParaTypeEnum.DBPPara, DBP);
-                        oneRecord.HRStatus = Public_Function.GetBPTGStatus(BPParaTypeEnum.HRPara, HR);
+                        oneRecord.SBPStatus = Public_Function.GetBPTGStatus(BPParaTypeEnum.SBP, SBP);
+                        oneRecord.DBPStatus = Public_Function.GetBPTGStatus(BPParaTypeEnum.DBP, DBP);
+                        oneRecord.HRStatus = Public_Function.GetBPTGStatus(BPParaTypeEnum.HR, HR);
                         _DataList.Add(oneRecord);
 
                         oneSData.SBP = SBP;
@@ -395,9 +395,9 @@ namespace NewPCLink.Statistics
 
                 tempFlag = true;
                 tempF.Clear();
-                tempF.Add(NewMSChart.General.UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.SBPPara, b, Convert.ToSingle(_SDataList[i].SBP), out tempSBP));
-                tempF.Add(NewMSChart.General.UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.DBPPara, b, Convert.ToSingle(_SDataList[i].DBP), out tempDBP));
-                tempF.Add(NewMSChart.General.UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.HRPara, UnitEnum.PRUnit, Convert.ToSingle(_SDataList[i].HR), out tempHR));
+                tempF.Add(NewMSChart.General.UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.SBP, b, Convert.ToSingle(_SDataList[i].SBP), out tempSBP));
+                tempF.Add(NewMSChart.General.UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.DBP, b, Convert.ToSingle(_SDataList[i].DBP), out tempDBP));
+                tempF.Add(NewMSChart.General.UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.HR, UnitEnum.bpm, Convert.ToSingle(_SDataList[i].HR), out tempHR));
 
                 // A reading counts only if all three of its conversions succeeded.
                 for (int j = 0; j < tempF.Count; j++)

@@ -30,7 +30,7 @@ namespace NewPCLink.Statistics
         /// Period, range and unit are read from settings again on every createBPChart, so these
         /// hold the values of the last build.
         /// </summary>
-        private Define.DatePeriedEnum _DatePeriod = Define.DatePeriedEnum.Daily;
+        private DatePeriedEnum _DatePeriod = DatePeriedEnum.week1;
         private BGTrendApperance _ChartAppr;
         private BPTrendChart _BPChart;
         private DateTime _FromDate;
@@ -130,7 +130,7 @@ namespace NewPCLink.Statistics
             return _BPChart.getChartByteArray();
         }
         private void getNowDateRange() {
-            _DatePeriod = (Define.DatePeriedEnum)Settings.Default.DatePeriod;
+            _DatePeriod = (DatePeriedEnum)Settings.Default.DatePeriod;
             _FromDate = Settings.Default.QueryFromDay;
             _EndDate = Settings.Default.QueryEndDay;
         }
@@ -192,7 +192,7 @@ namespace NewPCLink.Statistics
             _ChartAppr.DateTimeFormat = Public_Function.getDateFormat();
             _ChartAppr.HourType = (HoursEnum)Convert.ToByte(Settings.Default.TimeFormat);
 
-            _BPChart = new BPTrendChart(_ChartAppr, _BPUnit, _bpUnit, UnitEnum.mmol_per_L, _hrUnit, Settings.Default.ActiveD_Medicine);
+            _BPChart = new BPTrendChart(_ChartAppr, _BPUnit, _bpUnit, UnitEnum.bpm, _hrUnit, Settings.Default.ActiveD_Medicine);
             _BPChart.changeIconSize(Convert.ToDecimal(0.5));
             _BPChart.Location = new System.Drawing.Point(0, 60);
             _BPChart.setAxisYTitle(TitleList);
@@ -236,7 +236,7 @@ namespace NewPCLink.Statistics
                     DBPTG.Lo = MainForm._User_Profile.TG_DBP_Lo;
                     DBPTG.Hi = MainForm._User_Profile.TG_DBP_Hi;
                     break;
-                case UnitEnum.kpa:
+                case UnitEnum.kPa:
                     SBPTG.Lo = Convert.ToSingle(MainForm._User_Profile.TG_SBP_Lo_1);
                     SBPTG.Hi = Convert.ToSingle(MainForm._User_Profile.TG_SBP_Hi_1);
                     DBPTG.Lo = Convert.ToSingle(MainForm._User_Profile.TG_DBP_Lo_1);
@@ -254,7 +254,7 @@ namespace NewPCLink.Statistics
         /// 141 gives Higher.
         /// </summary>
         private RangeEnum GetBPTGStatus(BPParaTypeEnum paras, Single Pvalue) {
-            RangeEnum _mTGStatus = RangeEnum.In;
+            RangeEnum _mTGStatus = RangeEnum.InRange;
             Single Hi = 0, Lo = 0;
             int idx = 0;
             // Get the paras target range --//
@@ -262,10 +262,10 @@ namespace NewPCLink.Statistics
             Hi = Convert.ToSingle(_TGList[idx].Hi);
             Lo = Convert.ToSingle(_TGList[idx].Lo);
             if ((Pvalue >= Lo) && (Pvalue <= Hi))
-                _mTGStatus = RangeEnum.In;
+                _mTGStatus = RangeEnum.InRange;
             else if (Pvalue < Lo)
-                _mTGStatus = RangeEnum.Lower;
-            else if (Pvalue > Hi) _mTGStatus = RangeEnum.Higher;
+                _mTGStatus = RangeEnum.Low;
+            else if (Pvalue > Hi) _mTGStatus = RangeEnum.High;
             return _mTGStatus;
         }
         private bool GetBPRecords() {

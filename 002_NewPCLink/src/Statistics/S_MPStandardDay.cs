@@ -90,7 +90,7 @@ namespace NewPCLink.Statistics
         {
             this.DoubleBuffered = true;
             _dgv = new DataGridView();
-            if (_MPParameter == MPParaTypeEnum.BG)
+            if (_MPParameter == MPParaTypeEnum.Glucose)
             {
                 #region  標籤的各個選項
 
@@ -126,7 +126,7 @@ namespace NewPCLink.Statistics
             this.Size = new Size(1500, 510);
 
             //標籤位置
-            if (_MPParameter == MPParaTypeEnum.BG)
+            if (_MPParameter == MPParaTypeEnum.Glucose)
             {
                 _Gen.Location = new Point(sX, sY);
                 _AC.Location = new Point(_Gen.Location.X + length + sameDistain, sY);
@@ -169,7 +169,7 @@ namespace NewPCLink.Statistics
         {
             switch (_MPParameter)
             {
-                case MPParaTypeEnum.BG:
+                case MPParaTypeEnum.Glucose:
                     pb_Item.Image = Properties.Resources.S_BG_Active;
                     break;
                 case MPParaTypeEnum.CHOL:
@@ -178,13 +178,13 @@ namespace NewPCLink.Statistics
                 case MPParaTypeEnum.TG:
                     pb_Item.Image = Properties.Resources.S_TG__Active;
                     break;
-                case MPParaTypeEnum.KET:
+                case MPParaTypeEnum.Ketone:
                     pb_Item.Image = Properties.Resources.S_KET_Active;
                     break;
                 case MPParaTypeEnum.UA:
                     pb_Item.Image = Properties.Resources.S_UA_Active;
                     break;
-                case MPParaTypeEnum.LAC:
+                case MPParaTypeEnum.Lactate:
                     pb_Item.Image = Properties.Resources.S_LAC_Active;
                     break;
                 case MPParaTypeEnum.Hb:
@@ -241,7 +241,7 @@ namespace NewPCLink.Statistics
             _MPChartAppr.chartHeight = Public_Function.getReSizeLength((int)Convert.ToInt16(290));
             _MPChartAppr.ChartBorderlineColor = SoftwareDefined.S_lineColor;
 
-            if (_MPParameter == MPParaTypeEnum.BG)
+            if (_MPParameter == MPParaTypeEnum.Glucose)
             {
                 _MPSD = new MPStandardDay(_MPParameter, string.Empty, _MPChartAppr, getBGFilterTag(),
                 (HoursEnum)Convert.ToByte(Properties.Settings.Default.TimeFormat));
@@ -274,7 +274,7 @@ namespace NewPCLink.Statistics
             if (processSTable() && calcuteStatistic())
             {
                 Column_0[0] = MainForm.rm.GetString("S_Readings");
-                if (_MPParameter == MPParaTypeEnum.Clinic)  //沒有數值
+                if (_MPParameter == MPParaTypeEnum.NaN)  //沒有數值
                 {
                     Column_1[0] = MainForm.rm.GetString("S_Average");
                     Column_2[0] = MainForm.rm.GetString("S_SD");
@@ -385,7 +385,7 @@ namespace NewPCLink.Statistics
                         para1Value = Convert.ToInt32(dt.Rows[i]["Para1Value"]);
 
                         myData.mTime = dt.Rows[i]["mTime"].ToString();
-                        if (_MPParameter == MPParaTypeEnum.BG)
+                        if (_MPParameter == MPParaTypeEnum.Glucose)
                         {
                             if (dt.Rows[i]["PCTag"] is System.DBNull)
                                 myData.bgTag = (BGTagEnum)Convert.ToByte(dt.Rows[i]["MeterTag"]);
@@ -442,7 +442,7 @@ namespace NewPCLink.Statistics
             {
                 myBool1 = false;
                 sIndex = Convert.ToInt16(Math.Floor(Convert.ToDecimal(_SDataList[i].mTime.Substring(0, 2)) / 2)); 
-                if (_MPParameter == MPParaTypeEnum.BG)
+                if (_MPParameter == MPParaTypeEnum.Glucose)
                 {
                     if ((_Filter.bGen && _SDataList[i].bgTag == BGTagEnum.Gen) ||
                           (_Filter.bAC && _SDataList[i].bgTag == BGTagEnum.AC) ||
@@ -461,7 +461,7 @@ namespace NewPCLink.Statistics
                 {
                     switch (_MPParameter)
                     {
-                        case MPParaTypeEnum.BG:
+                        case MPParaTypeEnum.Glucose:
                             _unit = (UnitEnum)Properties.Settings.Default.BG_Unit;
                             break;
                         case MPParaTypeEnum.CHOL:
@@ -470,13 +470,13 @@ namespace NewPCLink.Statistics
                         case MPParaTypeEnum.TG:
                             _unit = (UnitEnum)Properties.Settings.Default.TG_Unit;
                             break;
-                        case MPParaTypeEnum.KET:
+                        case MPParaTypeEnum.Ketone:
                             _unit = (UnitEnum)Properties.Settings.Default.KET_Unit;
                             break;
                         case MPParaTypeEnum.UA:
                             _unit = (UnitEnum)Properties.Settings.Default.UA_Unit;
                             break;
-                        case MPParaTypeEnum.LAC:
+                        case MPParaTypeEnum.Lactate:
                             _unit = (UnitEnum)Properties.Settings.Default.LAC_Unit;
                             break;
                         case MPParaTypeEnum.Hb:

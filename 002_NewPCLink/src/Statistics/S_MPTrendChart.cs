@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
+using NewMSChart;
 using NewMSChart.Define;
 using NewMSChart.DataDefine;
 using NewPCLink.General;
@@ -170,31 +171,31 @@ namespace NewPCLink.Statistics
             _ExerciseTitle = MainForm.rm.GetString("S_Exercise") + Environment.NewLine + "(" + MainForm.rm.GetString("S_ExerciseUnit") + ")";
             switch (_MPParameter)
             {
-                case MPParaTypeEnum.CHOLESTANDFDL:
-                    _MPTitle = MainForm.rm.GetString("S_CHOL_C") + " (" + Public_Function.getMPUnit(MPParaTypeEnum.CHOLESTANDFDL) + ")";
+                case MPParaTypeEnum.CHOL:
+                    _MPTitle = MainForm.rm.GetString("S_CHOL_C") + " (" + Public_Function.getMPUnit(MPParaTypeEnum.CHOL) + ")";
                     pb_Item.Image = NewPCLink.Properties.Resources.S_CHOL_Active;
                     break;
-                case MPParaTypeEnum.TRIGLYCERIDEMMOL:
-                    _MPTitle = MainForm.rm.GetString("G_TG") + " (" + Public_Function.getMPUnit(MPParaTypeEnum.TRIGLYCERIDEMMOL) + ")";
+                case MPParaTypeEnum.TG:
+                    _MPTitle = MainForm.rm.GetString("G_TG") + " (" + Public_Function.getMPUnit(MPParaTypeEnum.TG) + ")";
                     pb_Item.Image = NewPCLink.Properties.Resources.S_TG__Active;
                     break;
-                case MPParaTypeEnum.KETIXE:
-                    _MPTitle = MainForm.rm.GetString("S_KET_C") + " (" + Public_Function.getMPUnit(MPParaTypeEnum.KETIXE) + ")";
+                case MPParaTypeEnum.Ketone:
+                    _MPTitle = MainForm.rm.GetString("S_KET_C") + " (" + Public_Function.getMPUnit(MPParaTypeEnum.Ketone) + ")";
                     pb_Item.Image = NewPCLink.Properties.Resources.S_KET_Active;
                     break;
-                case MPParaTypeEnum.URICACIDUMOL:
-                    _MPTitle = MainForm.rm.GetString("G_UA") + " (" + Public_Function.getMPUnit(MPParaTypeEnum.URICACIDUMOL) + ")";
+                case MPParaTypeEnum.UA:
+                    _MPTitle = MainForm.rm.GetString("G_UA") + " (" + Public_Function.getMPUnit(MPParaTypeEnum.UA) + ")";
                     pb_Item.Image = NewPCLink.Properties.Resources.S_UA_Active;
                     break;
-                case MPParaTypeEnum.PCLactate:
-                    _MPTitle = MainForm.rm.GetString("S_LAC_C") + "(" + Public_Function.getMPUnit(MPParaTypeEnum.PCLactate) + ")";
+                case MPParaTypeEnum.Lactate:
+                    _MPTitle = MainForm.rm.GetString("S_LAC_C") + "(" + Public_Function.getMPUnit(MPParaTypeEnum.Lactate) + ")";
                     pb_Item.Image = NewPCLink.Properties.Resources.S_LAC_Active;
                     break;
-                case MPParaTypeEnum.PCHb:
-                    _MPTitle = MainForm.rm.GetString("G_Hb") + "(" + Public_Function.getMPUnit(MPParaTypeEnum.PCHb) + ")";
+                case MPParaTypeEnum.Hb:
+                    _MPTitle = MainForm.rm.GetString("G_Hb") + "(" + Public_Function.getMPUnit(MPParaTypeEnum.Hb) + ")";
                     pb_Item.Image = NewPCLink.Properties.Resources.S_HB_Active;
                     break;
-                case MPParaTypeEnum.Blood_Glucose:
+                case MPParaTypeEnum.Glucose:
                     _MPTitle = string.Empty;
                     pb_Item.Image = NewPCLink.Properties.Resources.S_BG_Active;
                     pb_Item.Visible = false;
@@ -252,12 +253,12 @@ namespace NewPCLink.Statistics
             //設定日期區間
             _MPChart.setDatePeriod(_DatePeriod, _FromDate, _EndDate);
             #endregion
-            if (_MPParameter != MPParaTypeEnum.Blood_Glucose)
+            if (_MPParameter != MPParaTypeEnum.Glucose)
                 rtnFetchData = GetMPRecords(); 
             if (rtnFetchData)
             {
                 #region Data
-                if (_MPParameter == MPParaTypeEnum.Blood_Glucose)
+                if (_MPParameter == MPParaTypeEnum.Glucose)
                     _MPChart.setMPData(null);
                 else
                 {
@@ -267,7 +268,7 @@ namespace NewPCLink.Statistics
                     _MPChart.setMPData(_MPList);
                 }
                 //設定日報表數值
-                _MPChart.setDailyData(DailyTypeEnum.Carbs, _CarbsList);
+                _MPChart.setDailyData(DailyTypeEnum.Carb, _CarbsList);
                 _MPChart.setDailyData(DailyTypeEnum.Exercise, _ExerciseList);
                 _MPChart.setDailyData(DailyTypeEnum.Medicine, _MedicineList);
                 //資料圖設定是否要秀出
@@ -297,57 +298,57 @@ namespace NewPCLink.Statistics
             _TGRange.Paras = _MPParameter;
             switch (_MPParameter)
             {
-                case MPParaTypeEnum.CHOLESTANDFDL:
+                case MPParaTypeEnum.CHOL:
                     switch ((UnitEnum)Properties.Settings.Default.CHOL_Unit)
                     {
-                        case UnitEnum.CHOLESTANDFDL:
+                        case UnitEnum.mgdL:
                             _TGRange.Lo = MainForm._User_Profile.TG_CHOL_Lo;
                             _TGRange.Hi = MainForm._User_Profile.TG_CHOL_Hi;
                             break;
-                        case UnitEnum.CHOLESTANDFMMOL:
+                        case UnitEnum.mmol:
                             _TGRange.Lo = MainForm._User_Profile.TG_CHOL_Lo_1;
                             _TGRange.Hi = MainForm._User_Profile.TG_CHOL_Hi_1;
                             break;
                     }
                     break;
-                case MPParaTypeEnum.TRIGLYCERIDEMMOL:
+                case MPParaTypeEnum.TG:
                     switch ((UnitEnum)Properties.Settings.Default.TG_Unit)
                     {
-                        case UnitEnum.TGMGDl:
+                        case UnitEnum.mgdL:
                             _TGRange.Lo = MainForm._User_Profile.TG_TG_Lo;
                             _TGRange.Hi = MainForm._User_Profile.TG_TG_Hi;
                             break;
-                        case UnitEnum.TGMMOL:
+                        case UnitEnum.mmol:
                             _TGRange.Lo = MainForm._User_Profile.TG_TG_Lo_1;
                             _TGRange.Hi = MainForm._User_Profile.TG_TG_Hi_1;
                             break;
                     }
                     break;
-                case MPParaTypeEnum.KETIXE:
+                case MPParaTypeEnum.Ketone:
                     _TGRange.Lo = MainForm._User_Profile.TG_KT_Lo;
                     _TGRange.Hi = MainForm._User_Profile.TG_KT_Hi;
                     break;
-                case MPParaTypeEnum.URICACIDUMOL:
+                case MPParaTypeEnum.UA:
                     switch ((UnitEnum)Properties.Settings.Default.UA_Unit)
                     {
-                        case UnitEnum.UA_UMOL:
+                        case UnitEnum.mgdL:
                             _TGRange.Lo = MainForm._User_Profile.TG_UA_Lo;
                             _TGRange.Hi = MainForm._User_Profile.TG_UA_Hi;
                             break;
-                        case UnitEnum.UA_MG:
+                        case UnitEnum.uM:
                             _TGRange.Lo = MainForm._User_Profile.TG_UA_Lo_2;
                             _TGRange.Hi = MainForm._User_Profile.TG_UA_Hi_2;
                             break;
                     }
                     break;
-                case MPParaTypeEnum.PCLactate:
+                case MPParaTypeEnum.Lactate:
                     _TGRange.Lo = MainForm._User_Profile.TG_Lac_Lo;
                     _TGRange.Hi = MainForm._User_Profile.TG_Lac_Hi;
                     break;
-                case MPParaTypeEnum.PCHb:
+                case MPParaTypeEnum.Hb:
                     switch ((UnitEnum)Properties.Settings.Default.Hb_Unit)
                     {
-                        case UnitEnum.Hb_G:
+                        case UnitEnum.gdL:
                             if (MainForm._User_Profile.Gender == eGender.Male)
                             {
                                 _TGRange.Lo = MainForm._User_Profile.TG_Hb_Lo;
@@ -359,7 +360,7 @@ namespace NewPCLink.Statistics
                                 _TGRange.Hi = MainForm._User_Profile.TG_Hb_Hi_F;
                             }
                             break;
-                        case UnitEnum.Hb_MMOL:
+                        case UnitEnum.mmol:
                             if (MainForm._User_Profile.Gender == eGender.Male)
                             {
                                 _TGRange.Lo = MainForm._User_Profile.TG_Hb_Lo_1;

@@ -480,7 +480,7 @@ namespace NewPCLink.Statistics
         private bool processSTable()
         {
             bool bFilter, bSuccess, brlt;
-            short _Hour; UnitEnum _Unit = UnitEnum.dBADL; float _DataValue;
+            short _Hour; UnitEnum _Unit = UnitEnum.celsius; float _DataValue;
             brlt = true;
 
             resetTableList();
@@ -494,10 +494,9 @@ namespace NewPCLink.Statistics
                 // hours 0 to 23 map to slots 0 to 11.
                 _Hour = Convert.ToInt16(Math.Floor(Convert.ToDecimal(_SDataList[i].mTime.Substring(0, 2)) / 2M));
 
-                // A reading counts when the toggle for its tag is on: Ear matches Left, GEN
-                // matches Right, and the other toggles match their own tags.
-                if (mFilter.bEar && _SDataList[i].mTag == Para1TagEnum.Left) bFilter = true;
-                if (mFilter.bGEN && _SDataList[i].mTag == Para1TagEnum.Right) bFilter = true;
+                // A reading counts when the toggle for its tag is on.
+                if (mFilter.bEar && _SDataList[i].mTag == Para1TagEnum.Ear) bFilter = true;
+                if (mFilter.bGEN && _SDataList[i].mTag == Para1TagEnum.GEN) bFilter = true;
                 if (mFilter.bChildren && _SDataList[i].mTag == Para1TagEnum.Children) bFilter = true;
                 if (mFilter.bRoom && _SDataList[i].mTag == Para1TagEnum.Room) bFilter = true;
                 if (mFilter.bSurface && _SDataList[i].mTag == Para1TagEnum.Surface) bFilter = true;

@@ -1,11 +1,6 @@
 using NewPCLink.General;
-using NewPCLink.UserLogin;
 using NewPCLink.Properties;
 using NewPCLink.Setting;
-using NewPCLink.Statistic;
-using NewPCLink.Statistic.query;
-using NewPCLink.Track.Trace;
-using OutExport;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -313,7 +308,7 @@ namespace NewPCLink.Statistics
 
             if (_showParaList[0])
             {
-                _sBGUnit = MainForm.rm.GetString("S_BG") + ":" + Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.BG);
+                _sBGUnit = MainForm.rm.GetString("S_BG") + ":" + Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.Glucose);
 
                 l_Unit.Text = _sBGUnit;
             }
@@ -321,11 +316,11 @@ namespace NewPCLink.Statistics
             {
                 _sMPUnit = string.Empty;
 
-                if (MainForm._sysDefine.ShowParas.IsShowKET) _sMPUnit += MainForm.rm.GetString("S_KET_C") + ":" + Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.KET) + "  ";
+                if (MainForm._sysDefine.ShowParas.IsShowKET) _sMPUnit += MainForm.rm.GetString("S_KET_C") + ":" + Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.Ketone) + "  ";
                 if (MainForm._sysDefine.ShowParas.IsShowCHOL) _sMPUnit += MainForm.rm.GetString("S_CHOL_C") + ":" + Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.CHOL) + "  ";
                 if (MainForm._sysDefine.ShowParas.IsShowTG) _sMPUnit += MainForm.rm.GetString("G_TG") + ":" + Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.TG) + "  ";
                 if (MainForm._sysDefine.ShowParas.IsShowUA) _sMPUnit += MainForm.rm.GetString("G_UA") + ":" + Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.UA) + "  ";
-                if (MainForm._sysDefine.ShowParas.IsShowLAC) _sMPUnit += MainForm.rm.GetString("S_LAC_C") + ":" + Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.LAC) + "  ";
+                if (MainForm._sysDefine.ShowParas.IsShowLAC) _sMPUnit += MainForm.rm.GetString("S_LAC_C") + ":" + Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.Lactate) + "  ";
                 if (MainForm._sysDefine.ShowParas.IsShowHb) _sMPUnit += MainForm.rm.GetString("G_Hb") + ":" + Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.Hb) + "  ";
 
                 l_Unit.Text = _sMPUnit;
@@ -609,7 +604,7 @@ namespace NewPCLink.Statistics
             if (_showParaList[5])
             {
                 dgv_Other.dataGridView1.Rows.Clear();
-                if (_IrtTable.CalculateTableData(NewMSChart.DataDefine.Para1TypeEnum.Temp))
+                if (_IrtTable.CalculateTableData(NewMSChart.DataDefine.Para1TypeEnum.IRT))
                 {
                     resultSet = _IrtTable.GetResult();
 

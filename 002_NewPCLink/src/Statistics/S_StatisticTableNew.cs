@@ -355,18 +355,18 @@ namespace NewPCLink.Statistics
             switch (_NowQuery)
             {
                 case QueryTableEnum.BG:
-                    _sBGUnit = MainForm.rm.GetString("S_BG") + ":" + General.Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.BG);
+                    _sBGUnit = MainForm.rm.GetString("S_BG") + ":" + General.Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.Glucose);
                     l_Unit.Text = _sBGUnit;
                     break;
                 case QueryTableEnum.MP:
                     // Appends "name:unit" plus two spaces for each enabled measure, in the same
                     // order decideShowParas counts them, so the label follows the grid's column
                     // order.
-                    if (MainForm._sysDefine.ShowParas.IsShowKET) _sMPUnit += MainForm.rm.GetString("S_KET_C") + ":" + General.Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.Ket) + "  ";
-                    if (MainForm._sysDefine.ShowParas.IsShowCHOL) _sMPUnit += MainForm.rm.GetString("S_CHOL_C") + ":" + General.Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.Chol) + "  ";
+                    if (MainForm._sysDefine.ShowParas.IsShowKET) _sMPUnit += MainForm.rm.GetString("S_KET_C") + ":" + General.Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.Ketone) + "  ";
+                    if (MainForm._sysDefine.ShowParas.IsShowCHOL) _sMPUnit += MainForm.rm.GetString("S_CHOL_C") + ":" + General.Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.CHOL) + "  ";
                     if (MainForm._sysDefine.ShowParas.IsShowTG) _sMPUnit += MainForm.rm.GetString("G_TG") + ":" + General.Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.TG) + "  ";
                     if (MainForm._sysDefine.ShowParas.IsShowUA) _sMPUnit += MainForm.rm.GetString("G_UA") + ":" + General.Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.UA) + "  ";
-                    if (MainForm._sysDefine.ShowParas.IsShowLAC) _sMPUnit += MainForm.rm.GetString("S_LAC_C") + ":" + General.Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.LAC) + "  ";
+                    if (MainForm._sysDefine.ShowParas.IsShowLAC) _sMPUnit += MainForm.rm.GetString("S_LAC_C") + ":" + General.Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.Lactate) + "  ";
                     if (MainForm._sysDefine.ShowParas.IsShowHb) _sMPUnit += MainForm.rm.GetString("G_Hb") + ":" + General.Public_Function.getMPUnit(NewMSChart.DataDefine.MPParaTypeEnum.Hb) + "  ";
                     l_Unit.Text = _sMPUnit;
                     break;
@@ -629,7 +629,7 @@ namespace NewPCLink.Statistics
                     dgv_Other.dataGridView1.Rows.Clear();
                     // Weight data is requested with the Height type argument, and O2 with O2SAT;
                     // each result has Para2RowCount rows.
-                    if (_BWTable.CalculateTableData(NewMSChart.DataDefine.Para2TypeEnum.Height))
+                    if (_BWTable.CalculateTableData(NewMSChart.DataDefine.Para2TypeEnum.Weight))
                     {
                         result = _BWTable.GetResult();
                         for (int i = 0; i < _BWTable.Para2RowCount; i++)
@@ -649,7 +649,7 @@ namespace NewPCLink.Statistics
                     break;
                 case QueryTableEnum.O2:
                     dgv_Other.dataGridView1.Rows.Clear();
-                    if (_O2Table.CalculateTableData(NewMSChart.DataDefine.Para2TypeEnum.O2SAT))
+                    if (_O2Table.CalculateTableData(NewMSChart.DataDefine.Para2TypeEnum.SPO2))
                     {
                         result = _O2Table.GetResult();
                         for (int i = 0; i < _O2Table.Para2RowCount; i++)
@@ -672,7 +672,7 @@ namespace NewPCLink.Statistics
                     // has just built.
                     l_Unit.Text = _sOtherUnit;
                     dgv_Other.dataGridView1.Rows.Clear();
-                    if (_IrtTable.CalculateTableData(NewMSChart.DataDefine.Para1TypeEnum.Irt))
+                    if (_IrtTable.CalculateTableData(NewMSChart.DataDefine.Para1TypeEnum.IRT))
                     {
                         result = _IrtTable.GetResult();
                         for (int i = 0; i < _IrtTable.Para1RowCount; i++)

@@ -4,7 +4,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using NewPCLink.General;
-using NewPCLink.General.SoftwareDefined;
+using static NewPCLink.General.SoftwareDefined;
 using NewPCLink.Properties;
 
 #endregion

@@ -11,7 +11,7 @@ using System.Windows.Forms;
 using NewMSChart.Define;
 using NewMSChart.DataDefine;
 using NewPCLink.General;
-using NewPCLink.General.DataBase;
+using static NewPCLink.General.DataBase;
 using static NewPCLink.General.SoftwareDefined;
 using static NewPCLink.Statistics.S_LeftTaps;
 
@@ -91,7 +91,7 @@ namespace NewPCLink.Statistics
         StatisticsTypeEnum _nowQueryType = StatisticsTypeEnum.Chart;
         StatisticsTypeEnum _BeforeExportQueryType = StatisticsTypeEnum.Chart;
         
-        DatePeriedEnum _nowDateType = DatePeriedEnum.Day;
+        DatePeriedEnum _nowDateType = DatePeriedEnum.week1;
         bool _bNoParas = false; //如果全部參數都不顯示 ,則用空白圖顯示
 
 
@@ -242,26 +242,26 @@ namespace NewPCLink.Statistics
             _BGTrendChart = new S_BGTrendChart();
             _CHOLTrendChart = new S_MPTrendChart(MPParaTypeEnum.CHOL, (UnitEnum)Properties.Settings.Default.CHOL_Unit);
             _TGTrendChart = new S_MPTrendChart(MPParaTypeEnum.TG, (UnitEnum)Properties.Settings.Default.TG_Unit);
-            _KETTrendChart = new S_MPTrendChart(MPParaTypeEnum.KET, (UnitEnum)Properties.Settings.Default.KET_Unit);
+            _KETTrendChart = new S_MPTrendChart(MPParaTypeEnum.Ketone, (UnitEnum)Properties.Settings.Default.KET_Unit);
             _UATrendChart = new S_MPTrendChart(MPParaTypeEnum.UA, (UnitEnum)Properties.Settings.Default.UA_Unit);
-            _LACTrendChart = new S_MPTrendChart(MPParaTypeEnum.LAC, (UnitEnum)Properties.Settings.Default.LAC_Unit);
+            _LACTrendChart = new S_MPTrendChart(MPParaTypeEnum.Lactate, (UnitEnum)Properties.Settings.Default.LAC_Unit);
             _HbTrendChart = new S_MPTrendChart(MPParaTypeEnum.Hb, (UnitEnum)Properties.Settings.Default.Hb_Unit);
-            _tmpTrendChart = new S_MPTrendChart(MPParaTypeEnum.LAC, (UnitEnum)Properties.Settings.Default.LAC_Unit);
-            _NaNTrendChart = new S_MPTrendChart(MPParaTypeEnum.None, (UnitEnum)Properties.Settings.Default.KET_Unit);
+            _tmpTrendChart = new S_MPTrendChart(MPParaTypeEnum.Lactate, (UnitEnum)Properties.Settings.Default.LAC_Unit);
+            _NaNTrendChart = new S_MPTrendChart(MPParaTypeEnum.NaN, (UnitEnum)Properties.Settings.Default.KET_Unit);
             _BPTrendChart = new S_BPTrendChart();
-            _O2TrendChart = new S_Para2TrendChart(Para2TypeEnum.O2);
-            _BWTrendChart = new S_Para2TrendChart(Para2TypeEnum.BW);
+            _O2TrendChart = new S_Para2TrendChart(Para2TypeEnum.SPO2);
+            _BWTrendChart = new S_Para2TrendChart(Para2TypeEnum.Weight);
             _IrtTrendChart = new S_Para1TrendChart(Para1TypeEnum.IRT);
             _userQuery = MainForm._DBObj.Query_UserQuery(Properties.Settings.Default.UserNo);
 
-            _BG_SDChart = new S_MPStandardDay(MPParaTypeEnum.BG);
+            _BG_SDChart = new S_MPStandardDay(MPParaTypeEnum.Glucose);
             _CHOL_SDChart = new S_MPStandardDay(MPParaTypeEnum.CHOL);
             _TG_SDChart = new S_MPStandardDay(MPParaTypeEnum.TG);
-            _KET_SDChart = new S_MPStandardDay(MPParaTypeEnum.KET);
+            _KET_SDChart = new S_MPStandardDay(MPParaTypeEnum.Ketone);
             _UA_SDChart = new S_MPStandardDay(MPParaTypeEnum.UA);
-            _LAC_SDChart = new S_MPStandardDay(MPParaTypeEnum.LAC);
+            _LAC_SDChart = new S_MPStandardDay(MPParaTypeEnum.Lactate);
             _Hb_SDChart = new S_MPStandardDay(MPParaTypeEnum.Hb);
-            _NaN_SDChart = new S_MPStandardDay(MPParaTypeEnum.None);
+            _NaN_SDChart = new S_MPStandardDay(MPParaTypeEnum.NaN);
             _Irt_SDChart = new S_Para1StandardDay();
             _BP_SDChart = new S_BPStandardDay();
 
@@ -382,7 +382,7 @@ namespace NewPCLink.Statistics
 
         private void _ucDateRangeCustom_changeRange()
         {
-            Properties.Settings.Default.DatePeriod = Convert.ToByte(DatePeriedEnum.CustomeRange);
+            Properties.Settings.Default.DatePeriod = Convert.ToByte(DatePeriedEnum.Custom);
                 changeQueryDataNew();
         }
 
@@ -419,7 +419,7 @@ namespace NewPCLink.Statistics
         internal void setDatePeriodContent()
         {
             uC_DatePeriod.Clear_All_Item();
-            for (int i = (int)DatePeriedEnum.Day; i <= (int)DatePeriedEnum.None; i++)
+            for (int i = (int)DatePeriedEnum.week1; i <= (int)DatePeriedEnum.All; i++)
                 uC_DatePeriod.addItem(MainForm.rm.GetString("S_DatePeriod_" + i.ToString()), i.ToString());
 
             uC_DatePeriod.setSelect(Convert.ToByte(Properties.Settings.Default.DatePeriod).ToString());
@@ -428,7 +428,7 @@ namespace NewPCLink.Statistics
         private void UC_DatePeriod_select(string select)
         {
             DatePeriedEnum nowselect = (DatePeriedEnum)Convert.ToByte(select);
-            if (_nowDateType != nowselect || nowselect == DatePeriedEnum.CustomeRange)
+            if (_nowDateType != nowselect || nowselect == DatePeriedEnum.Custom)
             {
                 _nowDateType = nowselect;
                 Properties.Settings.Default.DatePeriod = (byte)_nowDateType;
@@ -446,12 +446,12 @@ namespace NewPCLink.Statistics
             string toDRecord;
             switch (_nowDateType)
             {
-                case DatePeriedEnum.CustomeRange:
+                case DatePeriedEnum.Custom:
                     _ucDateRangeCustom.Visible = true;
                     _ucDateRange.Visible = false;
                     _ucDateRangeCustom.changeDateRange();
                     break;
-                case DatePeriedEnum.None:
+                case DatePeriedEnum.All:
                     bool bM = MainForm._DBObj.Query_RecordsDate(RecordEnum.MRecords, Properties.Settings.Default.UserNo,
                                                     out fromMRecord, out toMRecord);
                     bool bD = MainForm._DBObj.Query_RecordsDate(RecordEnum.DailyRecords, Properties.Settings.Default.UserNo,
@@ -1551,7 +1551,7 @@ namespace NewPCLink.Statistics
 
         private void setDailyList()
         {
-            _CarbsList = Query_DailyRecords(DailyTypeEnum.Carbs);
+            _CarbsList = Query_DailyRecords(DailyTypeEnum.Carb);
             _ExerciseList = Query_DailyRecords(DailyTypeEnum.Exercise);
             _InjectionList = Query_DailyRecords(DailyTypeEnum.Injection);
             _MedicineList = Query_DailyRecords(DailyTypeEnum.Medicine);

@@ -16,6 +16,7 @@ namespace NewMSChart.DataDefine
     public enum Para1TypeEnum : byte
     {
         IRT = 2,
+        FOB = 5,
     }
 
     public enum Para2TypeEnum : byte

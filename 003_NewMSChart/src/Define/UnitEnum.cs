@@ -14,7 +14,8 @@ namespace NewMSChart.Define
         celsius,
         fahrenheit,
         kg,
-        pound
+        pound,
+        mg_L
     }
 
 }

@@ -92,9 +92,11 @@ namespace TeldaLor.BLE_PcLink.Meter.Record
         Ketone = 0x07,
         UA = 0x08,
         CHOL = 0x09,
+        HbA1c = 0x0a,
         Hb = 0x0b,
         Lactate = 0x0c,
         TG = 0x0d,
+        None = 0xff,
     }
 
     public enum BloodMeasuredStatus
