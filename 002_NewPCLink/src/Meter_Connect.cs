@@ -12,6 +12,7 @@ using TeldaLor.BLE_PcLink;
 using TeldaLor.BLE_PcLink.Meter;
 using TeldaLor.BLE_PcLink.Meter.Record;
 using TeldaLor.BLE_PcLink.Connection;
+using BLEConnection = TeldaLor.BLE_PcLink.Connection.BLEConnection;
 using TeldaLor.BLE_PcLink.Exceptions;
 using System.Data;
 using System.Text.RegularExpressions;
@@ -356,7 +357,7 @@ namespace NewPCLink
             //取得傳輸線的COM;
             List<string> ret = new List<string>();
             string com = string.Empty;
-            BaudRateType r = BaudRateType.baudRate0;
+            BaudRateType r = BaudRateType.NotDefined;
             try { ConnectionParamUtil.DetectStollmannBTParam(ref com, ref r); }
             catch { }
 
@@ -996,19 +997,19 @@ namespace NewPCLink
 
                             if (((TeldaLor.PcLink.Meter.GenBgmMeter)myMeter).readMPUnit(tmpBloodPara2, ref unit2))
                             {
-                                if (tmpBloodPara2 == TeldaLor.PcLink.Meter.Record.BloodParameter2.Generic)
+                                if (tmpBloodPara2 == TeldaLor.PcLink.Meter.Record.BloodParameter2.Glucose)
                                     connecting_Meter_info.unit.bgUnit = (GlucoseUnitEnum)(byte)unit2.bgUnit;
                                 else if (tmpBloodPara2 == TeldaLor.PcLink.Meter.Record.BloodParameter2.Ketone)
                                     connecting_Meter_info.unit.ktUnit = KetoneUnitEnum.mmolL;
-                                else if (tmpBloodPara2 == TeldaLor.PcLink.Meter.Record.BloodParameter2.Chol)
+                                else if (tmpBloodPara2 == TeldaLor.PcLink.Meter.Record.BloodParameter2.CHOL)
                                     connecting_Meter_info.unit.cholUnit = (CHOLUnitEnum)(byte)unit2.cholUnit;
                                 else if (tmpBloodPara2 == TeldaLor.PcLink.Meter.Record.BloodParameter2.UA)
                                     connecting_Meter_info.unit.uaUnit = (UAUnitEnum)(byte)unit2.uaUnit;
-                                else if (tmpBloodPara2 == TeldaLor.PcLink.Meter.Record.BloodParameter2.LAC)
+                                else if (tmpBloodPara2 == TeldaLor.PcLink.Meter.Record.BloodParameter2.Lactate)
                                     connecting_Meter_info.unit.lacUnit = LACUnitEnum.mmolL;
                                 else if (tmpBloodPara2 == TeldaLor.PcLink.Meter.Record.BloodParameter2.Hb)
                                     connecting_Meter_info.unit.hbUnit = (HbCUnitEnum)(byte)unit2.hbUnit;
-                                else if (tmpBloodPara2 == TeldaLor.PcLink.Meter.Record.BloodParameter2.Hct)
+                                else if (tmpBloodPara2 == TeldaLor.PcLink.Meter.Record.BloodParameter2.HCT)
                                     connecting_Meter_info.unit.hctUnit = (HCTUnitEnum)(byte)unit2.hctUnit;
                                 else if (tmpBloodPara2 == TeldaLor.PcLink.Meter.Record.BloodParameter2.TG)
                                     connecting_Meter_info.unit.tgUnit = (TGUnitEnum)(byte)unit2.tgUnit;
@@ -1130,9 +1131,9 @@ namespace NewPCLink
                 }
                 else if (connecting_Meter_info._stUserConnect.ConWay == ConWay_Status.HID || connecting_Meter_info._stUserConnect.ConWay == ConWay_Status.RS232)
                 {
-                    if (((TeldaLor.PcLink.Meter.GenBgmMeter)myMeter).ReadBGTargetRange(TeldaLor.PcLink.Meter.Record.BloodParameter1.General, ref connecting_Meter_info.TargetRamge_Gen.lowValue, ref connecting_Meter_info.TargetRamge_Gen.HighValue)
-                        && ((TeldaLor.PcLink.Meter.GenBgmMeter)myMeter).ReadBGTargetRange(TeldaLor.PcLink.Meter.Record.BloodParameter1.BeforeMeal, ref connecting_Meter_info.TargetRamge_PC.lowValue, ref connecting_Meter_info.TargetRamge_PC.HighValue)
-                        && ((TeldaLor.PcLink.Meter.GenBgmMeter)myMeter).ReadBGTargetRange(TeldaLor.PcLink.Meter.Record.BloodParameter1.AfterMeal, ref connecting_Meter_info.TargetRamge_AC.lowValue, ref connecting_Meter_info.TargetRamge_AC.HighValue))
+                    if (((TeldaLor.PcLink.Meter.GenBgmMeter)myMeter).ReadBGTargetRange(TeldaLor.PcLink.Meter.Record.BloodParameter1.Gen, ref connecting_Meter_info.TargetRamge_Gen.lowValue, ref connecting_Meter_info.TargetRamge_Gen.HighValue)
+                        && ((TeldaLor.PcLink.Meter.GenBgmMeter)myMeter).ReadBGTargetRange(TeldaLor.PcLink.Meter.Record.BloodParameter1.PC, ref connecting_Meter_info.TargetRamge_PC.lowValue, ref connecting_Meter_info.TargetRamge_PC.HighValue)
+                        && ((TeldaLor.PcLink.Meter.GenBgmMeter)myMeter).ReadBGTargetRange(TeldaLor.PcLink.Meter.Record.BloodParameter1.AC, ref connecting_Meter_info.TargetRamge_AC.lowValue, ref connecting_Meter_info.TargetRamge_AC.HighValue))
                     {
                         connecting_Meter_info._stMeterMapping.isSupportTargetRange = Support_Status.Support;
                         return CMD_status.Support;
@@ -1539,7 +1540,7 @@ namespace NewPCLink
 
             int amountOfData = 0;
 
-            amountOfData = myMeter.GetRecordAmount(connecting_Meter_info.meterUserNo);
+            amountOfData = myMeter.GetRecordAmount((TeldaLor.PcLink.Meter.Record.MeterUserNo)(int)connecting_Meter_info.meterUserNo);
 
             if (amountOfData == 0)
                 return result;
@@ -1558,7 +1559,7 @@ namespace NewPCLink
             for (int i = 0; i < amountOfData; i++)
             {
                 stRecord tmpDataStruct = new stRecord();
-                TeldaLor.PcLink.Meter.Record.AbstractRecord record = myMeter.GetRecord(i, connecting_Meter_info.meterUserNo);
+                TeldaLor.PcLink.Meter.Record.AbstractRecord record = myMeter.GetRecord(i, (TeldaLor.PcLink.Meter.Record.MeterUserNo)(int)connecting_Meter_info.meterUserNo);
 
                 if (record.GetType().ToString().Contains("BloodGlucose"))
                 {
@@ -1571,8 +1572,8 @@ namespace NewPCLink
                     tmpDataStruct.parasType = Meter_Connect.ParasType.MP;
 
 
-                    tmpDataStruct.BloodParameter = tmpRecord.BloodPara2;
-                    tmpDataStruct.MeasuredStatus = tmpRecord.MeasuredStatus;
+                    tmpDataStruct.BloodParameter = (BloodParameter2)(int)tmpRecord.BloodPara2;
+                    tmpDataStruct.MeasuredStatus = (BloodMeasuredStatus)(int)tmpRecord.MeasuredStatus;
                     tmpDataStruct.sValue = tmpRecord.Value.ToString();
 
                     tmpDataStruct.SlotType = (TeldaLor.BLE_PcLink.Meter.Record.BloodParameter1)(byte)tmpRecord.BloodPara1;
@@ -1633,7 +1634,7 @@ namespace NewPCLink
 
             int amountOfData = 0;
 
-            amountOfData = myMeter.GetRecordAmount(connecting_Meter_info.meterUserNo);
+            amountOfData = myMeter.GetRecordAmount((TeldaLor.PcLink.Meter.Record.MeterUserNo)(int)connecting_Meter_info.meterUserNo);
 
 
             if (amountOfData == 0)
@@ -1652,7 +1653,7 @@ namespace NewPCLink
             for (int i = 0; i < amountOfData; i++)
             {
                 stRecord tmpDataStruct = new stRecord();
-                TeldaLor.PcLink.Meter.Record.AbstractRecord record = myMeter.GetRecord(i, connecting_Meter_info.meterUserNo);
+                TeldaLor.PcLink.Meter.Record.AbstractRecord record = myMeter.GetRecord(i, (TeldaLor.PcLink.Meter.Record.MeterUserNo)(int)connecting_Meter_info.meterUserNo);
 
                 if (record.GetType().ToString().Contains("BloodGlucose"))
                 {
@@ -1663,8 +1664,8 @@ namespace NewPCLink
 
                     tmpDataStruct.parasType = Meter_Connect.ParasType.MP;
 
-                    tmpDataStruct.BloodParameter = tmpRecord.BloodPara2;
-                    tmpDataStruct.MeasuredStatus = tmpRecord.MeasuredStatus;
+                    tmpDataStruct.BloodParameter = (BloodParameter2)(int)tmpRecord.BloodPara2;
+                    tmpDataStruct.MeasuredStatus = (BloodMeasuredStatus)(int)tmpRecord.MeasuredStatus;
                     tmpDataStruct.sValue = tmpRecord.Value.ToString();
 
                     tmpDataStruct.SlotType = (BloodParameter1)(byte)tmpRecord.BloodPara1;
@@ -1716,7 +1717,7 @@ namespace NewPCLink
                 }
                 else if (connecting_Meter_info._stUserConnect.ConWay == ConWay_Status.HID || connecting_Meter_info._stUserConnect.ConWay == ConWay_Status.RS232)
                 {
-                    myMeter.ClearAllRecords(connecting_Meter_info.meterUserNo);
+                    myMeter.ClearAllRecords((TeldaLor.PcLink.Meter.Record.MeterUserNo)(int)connecting_Meter_info.meterUserNo);
                 }
                 return CMD_status.Support;
             }
@@ -1731,20 +1732,20 @@ namespace NewPCLink
             try
             {
                 BloodParameter1 BleParameter1ToMeter = BloodParameter1.Gen;
-                TeldaLor.PcLink.Meter.Record.BloodParameter1 HidParameter1ToMeter = TeldaLor.PcLink.Meter.Record.BloodParameter1.General;
+                TeldaLor.PcLink.Meter.Record.BloodParameter1 HidParameter1ToMeter = TeldaLor.PcLink.Meter.Record.BloodParameter1.Gen;
                 switch (eMeterTag)
                 {
                     case NewPCLink.eMeterTag.Gen:
                         BleParameter1ToMeter = BloodParameter1.Gen;
-                        HidParameter1ToMeter = TeldaLor.PcLink.Meter.Record.BloodParameter1.General;
+                        HidParameter1ToMeter = TeldaLor.PcLink.Meter.Record.BloodParameter1.Gen;
                         break;
                     case NewPCLink.eMeterTag.AC:
                         BleParameter1ToMeter = BloodParameter1.AC;
-                        HidParameter1ToMeter = TeldaLor.PcLink.Meter.Record.BloodParameter1.AfterMeal;
+                        HidParameter1ToMeter = TeldaLor.PcLink.Meter.Record.BloodParameter1.AC;
                         break;
                     case NewPCLink.eMeterTag.PC:
                         BleParameter1ToMeter = BloodParameter1.PC;
-                        HidParameter1ToMeter = TeldaLor.PcLink.Meter.Record.BloodParameter1.BeforeMeal;
+                        HidParameter1ToMeter = TeldaLor.PcLink.Meter.Record.BloodParameter1.PC;
                         break;
                     case NewPCLink.eMeterTag.QC:
                     case NewPCLink.eMeterTag.Exercise:
@@ -1896,7 +1897,7 @@ namespace NewPCLink
         MeterType BP_Type = MeterType.BPMeter;
 
         #region connectRS232
-        private static BaudRateType connectBaudRateType = BaudRateType.baudRate0;
+        private static BaudRateType connectBaudRateType = BaudRateType.NotDefined;
         private static TeldaLor.BLE_PcLink.Connection.AbstractConnection myConn_BLE = null;
 
         private bool connectRS232(ref string projectNo, ref string subModel)
@@ -1921,9 +1922,9 @@ namespace NewPCLink
             bool isSet = false;
             try
             {
-                if (connectBaudRateType == BaudRateType.baudRate0)
+                if (connectBaudRateType == BaudRateType.NotDefined)
                 {
-                    BaudRateType tmpBaud = BaudRateType.baudRate0;
+                    BaudRateType tmpBaud = BaudRateType.NotDefined;
                     int first = 0;
                     int last = 1;
                     try
@@ -1932,32 +1933,32 @@ namespace NewPCLink
                         {
                             if (i == 0)
                             {
-                                tmpBaud = BaudRateType.baudRate19200;
+                                tmpBaud = BaudRateType.BR19200;
                             }
                             else
                                 if (i == 1)
                                 {
-                                    tmpBaud = BaudRateType.baudRate9600;
+                                    tmpBaud = BaudRateType.BR9600;
                                 }
                                 else
                                     if (i == 2)
                                     {
-                                        tmpBaud = BaudRateType.baudRate115200;
+                                        tmpBaud = BaudRateType.BR115200;
                                     }
                                     else
                                         if (i == 3)
                                         {
-                                            tmpBaud = BaudRateType.baudRate38400;
+                                            tmpBaud = BaudRateType.BR38400;
                                         }
                                         else
                                             if (i == 4)
                                             {
-                                                tmpBaud = BaudRateType.baudRate57600;
+                                                tmpBaud = BaudRateType.BR57600;
                                             }
                                             else
                                                 if (i == 5)
                                                 {
-                                                    tmpBaud = BaudRateType.baudRate0;
+                                                    tmpBaud = BaudRateType.NotDefined;
                                                 }
                             myRSConn = ConnectionManager.CreateRS232Connection(COM_port, tmpBaud);
                             if (myRSConn == null)
@@ -1996,7 +1997,7 @@ namespace NewPCLink
                         isSet = myRSConn.ConnectMeter();
                         if (!isSet)
                         {
-                            connectBaudRateType = BaudRateType.baudRate0;
+                            connectBaudRateType = BaudRateType.NotDefined;
                         }
                     }
                 }

@@ -150,8 +150,8 @@ namespace NewPCLink.General
                 closeDropDown();
                 return;
             }
-            dataGridView1.ClearSelection();
             dataGridView1.Visible = true;
+            dataGridView1.ClearSelection();
             this.Size = new Size(pictureBox1.Width, pictureBox1.Height + dataGridView1.Height);
             BringToFront();
         }

@@ -758,15 +758,15 @@ namespace NewPCLink.LogBook
                                 if (Properties.Settings.Default.ActiveCHOL)
                                     bAdd = true;
                                 break;
-                            case BloodParameter2.GLU:
+                            case BloodParameter2.Glucose:
                                 if (Properties.Settings.Default.ActiveBG)
                                     bAdd = true;
                                 break;
-                            case BloodParameter2.KET:
+                            case BloodParameter2.Ketone:
                                 if (Properties.Settings.Default.ActiveKET)
                                     bAdd = true;
                                 break;
-                            case BloodParameter2.LAC:
+                            case BloodParameter2.Lactate:
                                 if (Properties.Settings.Default.ActiveLAC)
                                     bAdd = true;
                                 break;
@@ -782,7 +782,7 @@ namespace NewPCLink.LogBook
                                 if (Properties.Settings.Default.ActiveHb)
                                     bAdd = true;
                                 break;
-                            case BloodParameter2.EXT:
+                            case BloodParameter2.HbA1c:
                                 break;
                         }
                     }

@@ -444,9 +444,9 @@ namespace NewPCLink.LogBook
 							this.uC_dataGridView1.dataGridView1.Rows[this.uC_dataGridView1.dataGridView1.Rows.Count - 1].Cells[10].Tag = item2;
 							DataGridViewAdvancedBorderStyle inputAdvancedBorderStyle = new DataGridViewAdvancedBorderStyle();
 							inputAdvancedBorderStyle.All = DataGridViewAdvancedCellBorderStyle.InsetDouble;
-							this.uC_dataGridView1.dataGridView1.Rows[this.uC_dataGridView1.dataGridView1.Rows.Count - 1].Cells[0].AdjustCellBorderStyle(inputAdvancedBorderStyle, inputAdvancedBorderStyle, singleVerticalBorderAdded: true, isFirstDisplayedColumn: true, isFirstDisplayedRow: true, isLastVisibleRow: true);
-							this.uC_dataGridView1.dataGridView1.Rows[this.uC_dataGridView1.dataGridView1.Rows.Count - 1].Cells[4].AdjustCellBorderStyle(inputAdvancedBorderStyle, inputAdvancedBorderStyle, singleVerticalBorderAdded: true, isFirstDisplayedColumn: true, isFirstDisplayedRow: true, isLastVisibleRow: true);
-							this.uC_dataGridView1.dataGridView1.Rows[this.uC_dataGridView1.dataGridView1.Rows.Count - 1].Cells[9].AdjustCellBorderStyle(inputAdvancedBorderStyle, inputAdvancedBorderStyle, singleVerticalBorderAdded: true, isFirstDisplayedColumn: true, isFirstDisplayedRow: true, isLastVisibleRow: true);
+							this.uC_dataGridView1.dataGridView1.Rows[this.uC_dataGridView1.dataGridView1.Rows.Count - 1].Cells[0].AdjustCellBorderStyle(inputAdvancedBorderStyle, inputAdvancedBorderStyle, singleVerticalBorderAdded: true, isFirstDisplayedColumn: true, isFirstDisplayedRow: true, singleHorizontalBorderAdded: true);
+							this.uC_dataGridView1.dataGridView1.Rows[this.uC_dataGridView1.dataGridView1.Rows.Count - 1].Cells[4].AdjustCellBorderStyle(inputAdvancedBorderStyle, inputAdvancedBorderStyle, singleVerticalBorderAdded: true, isFirstDisplayedColumn: true, isFirstDisplayedRow: true, singleHorizontalBorderAdded: true);
+							this.uC_dataGridView1.dataGridView1.Rows[this.uC_dataGridView1.dataGridView1.Rows.Count - 1].Cells[9].AdjustCellBorderStyle(inputAdvancedBorderStyle, inputAdvancedBorderStyle, singleVerticalBorderAdded: true, isFirstDisplayedColumn: true, isFirstDisplayedRow: true, singleHorizontalBorderAdded: true);
 							this.uC_dataGridView1.dataGridView1.Rows[this.uC_dataGridView1.dataGridView1.Rows.Count - 1].Cells[5].Style.SelectionForeColor = this.uC_dataGridView1.dataGridView1.Rows[this.uC_dataGridView1.dataGridView1.Rows.Count - 1].Cells[5].Style.ForeColor;
 							this.uC_dataGridView1.dataGridView1.Rows[this.uC_dataGridView1.dataGridView1.Rows.Count - 1].Cells[7].Style.SelectionForeColor = this.uC_dataGridView1.dataGridView1.Rows[this.uC_dataGridView1.dataGridView1.Rows.Count - 1].Cells[7].Style.ForeColor;
 						}
@@ -634,7 +634,7 @@ namespace NewPCLink.LogBook
 			DataGridViewAdvancedBorderStyle inputAdvancedBorderStyle = new DataGridViewAdvancedBorderStyle();
 			DataGridViewAdvancedBorderStyle dataGridViewAdvancedBorderStyle = new DataGridViewAdvancedBorderStyle();
 			inputAdvancedBorderStyle.All = DataGridViewAdvancedCellBorderStyle.None;
-			this.uC_dataGridView1.dataGridView1.Rows[1].Cells[1].AdjustCellBorderStyle(inputAdvancedBorderStyle, dataGridViewAdvancedBorderStyle, singleVerticalBorderAdded: true, isFirstDisplayedColumn: true, isFirstDisplayedRow: true, isLastVisibleRow: true);
+			this.uC_dataGridView1.dataGridView1.Rows[1].Cells[1].AdjustCellBorderStyle(inputAdvancedBorderStyle, dataGridViewAdvancedBorderStyle, singleVerticalBorderAdded: true, isFirstDisplayedColumn: true, isFirstDisplayedRow: true, singleHorizontalBorderAdded: true);
 		}
 
 		private void DataGridView1_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
@@ -642,7 +642,7 @@ namespace NewPCLink.LogBook
 			DataGridViewAdvancedBorderStyle inputAdvancedBorderStyle = new DataGridViewAdvancedBorderStyle();
 			DataGridViewAdvancedBorderStyle dataGridViewAdvancedBorderStyle = new DataGridViewAdvancedBorderStyle();
 			inputAdvancedBorderStyle.All = DataGridViewAdvancedCellBorderStyle.None;
-			this.uC_dataGridView1.dataGridView1.Rows[1].Cells[1].AdjustCellBorderStyle(inputAdvancedBorderStyle, dataGridViewAdvancedBorderStyle, singleVerticalBorderAdded: true, isFirstDisplayedColumn: true, isFirstDisplayedRow: true, isLastVisibleRow: true);
+			this.uC_dataGridView1.dataGridView1.Rows[1].Cells[1].AdjustCellBorderStyle(inputAdvancedBorderStyle, dataGridViewAdvancedBorderStyle, singleVerticalBorderAdded: true, isFirstDisplayedColumn: true, isFirstDisplayedRow: true, singleHorizontalBorderAdded: true);
 		}
 
 		private void saveUISize()

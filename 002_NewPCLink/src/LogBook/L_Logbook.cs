@@ -170,35 +170,35 @@ namespace NewPCLink.LogBook
 
                         switch ((BloodParameter2)Enum.ToObject(typeof(BloodParameter2), data.iParameterType))
                         {
-                            case BloodParameter2.CHOL_Value:
+                            case BloodParameter2.CHOL:
                                 if (Settings.Default.ActiveCHOL)
                                     _bAdd = true;
                                 break;
-                            case BloodParameter2.GLU_Value:
+                            case BloodParameter2.Glucose:
                                 if (Settings.Default.ActiveBG)
                                     _bAdd = true;
                                 break;
-                            case BloodParameter2.KET_Value:
+                            case BloodParameter2.Ketone:
                                 if (Settings.Default.ActiveKET)
                                     _bAdd = true;
                                 break;
-                            case BloodParameter2.LAC_Value:
+                            case BloodParameter2.Lactate:
                                 if (Settings.Default.ActiveLAC)
                                     _bAdd = true;
                                 break;
-                            case BloodParameter2.TG_Value:
+                            case BloodParameter2.TG:
                                 if (Settings.Default.ActiveTG)
                                     _bAdd = true;
                                 break;
-                            case BloodParameter2.UA_Value:
+                            case BloodParameter2.UA:
                                 if (Settings.Default.ActiveUA)
                                     _bAdd = true;
                                 break;
-                            case BloodParameter2.Hb_Value:
+                            case BloodParameter2.Hb:
                                 if (Settings.Default.ActiveHb)
                                     _bAdd = true;
                                 break;
-                            case BloodParameter2.A1C_Value:// A1C
+                            case BloodParameter2.HbA1c:// A1C
                                 break;
                         }
                     }

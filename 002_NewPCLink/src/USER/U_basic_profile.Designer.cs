@@ -132,7 +132,7 @@ namespace NewPCLink.USER
             // mtb_Birthday
             // 
             this.mtb_Birthday.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this.mtb_Birthday.Culture = new System.Globalization.CultureInfo("en-001");
+            this.mtb_Birthday.Culture = new System.Globalization.CultureInfo("en");
             this.mtb_Birthday.DateValue = null;
             this.mtb_Birthday.InsertKeyMode = System.Windows.Forms.InsertKeyMode.Overwrite;
             this.mtb_Birthday.Location = new System.Drawing.Point(148, 170);
@@ -207,7 +207,7 @@ namespace NewPCLink.USER
             // maskedDateTextBox1
             // 
             this.maskedDateTextBox1.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this.maskedDateTextBox1.Culture = new System.Globalization.CultureInfo("en-001");
+            this.maskedDateTextBox1.Culture = new System.Globalization.CultureInfo("en");
             this.maskedDateTextBox1.DateValue = null;
             this.maskedDateTextBox1.InsertKeyMode = System.Windows.Forms.InsertKeyMode.Overwrite;
             this.maskedDateTextBox1.Location = new System.Drawing.Point(279, 175);

@@ -1,0 +1,2 @@
+// The tests (tests/PcLink.Tests.csproj) call the controls' internal members.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("PcLink.Tests")]
