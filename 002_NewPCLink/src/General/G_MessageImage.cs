@@ -24,7 +24,7 @@ namespace NewPCLink.General
         /// </summary>
         public override void Refresh()
         {
-            _iUnRead = MainForm._DBObj.getAllMsg(Properties.Settings.Default.UserNo).Count(m => !m.IsRead);
+            _iUnRead = MainForm._User_Profile == null ? 0 : MainForm._DBObj.getAllMsg(Properties.Settings.Default.UserNo).Count(m => !m.IsRead);
             base.Refresh();
         }
 

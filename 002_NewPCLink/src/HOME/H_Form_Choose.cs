@@ -34,6 +34,7 @@ namespace NewPCLink.HOME
                 c.Location = Public_Function.getReLocation(c.Location);
                 c.Size = Public_Function.getReSize(c.Size);
             }
+            StartPosition = FormStartPosition.CenterScreen;
             TopMost = true;
         }
 

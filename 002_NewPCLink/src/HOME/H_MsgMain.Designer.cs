@@ -66,6 +66,7 @@ namespace NewPCLink.HOME
             // col_Msg
             // 
             this.col_Msg.FillWeight = 70F;
+            this.col_Msg.HeaderText = " ";
             this.col_Msg.Name = "col_Msg";
             this.col_Msg.ReadOnly = true;
             this.col_Msg.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
@@ -74,6 +75,7 @@ namespace NewPCLink.HOME
             // 
             this.col_Delete.FillWeight = 5F;
             this.col_Delete.ImageLayout = System.Windows.Forms.DataGridViewImageCellLayout.Zoom;
+            this.col_Delete.HeaderText = " ";
             this.col_Delete.Name = "col_Delete";
             this.col_Delete.ReadOnly = true;
             // 

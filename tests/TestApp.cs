@@ -1,0 +1,54 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using NewPCLink;
+
+namespace PcLink.Tests
+{
+    /// <summary>Runs the program as Program.Main starts it, and a test's steps on its UI thread once MainForm is shown.</summary>
+    static class TestApp
+    {
+        public static void Run(Action<MainForm> steps, int timeoutSeconds = 120)
+        {
+            Exception error = null;
+            bool done = false;
+            Thread ui = new Thread(() =>
+            {
+                EventHandler idle = null;
+                idle = (s, e) =>
+                {
+                    MainForm form = Application.OpenForms.OfType<MainForm>().FirstOrDefault(f => f.Visible);
+                    if (form == null) return;
+                    Application.Idle -= idle;
+                    try { steps(form); done = true; }
+                    catch (Exception ex) { error = ex; }
+                    finally { form.Close(); }
+                };
+                Application.Idle += idle;
+                try
+                {
+                    typeof(MainForm).Assembly.GetType("NewPCLink.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+                }
+                catch (Exception ex) { error = error ?? ex; }
+                Application.Idle -= idle;
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            if (!ui.Join(TimeSpan.FromSeconds(timeoutSeconds)))
+                throw new TimeoutException("the program did not finish the steps");
+            if (error != null)
+                throw new Exception("in the program: " + error.Message, error);
+            if (!done)
+                throw new Exception("the main window was never shown");
+        }
+
+        /// <summary>Lets the UI thread handle what is pending (clicks, timers, layout) from inside a step.</summary>
+        public static void Pump(int milliseconds = 200)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (DateTime.Now < end) { Application.DoEvents(); Thread.Sleep(10); }
+        }
+    }
+}
