@@ -52,6 +52,7 @@ namespace PcLink.Tests
         public void TemperatureInTenthsGetsItsSiteTagFromTheHexParaType()
         {
             MainForm._User_Profile = new stUserProfile { TG_IRT_GEN_Lo = 35.5m, TG_IRT_GEN_Hi = 37.5m, TG_IRT_Child_Lo = 36m, TG_IRT_Child_Hi = 37.5m };
+            NewPCLink.Properties.Settings.Default.Irt_Unit = (byte)UnitEnum.celsius;
 
             // Para1Type 1 = forehead -> GEN site
             Paras1Records forehead = S_Para1TrendChart.toRecord(Para1TypeEnum.IRT, Row("1", "381", "0"));

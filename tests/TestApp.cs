@@ -27,6 +27,11 @@ namespace PcLink.Tests
                     finally { form.Close(); }
                 };
                 Application.Idle += idle;
+                // as in a fresh process: no MainForm.Default of an earlier run, and (Mono keeps one control for every UI
+                // thread's posted callbacks, made on the first) posted callbacks such as WebClient's come to this thread
+                typeof(MainForm).GetField("defaultInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                FieldInfo invoke = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static);
+                if (invoke != null) { Control poster = new Control(); poster.CreateControl(); invoke.SetValue(null, poster); }
                 try
                 {
                     typeof(MainForm).Assembly.GetType("NewPCLink.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);

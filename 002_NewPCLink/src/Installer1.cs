@@ -113,6 +113,7 @@ namespace NewPCLink
                     XmlNode rootConfiguration = xmlDoc.SelectSingleNode("configuration");
                     XmlElement runtime = xmlDoc.CreateElement("runtime");
                     rootConfiguration.AppendChild(runtime);
+                }
 
                     XmlElement NetFx40_LegacySecurityPolicy = xmlDoc.CreateElement("NetFx40_LegacySecurityPolicy");
                     NetFx40_LegacySecurityPolicy.SetAttribute("enabled", "true");
@@ -120,7 +121,6 @@ namespace NewPCLink
                     runtimeNode2.AppendChild(NetFx40_LegacySecurityPolicy);
 
                     xmlDoc.Save(strPCLINK);
-                }
             }
         }
 

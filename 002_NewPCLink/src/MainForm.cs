@@ -25,7 +25,7 @@ namespace NewPCLink
         public static stUserProfile _User_Profile;
         public static List<DataBase.stReferenceValue> _stReferenceValue;
 
-        private static readonly string UpdateBaseUrl = System.Configuration.ConfigurationManager.AppSettings["UpdateBaseUrl"];
+        private static readonly string UpdateBaseUrl = System.Configuration.ConfigurationManager.AppSettings["UpdateBaseUrl"] ?? "http://updates.example/download/pclink/MyLink/";
 
         private UpDate.UP_Internet webclient;
         private List<DataBase.MsgRecord> _MsgRecord;

@@ -541,6 +541,11 @@ namespace NewPCLink
                     DownloadProgress(H_Home.DownloadProgressType.ConnectFail, 0, 0);
                     Disconnection();
                 }
+                else
+                {
+                    connecting_Meter_info.meterUserNo = L_MeterUserNo[0];
+                    connecting_Meter_info._stMeterMapping.Users = General.Public_Function.sMeterMappingUsers(L_MeterUserNo);
+                }
             }
 
             if (_cs != CMD_status.CMD_Fail && _cs != CMD_status.SN_Fail && nowParasType == Meter_Connect.ParasType.MP)

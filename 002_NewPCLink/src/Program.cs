@@ -15,7 +15,7 @@ namespace NewPCLink
             Application.SetCompatibleTextRenderingDefault(false);
             // Form1_Load 在 setLocalResource 之前就用 rm 顯示開啟失敗的訊息
             MainForm.rm = new System.Resources.ResourceManager("NewPCLink.LocalResource.Teldalor", typeof(Program).Assembly);
-            Application.Run(new MainForm());
+            Application.Run(MainForm.Default);
         }
     }
 }

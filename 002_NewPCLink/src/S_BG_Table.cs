@@ -17,6 +17,7 @@ namespace NewPCLink
         public int InTargetCount;
         public int BelowTargetCount;
         public List<double> rawData;
+        public List<double> meterData;
     }
     public class S_BG_Table
     {
@@ -103,6 +104,7 @@ namespace NewPCLink
             bgts.InTargetCount = 0;
             bgts.BelowTargetCount = 0;
             bgts.rawData = new List<double>();
+            bgts.meterData = new List<double>();
             _DataList.Add(bgts);
         }
 
@@ -148,11 +150,13 @@ namespace NewPCLink
                         if (NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.Glucose, mUnit, value, out convertValue))
                         {
                             _DataList[0].rawData.Add(convertValue);
+                            _DataList[0].meterData.Add(value);
                             for (int j = 1; j < _DataList.Count; j++)
                             {
                                 if (Convert.ToByte(_DataList[j].showType) == Convert.ToByte(BGTag))
                                 {
                                     _DataList[j].rawData.Add(convertValue);
+                                    _DataList[j].meterData.Add(value);
                                     break;
                                 }
                             }
@@ -193,7 +197,7 @@ namespace NewPCLink
                     if (bgtsDest.rawData[i] < d_min) d_min = bgtsDest.rawData[i];
                     if (bgtsDest.rawData[i] > d_max) d_max = bgtsDest.rawData[i];
 
-                    switch (NewPCLink.General.Public_Function.GetTGStatus(NewMSChart.DataDefine.MPParaTypeEnum.Glucose, Convert.ToSingle(bgtsDest.rawData[i]), (NewMSChart.DataDefine.BGTagEnum)bgtsDest.showType))
+                    switch (NewPCLink.General.Public_Function.GetTGStatus(NewMSChart.DataDefine.MPParaTypeEnum.Glucose, Convert.ToSingle(bgtsDest.meterData[i]), (NewMSChart.DataDefine.BGTagEnum)bgtsDest.showType))
                     {
                         case NewMSChart.DataDefine.RangeEnum.High:
                             {

@@ -17,8 +17,18 @@ Record 0 is the newest. Commands it does not know, and fields absent from the fi
 (the meters' "not supported"). State (clock, targets, cleared memory, power) lives in the process.
 Transports: --pty LINK serves a pseudo-terminal and links LINK to it (a serial port); --socket PATH serves a
 Unix socket (for the HID cable and Bluetooth stand-ins). --log FILE writes every frame received and sent.
+--pnp FILE (with --pty) adds the port, as Windows lists the serial adapter ("<caption> (COM7)", caption from the
+spec's "caption", else "Silicon Labs CP210x USB to UART Bridge"), to FILE: the device list stubs/Management reads.
+--hid PATH serves the HID-to-UART cable of stubs/HidUart ($PCLINK_HID_METER=PATH), a Unix socket whose connections
+first get the line "HID <vid>:<pid> <baud>": the cable the meter is on (--usb, default 10C4:EA80; 255A:4FFF for the
+ST cable) and the meter's baud rate (--baud, default 19200).
+--ble HOST:PORT serves the paired Bluetooth LE meter of stubs/WinRT ($PCLINK_BLE_METER=HOST:PORT, line protocol in
+WinRT.cs) named --name, at --address (12 hex digits), with the meter's 00001523 service and --service (1808 glucose,
+1810 blood pressure). An oximeter's records are {"time": ..., "spo2": 97, "pulse": 72}; its "live":
+{"spo2": 97, "pulse": 72, "seconds": 5} is sent over --ble while the PC has it on (47 D0: bit1 the values as
+51 61 frames once a second, bit5 the pleth wave as 51 60 frames 50 a second), for that many seconds.
 """
-import argparse, datetime, json, os, select, socket, sys, tty
+import argparse, datetime, json, math, os, select, socket, sys, threading, time, tty
 
 
 def checksum(frame):
@@ -32,6 +42,7 @@ class Meter:
         self.targets = {int(k): list(v) for k, v in spec.get("targets", {}).items()}
         self.clock_offset = datetime.timedelta(0)
         self.powered = True
+        self.live = 0
 
     def note(self, text):
         if self.log:
@@ -49,6 +60,8 @@ class Meter:
             r[2] |= rec.get("arrhythmia", 0) << 6
             r[3] |= rec.get("ihb", 0) << 5 | rec.get("avg", 0) << 7
             return r + [rec["sys"], rec["map"], rec["dia"], rec["pulse"]]
+        if "spo2" in rec:
+            return r + [rec["spo2"] & 0xFF, rec["spo2"] >> 8, 0, rec["pulse"]]
         r[3] |= rec.get("extra", 0) << 5
         v = rec["value"]
         return r + [v & 0xFF, v >> 8, rec.get("ambient", 0), rec.get("code", 0) | rec.get("type", 0) << 2 | rec.get("tag", 0) << 6]
@@ -110,6 +123,10 @@ class Meter:
             self.powered = False
             self.note("power off")
             return d
+        if cmd in (0x47, 0x3A) and "live" in s:     # oximeter: 47 live mode (bit1 values, bit5 wave), 3A wave kind
+            if cmd == 0x47:
+                self.live = d[0]
+            return d
         return None
 
     def reply(self, tx):
@@ -159,21 +176,121 @@ def reader(fd):
     return read
 
 
+def frame(cmd, data):
+    f = [0x51, cmd] + data + [0xA5]
+    return bytes(f + [checksum(f)])
+
+
+def serve_hid(meter, path, usb, baud):
+    """The HID-to-UART cable: each connection gets the line "HID <vid>:<pid> <baud>", then the meter's bytes."""
+    if os.path.exists(path):
+        os.remove(path)
+    srv = socket.socket(socket.AF_UNIX, socket.SOCK_STREAM)
+    srv.bind(path)
+    srv.listen(8)
+    print("ready", flush=True)
+    while True:
+        conn, _ = srv.accept()
+        conn.sendall(("HID %s %d\n" % (usb, baud)).encode())
+        threading.Thread(target=frames, args=(reader(conn.fileno()), conn.sendall, meter), daemon=True).start()
+
+
+def serve_ble(meter, address, device):
+    """The paired Bluetooth LE meter: each connection gets the DEVICE line, then WRITE lines are answered by NOTIFY."""
+    host, port = address.rsplit(":", 1)
+    srv = socket.socket(socket.AF_INET, socket.SOCK_STREAM)
+    srv.setsockopt(socket.SOL_SOCKET, socket.SO_REUSEADDR, 1)
+    srv.bind((host, int(port)))
+    srv.listen(8)
+    print("ready", flush=True)
+    while True:
+        conn, _ = srv.accept()
+        conn.sendall(device.encode())
+        threading.Thread(target=ble_link, args=(conn, meter), daemon=True).start()
+
+
+def ble_link(conn, meter):
+    lock, pending, uuid, streaming = threading.Lock(), [b""], ["00001524-1212-efde-1523-785feabcd123"], []
+
+    def notify(data):
+        with lock:
+            conn.sendall(("NOTIFY %s %s\n" % (uuid[0], data.hex())).encode())
+
+    def write(data):
+        notify(data)
+        if data[1] == 0x47 and meter.live and not streaming:
+            streaming.append(threading.Thread(target=stream_live, args=(meter, notify), daemon=True))
+            streaming[0].start()
+
+    def read(timeout):
+        while b"\n" not in pending[0]:
+            if not select.select([conn], [], [], timeout)[0]:
+                return None
+            chunk = conn.recv(4096)
+            if not chunk:
+                return b""
+            pending[0] += chunk
+        line, pending[0] = pending[0].split(b"\n", 1)
+        f = line.decode().split()
+        if len(f) == 3 and f[0] == "WRITE":
+            uuid[0] = f[1]
+            return bytes.fromhex(f[2])
+        return read(timeout)
+
+    with conn:
+        frames(read, write, meter)
+    meter.live = 0
+
+
+def stream_live(meter, notify):
+    """The oximeter's live SpO2 and pulse (51 61) and pleth wave (51 60) while the PC has them on."""
+    live, start, n = meter.spec["live"], time.time(), 0
+    beat = 60.0 / live["pulse"]
+    while meter.live and time.time() - start < live["seconds"]:
+        p = (n / 50.0 % beat) / beat                 # a fast rise and a slow fall each beat
+        w = int(500 + 3000 * (p / 0.15 if p < 0.15 else math.exp(-(p - 0.15) * 4)))
+        try:
+            if meter.live & 0x20:
+                notify(frame(0x60, [w & 0xFF, w >> 8, w & 0xFF, w >> 8]))
+            if meter.live & 0x02 and n % 50 == 0:
+                notify(frame(0x61, [live["spo2"], 0x30, live["pulse"], 0]))
+        except OSError:
+            return
+        n += 1
+        time.sleep(0.02)
+
+
 def main():
     ap = argparse.ArgumentParser(description="Simulated meter (0x51 frame protocol)")
     ap.add_argument("spec", help="JSON file: the meter's model and records")
     ap.add_argument("--pty", help="serve a pseudo-terminal, linked from this path")
     ap.add_argument("--socket", help="serve a Unix socket at this path")
     ap.add_argument("--log", help="append received and sent frames to this file")
+    ap.add_argument("--hid", help="serve the HID-to-UART cable at this Unix socket")
+    ap.add_argument("--usb", default="10C4:EA80", help="with --hid: the cable's vendor:product id")
+    ap.add_argument("--baud", type=int, default=19200, help="with --hid: the meter's baud rate")
+    ap.add_argument("--ble", help="serve the paired Bluetooth LE meter at this host:port")
+    ap.add_argument("--name", default="Meter", help="with --ble: the device name")
+    ap.add_argument("--address", default="001122aabbcc", help="with --ble: the device address, 12 hex digits")
+    ap.add_argument("--service", default="1808", help="with --ble: the GATT service that tells the meter kind")
+    ap.add_argument("--pnp", help="with --pty: add the port's device caption to this file")
     a = ap.parse_args()
     with open(a.spec) as f:
         meter = Meter(json.load(f), a.log)
+    if a.hid:
+        return serve_hid(meter, a.hid, a.usb, a.baud)
+    if a.ble:
+        return serve_ble(meter, a.ble, "DEVICE %s -60 00001523-1212-efde-1523-785feabcd123,%s %s\n" % (a.address.lower(), a.service, a.name))
     if a.pty:
         master, slave = os.openpty()
         tty.setraw(slave)
         if os.path.lexists(a.pty):
             os.remove(a.pty)
         os.symlink(os.ttyname(slave), a.pty)
+        if a.pnp:
+            with open(a.pnp, "a") as f:
+                f.write("%s (%s)\n" % (meter.spec.get("caption", "Silicon Labs CP210x USB to UART Bridge"),
+                                        os.path.basename(a.pty).upper()))
         print("ready", flush=True)
         frames(reader(master), lambda b: os.write(master, b), meter)
     else:

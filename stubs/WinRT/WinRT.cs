@@ -3,7 +3,7 @@
 // Windows.Security.Cryptography, Windows.Foundation), which neither Mono nor NuGet give on net48.
 // It holds only the members 001_TeldaLorBLEPcLink calls; async calls return Task<T>.
 //
-// It stands for a Windows machine whose Bluetooth radio is on and on which one meter is paired. The meter is a
+// It stands for a Windows machine whose Bluetooth radio is on (off when PCLINK_BLUETOOTH=off) and on which one meter is paired. The meter is a
 // simulated meter, a TCP server at the "host:port" given by the environment variable PCLINK_BLE_METER. With the
 // variable unset, or nothing answering there, no device is paired. Every connection speaks text lines ending in '\n':
 //   meter -> PC, first line:  DEVICE <12 hex address> <rssi dBm> <service uuid>[,<service uuid>...] <name>
@@ -93,10 +93,11 @@ namespace Windows.Devices.Radios
         public RadioKind Kind { get; private set; }
         public RadioState State { get; private set; }
 
-        // The stand-in machine has one Bluetooth radio, switched on.
+        // The stand-in machine has one Bluetooth radio, switched on unless PCLINK_BLUETOOTH is "off".
         public static Task<IReadOnlyList<Radio>> GetRadiosAsync()
         {
-            return Task.FromResult<IReadOnlyList<Radio>>(new[] { new Radio { Kind = RadioKind.Bluetooth, State = RadioState.On } });
+            RadioState state = Environment.GetEnvironmentVariable("PCLINK_BLUETOOTH") == "off" ? RadioState.Off : RadioState.On;
+            return Task.FromResult<IReadOnlyList<Radio>>(new[] { new Radio { Kind = RadioKind.Bluetooth, State = state } });
         }
     }
 }

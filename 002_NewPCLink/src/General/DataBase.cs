@@ -246,7 +246,7 @@ namespace NewPCLink.General
 
             string SQLCMD = @"" +
                         "SELECT * FROM MRecords where IsUpload = '0' and UserNo= @UserNo\r\n" +
-                        "                            and Para1Type != '6' and Para1Type != 'C' and Para1Type != 'D' and MeterTag = '3' \r\n" +
+                        "                            and Para1Type != '6' and Para1Type != 'C' and Para1Type != 'D' and MeterTag != '3' \r\n" +
                         "                            and length(ltrim(rtrim([SN]))) = 16\r\n" +
                         "                            order by recNo desc";
 

@@ -192,12 +192,12 @@ namespace NewPCLink.General
             st.TG_BW_Hi_1 = Convert.ToDecimal(queryResult.Rows[0]["BW_Hi_1"]) / 10;
             st.TG_BW_Lo_1 = Convert.ToDecimal(queryResult.Rows[0]["BW_Lo_1"]) / 10;
 
-            st.TG_IRT_GEN_Hi_1 = Convert.ToInt32(queryResult.Rows[0]["Irt_Hi_1"])/10;
-            st.TG_IRT_GEN_Lo_1 = Convert.ToInt32(queryResult.Rows[0]["Irt_Lo_1"])/10;
-            st.TG_IRT_Ear_Hi_1 = Convert.ToInt32(queryResult.Rows[0]["Irt_Ear_Hi_1"])/10;
-            st.TG_IRT_Ear_Lo_1 = Convert.ToInt32(queryResult.Rows[0]["Irt_Ear_Lo_1"])/10;
-            st.TG_IRT_Child_Hi_1 = Convert.ToInt32(queryResult.Rows[0]["Irt_Children_Hi_1"])/10;
-            st.TG_IRT_Child_Lo_1 = Convert.ToInt32(queryResult.Rows[0]["Irt_Children_Lo_1"])/10;
+            st.TG_IRT_GEN_Hi_1 = Convert.ToDecimal(queryResult.Rows[0]["Irt_Hi_1"])/10;
+            st.TG_IRT_GEN_Lo_1 = Convert.ToDecimal(queryResult.Rows[0]["Irt_Lo_1"])/10;
+            st.TG_IRT_Ear_Hi_1 = Convert.ToDecimal(queryResult.Rows[0]["Irt_Ear_Hi_1"])/10;
+            st.TG_IRT_Ear_Lo_1 = Convert.ToDecimal(queryResult.Rows[0]["Irt_Ear_Lo_1"])/10;
+            st.TG_IRT_Child_Hi_1 = Convert.ToDecimal(queryResult.Rows[0]["Irt_Children_Hi_1"])/10;
+            st.TG_IRT_Child_Lo_1 = Convert.ToDecimal(queryResult.Rows[0]["Irt_Children_Lo_1"])/10;
 
             //IP
             st.B_MaxDose = Convert.ToSingle(queryResult.Rows[0]["B_MaxDose"]);
@@ -506,7 +506,7 @@ namespace NewPCLink.General
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("en", true);
 
-            string strSQLComm = "SELECT * FROM MRecords where LastImport = '1' and Para1Type = '0' and UserNo = @userNo";
+            string strSQLComm = "SELECT * FROM MRecords where LastImport = '1' and Para1Type = '0' and UserNo = @userNo order by mDate desc, mTime desc";
             DataTable queryResult = new DataTable();
             using (SQLiteCommand cmm = new SQLiteCommand(strSQLComm, SQL_Connection))
             {

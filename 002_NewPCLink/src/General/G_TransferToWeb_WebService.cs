@@ -53,7 +53,7 @@ namespace NewPCLink.General
 
                 try
                 {
-                    WebResponse response = webRequest.GetResponse();
+                    using (WebResponse response = webRequest.GetResponse())
                     if (response != null)
                     {
                         StreamReader reader = new StreamReader(response.GetResponseStream());

@@ -683,6 +683,7 @@ namespace NewPCLink.General
                 case BPParaTypeEnum.HR:
                     mLow = Convert.ToSingle(MainForm._User_Profile.TG_HR_Lo);
                     mHigh = Convert.ToSingle(MainForm._User_Profile.TG_HR_Hi);
+                    mValue = Pvalue;
                     break;
             }
 
@@ -922,7 +923,7 @@ namespace NewPCLink.General
                     {
                         mLow = Convert.ToSingle(MainForm._User_Profile.TG_Lac_Lo);
                         mHigh = Convert.ToSingle(MainForm._User_Profile.TG_Lac_Hi);
-                        mValue = Pvalue;
+                        UnitConversion.MP_MeterValueToOthers(Paras, mUnit, Pvalue, out mValue);
                     }
                     break;
                 case MPParaTypeEnum.Hb:

@@ -24,6 +24,7 @@ namespace NewPCLink.General
         public int InTargetCount;
         public int BelowTargetCount;
         public List<double> rawData;
+        public List<double> meterData;
     }
 
     public class S_BP_Table
@@ -92,6 +93,7 @@ namespace NewPCLink.General
             mA.BelowTargetCount = 0;
 
             mA.rawData = new List<double>();
+            mA.meterData = new List<double>();
 
             _DataList.Add(mA);
         }
@@ -113,15 +115,24 @@ namespace NewPCLink.General
 
                     rawValue = Convert.ToSingle(DT.Rows[i]["Para1Value"]);
                     if (UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.SBP, u, rawValue, out unitValue))
+                    {
                         _DataList[0].rawData.Add(unitValue);
+                        _DataList[0].meterData.Add(rawValue);
+                    }
 
                     rawValue = Convert.ToSingle(DT.Rows[i]["Para2Value"]);
                     if(UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.DBP,u,rawValue,out unitValue))
+                    {
                         _DataList[1].rawData.Add(unitValue);
+                        _DataList[1].meterData.Add(rawValue);
+                    }
 
                     rawValue = Convert.ToSingle(DT.Rows[i]["Para3Value"]);
                     if (UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.HR, UnitEnum.bpm, rawValue, out oValue))
+                    {
                         _DataList[2].rawData.Add(oValue);
+                        _DataList[2].meterData.Add(rawValue);
+                    }
                 }
             }
         }
@@ -156,7 +167,7 @@ namespace NewPCLink.General
                     if (mA.rawData[p] > rawMax)
                         rawMax = mA.rawData[p];
 
-                    switch (Public_Function.GetBPTGStatus(_DataList[i].showType, Convert.ToSingle(mA.rawData[p])))
+                    switch (Public_Function.GetBPTGStatus(_DataList[i].showType, Convert.ToSingle(mA.meterData[p])))
                     {
                         case RangeEnum.High:
                             mA.AboveTargetCount++;

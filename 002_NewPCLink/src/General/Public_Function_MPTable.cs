@@ -24,6 +24,7 @@ namespace NewPCLink.General
         public int InTargetCount;
         public int BelowTargetCount;
         public List<double> rawData;
+        public List<double> meterData;
     }
 
     public class S_MP_Table
@@ -109,6 +110,7 @@ namespace NewPCLink.General
             mA.BelowTargetCount = 0;
 
             mA.rawData = new List<double>();
+            mA.meterData = new List<double>();
 
             _DataList.Add(mA);
         }
@@ -156,6 +158,7 @@ namespace NewPCLink.General
                         if (UnitConversion.MP_MeterValueToOthers(_DataList[i].showType, u, rawValue, out outValue))
                         {
                             _DataList[i].rawData.Add(outValue);
+                            _DataList[i].meterData.Add(rawValue);
                         }
                     }
                 }
@@ -192,7 +195,7 @@ namespace NewPCLink.General
                     if (mA.rawData[p] > rawMax)
                         rawMax = mA.rawData[p];
 
-                    switch (Public_Function.GetTGStatus(mA.showType, Convert.ToSingle(mA.rawData[p]), BGTagEnum.Gen))
+                    switch (Public_Function.GetTGStatus(mA.showType, Convert.ToSingle(mA.meterData[p]), BGTagEnum.Gen))
                     {
                         case RangeEnum.High:
                             mA.AboveTargetCount++;

@@ -24,6 +24,7 @@ namespace NewPCLink.General
         public int InTargetCount;
         public int BelowTargetCount;
         public List<double> rawData;
+        public List<double> meterData;
     }
 
     public class S_Para1_Table
@@ -118,6 +119,7 @@ namespace NewPCLink.General
             mA.BelowTargetCount = 0;
 
             mA.rawData = new List<double>();
+            mA.meterData = new List<double>();
 
             _DataList.Add(mA);
         }
@@ -145,12 +147,14 @@ namespace NewPCLink.General
                             if (UnitConversion.Irt_MeterValueToOthers(u, rawValue, out outValue))
                             {
                                 _DataList[0].rawData.Add(outValue);
+                                _DataList[0].meterData.Add(rawValue);
 
                                 for (int j = 1; j < _DataList.Count; j++)
                                 {
                                     if (Convert.ToByte(_DataList[j].showType) == Convert.ToByte(p))
                                     {
                                         _DataList[j].rawData.Add(outValue);
+                                        _DataList[j].meterData.Add(rawValue);
                                         break;
                                     }
                                 }
@@ -195,7 +199,7 @@ namespace NewPCLink.General
                     if (mA.rawData[p] > rawMax)
                         rawMax = mA.rawData[p];
 
-                    switch (Public_Function.GetPara1TGStatus(Para1TypeEnum.IRT, (Para1TagEnum)_DataList[i].showType, Convert.ToSingle(mA.rawData[p])))
+                    switch (Public_Function.GetPara1TGStatus(Para1TypeEnum.IRT, (Para1TagEnum)_DataList[i].showType, Convert.ToSingle(mA.meterData[p])))
                     {
                         case RangeEnum.High:
                             mA.AboveTargetCount++;
@@ -333,6 +337,7 @@ namespace NewPCLink.General
         public int InTargetCount;
         public int BelowTargetCount;
         public List<double> rawData;
+        public List<double> meterData;
     }
 
 }

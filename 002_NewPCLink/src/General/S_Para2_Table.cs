@@ -103,6 +103,7 @@ namespace NewPCLink.General
             item.InTargetCount = 0;
             item.BelowTargetCount = 0;
             item.rawData = new List<double>();
+            item.meterData = new List<double>();
             this._DataList.Add(item);
         }
 
@@ -133,14 +134,18 @@ namespace NewPCLink.General
                         case Para2TypeEnum.SPO2:
                             this._DataList[0].rawData.Add(Para1);
                             this._DataList[1].rawData.Add(Para2);
+                            this._DataList[0].meterData.Add(Para1);
+                            this._DataList[1].meterData.Add(Para2);
                             break;
 
                         case Para2TypeEnum.Weight:
                             if (UnitConversion.BW_MeterValueToOthers(BWParaTypeEnum.Weight, targetUT, Para1, out covertedPara1Value))
                             {
                                 this._DataList[0].rawData.Add(covertedPara1Value);
+                                this._DataList[0].meterData.Add(Para1);
                             }
                             this._DataList[1].rawData.Add(Para2);
+                            this._DataList[1].meterData.Add(Para2);
                             break;
                     }
                 }
@@ -181,7 +186,7 @@ namespace NewPCLink.General
                         highest = item.rawData[j];
                     }
 
-                    switch (Public_Function.GetPara2TGStatus(this._DataList[index].showType, Convert.ToSingle(item.rawData[j])))
+                    switch (Public_Function.GetPara2TGStatus(this._DataList[index].showType, Convert.ToSingle(item.meterData[j])))
                     {
                         case RangeEnum.High:
                             item.AboveTargetCount++;

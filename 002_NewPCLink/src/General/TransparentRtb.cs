@@ -231,6 +231,11 @@ namespace NewPCLink.General
                 this.ReadOnly = !value;
             }
         }
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            Focus();// Mono does not focus a RichTextBox clicked inside nested user controls
+            base.OnMouseDown(e);
+        }
         protected override void OnReadOnlyChanged(EventArgs e)
         {
             base.OnReadOnlyChanged(e);

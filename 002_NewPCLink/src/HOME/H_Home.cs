@@ -132,9 +132,7 @@ namespace NewPCLink.HOME
                 case DownloadProgressType.Msg_NoData:
                     closeMsg();
                     break;
-                case DownloadProgressType.BluetoothIsNotOpen:
-                    showMsg(Resources.H_warning, MainForm.rm.GetString("H_" + type), true);
-                    break;
+                case DownloadProgressType.BluetoothIsNotOpen:// 下載以其他連線方式繼續，訊息另開視窗
                 case DownloadProgressType.Msg_DB_Save_fail:
                 case DownloadProgressType.Msg_NoSupport_del_record:
                     new G_Tick_MessageBox(MainForm.rm.GetString("H_" + type), false).ShowDialog();

@@ -28,6 +28,7 @@ namespace NewPCLink.LogBook
         {
             InitializeComponent();
             label1.Text = MainForm.rm.GetString("L_EditLog");
+            uC_Item.load(L_NewLog_P_Item.ItemEnum.HbA1cItem);// set up before its handles exist, as L_NewLog_P does; else Mono stacks the date/time boxes under the combo images on first show
             saveUISize();
         }
 

@@ -84,6 +84,11 @@ namespace NewPCLink.LogBook
                     e.Handled = true;
         }
 
+        private void rtb_Comment_MouseDown(object sender, MouseEventArgs e)
+        {
+            rtb_Comment.Focus();// Mono does not focus a RichTextBox clicked inside nested user controls
+        }
+
         /// <summary>
         /// 將comment 內容放入編輯欄位
         /// </summary>
@@ -241,6 +246,7 @@ namespace NewPCLink.LogBook
             this.rtb_Comment.TabIndex = 0;
             this.rtb_Comment.Text = "";
             this.rtb_Comment.KeyDown += new KeyEventHandler(this.InputExpressionRchTxt_KeyDown);
+            this.rtb_Comment.MouseDown += new MouseEventHandler(this.rtb_Comment_MouseDown);
             // 
             // L_Edit_Group2
             // 

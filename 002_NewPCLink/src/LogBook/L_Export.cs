@@ -591,7 +591,7 @@ namespace NewPCLink.LogBook
 
                     case ExportType.SendMail:
                     case ExportType.Print:
-                        _CSVFileName = MainForm._User_Profile.UserID + "_Report_" + DateTime.Now.ToString("yyyyMMddHHmm.xlsx");
+                        _CSVFileName = MainForm._User_Profile.UserID + "_Report_" + DateTime.Now.ToString("yyyyMMddHHmm") + ".xlsx";
                         ex = new Excelutlity();
                         ex.WriteToExcel(d_CSV, sName, SDataList, "Statistics", Path.GetTempPath() + _CSVFileName, From, End);
                         eStatus = ExportStatus.Success;
@@ -622,7 +622,7 @@ namespace NewPCLink.LogBook
                             mH_MessageBox.StartPosition = FormStartPosition.Manual;
                             mH_MessageBox.Location = new Point(MainForm.Default.Location.X + ((MainForm.Default.Size.Width - mH_MessageBox.Size.Width) / 2), MainForm.Default.Location.Y + ((MainForm.Default.Size.Height - mH_MessageBox.Size.Height) / 2));
                             mH_MessageBox.ShowDialog();
-                            Process.Start("explorer.exe", Public_Function.GetDownloadsPath());
+                            try { Process.Start("explorer.exe", Public_Function.GetDownloadsPath()); } catch (System.ComponentModel.Win32Exception) { } // no Explorer: the file is written all the same
                         }
                         else
                         {
@@ -654,7 +654,7 @@ namespace NewPCLink.LogBook
                     string pdfDestination = System.IO.Path.GetTempPath() + mMyLink.fileName + ".pdf";
                     //Overwrite
                     File.Copy(pdfDestination, fileName, true);
-                    Process.Start(fileName);
+                    try { Process.Start(fileName); } catch (System.ComponentModel.Win32Exception) { } // no PDF viewer: the report is written all the same
                 }
                 catch (Exception mexcp)
                 {
@@ -967,7 +967,7 @@ namespace NewPCLink.LogBook
                     }
                 }
                 else
-                    value = id.DailyValue.ToString();
+                    value = value1 = id.DailyValue.ToString();
 
                 string strCategory = string.Empty;
                 string strMedicationName = string.Empty;

@@ -513,6 +513,7 @@ namespace NewPCLink.LogBook
         {
             base.OnShown(e);
             CreateForm(0.5, new Point(MainForm.Default.Location.X, MainForm.Default.Location.Y), new System.Drawing.Size(MainForm.Default.Width, MainForm.Default.Height));
+            BringToFront();// without a window manager the backdrop shown last would cover the dialog
 
         }
         protected override void OnMove(EventArgs e)

@@ -291,6 +291,7 @@ namespace NewPCLink.LogBook
             f.MouseDown += F_MouseDown;
             this.TopMost = true;
             this.TopMost = false;
+            BringToFront();// without a window manager TopMost does not restack: raise the dialog above the backdrop
             f.Activated += Form1_Activated;
         }
 

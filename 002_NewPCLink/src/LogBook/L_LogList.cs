@@ -451,8 +451,8 @@ namespace NewPCLink.LogBook
 							this.uC_dataGridView1.dataGridView1.Rows[this.uC_dataGridView1.dataGridView1.Rows.Count - 1].Cells[7].Style.SelectionForeColor = this.uC_dataGridView1.dataGridView1.Rows[this.uC_dataGridView1.dataGridView1.Rows.Count - 1].Cells[7].Style.ForeColor;
 						}
 					}
-					this.uC_dataGridView1.dataGridView1.CellClick -= this.DataGridView1_CellClick;
-					this.uC_dataGridView1.dataGridView1.CellClick += this.DataGridView1_CellClick;
+					this.uC_dataGridView1.dataGridView1.ColumnHeaderMouseClick -= this.DataGridView1_CellClick;
+					this.uC_dataGridView1.dataGridView1.ColumnHeaderMouseClick += this.DataGridView1_CellClick;
 					this.uC_dataGridView1.dataGridView1.CellDoubleClick -= this.DataGridView1_CellDoubleClick;
 					this.uC_dataGridView1.dataGridView1.CellDoubleClick += this.DataGridView1_CellDoubleClick;
 					this.uC_dataGridView1.dataGridView1.CellPainting -= this.DataGridView1_CellPainting;
@@ -612,7 +612,7 @@ namespace NewPCLink.LogBook
 			return bitmap;
 		}
 
-		private void DataGridView1_CellClick(object sender, DataGridViewCellEventArgs e)
+		private void DataGridView1_CellClick(object sender, DataGridViewCellMouseEventArgs e)
 		{
 			if (e.RowIndex == -1 && e.ColumnIndex == 3)
 			{

@@ -375,6 +375,7 @@ namespace NewPCLink.LogBook
 
                     utb_NO4.Visible = false;
                     ucb_cb3.setSelect("1");
+                    SaveValue = 1;// setSelect shows the item without raising select
                     utb_NO4.Visible = false;
                     pb_Icon.Image = Resources.L_newlog_Exercise_E;
                     pb_Commend.Image = Resources.L_Modify_E;
@@ -396,6 +397,7 @@ namespace NewPCLink.LogBook
                     ucb_cb3.Visible = true;
                     utb_NO4.Visible = true;
                     ucb_cb3.setSelect("0");
+                    SaveValue = 0;
                     pb_Icon.Image = Resources.L_newlog_Injection_E;
                     pb_Commend.Image = Resources.L_Modify_E;
                     pb_cb1.Image = Resources.L_ComboBox_E;
@@ -416,6 +418,7 @@ namespace NewPCLink.LogBook
                     ucb_cb3.Visible = true;
                     utb_NO4.Visible = true;
                     ucb_cb3.setSelect("0");
+                    SaveValue = 0;
                     pb_Icon.Image = Resources.L_newlog_Injection_E;
                     pb_Commend.Image = Resources.L_Modify_E;
                     pb_cb1.Image = Resources.L_ComboBox_E;

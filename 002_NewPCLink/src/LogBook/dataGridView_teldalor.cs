@@ -14,7 +14,7 @@ namespace NewPCLink.LogBook
     }
     public class MyCustomCell : DataGridViewImageCell
     {
-        public MyCustomCell():this(true)
+        public MyCustomCell():this(false)
         {
           
         }

@@ -2393,6 +2393,7 @@ namespace NewPCLink.Setting
             iTargetRange2Title = new Size(header, 0);
             p_TargetRange2.Controls.Clear();
             CreateControls();
+            StoreOriginalValues();
         }
 
         protected override CreateParams CreateParams

@@ -118,7 +118,7 @@ namespace NewPCLink.USER
                         File.Delete(sPath);
                     }
 
-                    imgICon.Save(sPath);
+                    imgICon.Save(sPath.Replace('\\', Path.DirectorySeparatorChar)); // Mono: MONO_IOMAP does not reach GDI+'s own file writing
                 }
 
                 var _MesageBox3 = new G_Tick_MessageBox(MainForm.rm.GetString("ST_Success"), true);

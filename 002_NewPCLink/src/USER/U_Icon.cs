@@ -92,6 +92,7 @@ namespace NewPCLink.USER
             bFileOpen = bOpen;
             nowImage = img;
 
+            pb_User.MouseWheel += new MouseEventHandler(pb_User_MouseWheel);
             _Circle.MouseWheel += new MouseEventHandler(pb_User_MouseWheel);
             _Circle.MouseDown += new MouseEventHandler(pb_User_MouseDown);
             _Circle.MouseUp += new MouseEventHandler(pb_User_MouseUp);
@@ -272,7 +273,7 @@ namespace NewPCLink.USER
             f.Opacity = opacity;                       //设置不透明度
             f.StartPosition = FormStartPosition.Manual; //设置出现的位置为手动设置位置
             f.ClientSize = size;
-            f.Owner = this;
+            f.Owner = MainForm.Default;
             f.ShowInTaskbar = false;                    //不在任务栏显示
             f.Location = location;
             f.Show();                                   //显示窗体
@@ -317,16 +318,12 @@ namespace NewPCLink.USER
             {
                 pb_User.Width += zoomStep;
                 pb_User.Height += zoomStep;      //這裡只實現控制圖片放大，實際圖片放大後自身大小還保留，縮小時會按原始大小的比例縮小	
-                PropertyInfo pInfo = pb_User.GetType().GetProperty("ImageRectangle", BindingFlags.NonPublic | BindingFlags.Instance);
-                Rectangle rect = (Rectangle)pInfo.GetValue(pb_User, null);
             }
             if (e.Delta < 0)	//鼠標滾輪向下
             {
                 if (pb_User.Width < myBmp.Width / 10 || pb_User.Height < myBmp.Height / 10) return;   //控制圖片縮小範圍
                 pb_User.Width -= zoomStep;
                 pb_User.Height -= zoomStep;
-                PropertyInfo pInfo2 = pb_User.GetType().GetProperty("ImageRectangle", BindingFlags.NonPublic | BindingFlags.Instance);
-                Rectangle rect2 = (Rectangle)pInfo2.GetValue(pb_User, null);	//在縮小時會把圖片超出容器的部分截去，這裡獲取移動增量需要的是圖片在容器中的實際大小，所以這裡要重新獲取一次 
             }
 
             int xbias, ybias;		//圖片是否拖動offset

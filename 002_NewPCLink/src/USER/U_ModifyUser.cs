@@ -208,7 +208,7 @@ namespace NewPCLink.USER
                 else
                 {
                     string _ImgUrl = Application.StartupPath + "\\TeldalorData\\" + _Profile.UserNo + sIconFormat;
-                    imgICon.Save(_ImgUrl);
+                    imgICon.Save(_ImgUrl.Replace('\\', Path.DirectorySeparatorChar)); // Mono: MONO_IOMAP does not reach GDI+'s own file writing
 
                     _Profile.userIcon = 1;
                     _Profile.sIconFormat = sIconFormat;

@@ -310,10 +310,10 @@ namespace NewPCLink.USER
                 decimal height = Convert.ToDecimal(uC_tbHeight.getValue().Trim());
                 switch ((HeightUnitEnum)Height_UnitValue)
                 {
-                    case HeightUnitEnum.cm:
+                    case HeightUnitEnum.inch:
                         uC_tbHeight.setValue(Math.Round(height / 2.54m, 1).ToString());
                         break;
-                    case HeightUnitEnum.inch:
+                    case HeightUnitEnum.cm:
                         uC_tbHeight.setValue(Math.Round(height * 2.54m, 1).ToString());
                         break;
                 }
@@ -328,10 +328,10 @@ namespace NewPCLink.USER
                 decimal Weight = Convert.ToDecimal(uC_tbWeight.getValue().Trim());
                 switch ((WeightUnitEnum)Weight_UnitValue)
                 {
-                    case WeightUnitEnum.kg:
+                    case WeightUnitEnum.pound:
                         uC_tbWeight.setValue(Math.Round(Weight / 0.45359m, 1).ToString());
                         break;
-                    case WeightUnitEnum.pound:
+                    case WeightUnitEnum.kg:
                         uC_tbWeight.setValue(Math.Round(Weight * 0.45359m, 1).ToString());
                         break;
                 }
@@ -545,12 +545,14 @@ namespace NewPCLink.USER
 
             }
             uC_cbHeight.setSelect(Convert.ToInt32(_UserProfile.HeightUnit).ToString());
+            Height_UnitValue = Convert.ToInt32(_UserProfile.HeightUnit);
             if (_UserProfile.Height != null)
                 uC_tbHeight.setValue(_UserProfile.Height.ToString());
             else
                 uC_tbHeight.setValue(string.Empty);
 
             uC_cbWeight.setSelect(Convert.ToInt32(_UserProfile.WeightUnit).ToString());
+            Weight_UnitValue = Convert.ToInt32(_UserProfile.WeightUnit);
             if (_UserProfile.Weight != null)
                 uC_tbWeight.setValue(_UserProfile.Weight.ToString());
             else
