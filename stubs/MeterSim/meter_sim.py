@@ -6,8 +6,9 @@ It answers the meters' 0x51 frame protocol (PC -> meter `51 CMD D0 D1 D2 D3 A3 C
 meter does, from the model and the records in a JSON file given to it:
 
   {"project": "4279", "submodel": 1, "version": 1, "serial": "0011223344556677", "capacity": 500,
-   "flags": {"0": 0},                       # 2F A3 p: D2 (bit0 unit; p=0: bit2 DD/MM, bit3 12 h)
-   "measure_range": {"0": [2, 60]},         # 2F A2 p: D2 low, D3 high (x10 for glucose, CHOL, TG)
+   "flags": {"0": 4},                       # 2F A3 p: D2 (bit0 unit; p=0: bit2 DD/MM, bit3 12 h); 0 reads as an echo
+   "measure_range": {"0": [2, 60], "1": [0, 0]},  # 2F A2 p: D2 low, D3 high (x10 for glucose, CHOL, TG); a glucose
+                                            # record reads p 0 and 1 (1 = ketone, 0/0 off), both must answer
    "targets": {"0": [70, 180]},             # 2F t / 3F t: t 0 general, 1 before meal, 2 after meal
    "memory": {"194": [0, 0]},               # 22 addr: EEPROM words
    "records": [{"time": "2024-05-17 08:30", "value": 120, "type": 0, "tag": 1, "ambient": 25},
@@ -239,7 +240,8 @@ def ble_link(conn, meter):
 
     with conn:
         frames(read, write, meter)
-    meter.live = 0
+    if streaming:                                    # the link that turned the live values on is gone
+        meter.live = 0
 
 
 def stream_live(meter, notify):
