@@ -38,11 +38,16 @@ namespace PcLink.Tests
                 }
                 catch (Exception ex) { error = error ?? ex; }
                 Application.Idle -= idle;
+                // forms a step left open (a dialog's shade, say) would stay in Application.OpenForms for the next test
+                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToList()) open.Dispose();
             });
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
             if (!ui.Join(TimeSpan.FromSeconds(timeoutSeconds)))
+            {
+                ui.Abort();   // a hung window loop would hold up the tests after this one
                 throw new TimeoutException("the program did not finish the steps");
+            }
             if (error != null)
                 throw new Exception("in the program: " + error.Message, error);
             if (!done)
