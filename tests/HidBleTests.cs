@@ -86,23 +86,10 @@ namespace PcLink.Tests
                 TG_BGGen_Lo = 70, TG_BGGen_Hi = 180, TG_BGAC_Lo = 70, TG_BGAC_Hi = 130, TG_BGPC_Lo = 70, TG_BGPC_Hi = 180, TG_O2_Lo = 95, TG_HR_Lo = 60, TG_HR_Hi = 100 });
             int userNo = db.FindUserNo("Ann");
             db.Close();
-            Sql("INSERT INTO UserQuery (UserNo, FromDate, EndDate) VALUES (@user, '2024.05.01', '2024.06.30'); UPDATE SysDefine SET ConnectOrder = @order",
+            TestDb.Sql("INSERT INTO UserQuery (UserNo, FromDate, EndDate) VALUES (@user, '2024.05.01', '2024.06.30'); UPDATE SysDefine SET ConnectOrder = @order",
                 "@user", userNo, "@order", connectOrder);
             NewPCLink.Properties.Settings.Default.UserNo = userNo;
             return userNo;
-        }
-
-        static DataTable Sql(string sql, params object[] args)
-        {
-            DataTable table = new DataTable();
-            using (SQLiteConnection conn = new SQLiteConnection("Data Source=" + TestDb.FilePath))
-            using (SQLiteCommand cmd = new SQLiteCommand(sql, conn))
-            {
-                conn.Open();
-                for (int i = 0; i < args.Length; i += 2) cmd.Parameters.AddWithValue((string)args[i], args[i + 1]);
-                using (SQLiteDataAdapter da = new SQLiteDataAdapter(cmd)) da.Fill(table);
-            }
-            return table;
         }
 
         static string Text(Form form)
@@ -168,7 +155,7 @@ namespace PcLink.Tests
 
         static string[] Rows(string sql, int userNo)
         {
-            return Sql(sql, "@user", userNo).Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)).ToArray();
+            return TestDb.Sql(sql, "@user", userNo).Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)).ToArray();
         }
 
         [Fact]
@@ -265,7 +252,7 @@ namespace PcLink.Tests
         public void WithBluetoothOffHomeSaysSoAndTheDownloadGoesOn()
         {
             int userNo = FreshUser("0");
-            Sql("INSERT INTO UserConnect (UserNo, ConWay, ConNote) VALUES (@user, 0, '0011223344aa')", "@user", userNo);
+            TestDb.Sql("INSERT INTO UserConnect (UserNo, ConWay, ConNote) VALUES (@user, 0, '0011223344aa')", "@user", userNo);
             Environment.SetEnvironmentVariable("PCLINK_BLUETOOTH", "off");
             try
             {

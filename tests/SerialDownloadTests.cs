@@ -66,25 +66,12 @@ namespace PcLink.Tests
         static int FreshUser(string setUp = "", params object[] args)
         {
             TestDb.Fresh();
-            int userNo = Convert.ToInt32(Sql("INSERT INTO UserProfile (UserID, Birthday) VALUES (@name, @birthday); SELECT last_insert_rowid()",
+            int userNo = Convert.ToInt32(TestDb.Sql("INSERT INTO UserProfile (UserID, Birthday) VALUES (@name, @birthday); SELECT last_insert_rowid()",
                 "@name", "Ann", "@birthday", "1980.02.03").Rows[0][0]);
-            Sql("INSERT INTO UserQuery (UserNo, FromDate, EndDate) VALUES (@user, @from, @end); UPDATE SysDefine SET ConnectOrder = @order; " + setUp,
+            TestDb.Sql("INSERT INTO UserQuery (UserNo, FromDate, EndDate) VALUES (@user, @from, @end); UPDATE SysDefine SET ConnectOrder = @order; " + setUp,
                 new object[] { "@user", userNo, "@from", "2024.05.01", "@end", "2024.05.31", "@order", "2" }.Concat(args).ToArray());
             NewPCLink.Properties.Settings.Default.UserNo = userNo;
             return userNo;
-        }
-
-        static DataTable Sql(string sql, params object[] args)
-        {
-            DataTable table = new DataTable();
-            using (SQLiteConnection conn = new SQLiteConnection("Data Source=" + TestDb.FilePath))
-            using (SQLiteCommand cmd = new SQLiteCommand(sql, conn))
-            {
-                conn.Open();
-                for (int i = 0; i < args.Length; i += 2) cmd.Parameters.AddWithValue((string)args[i], args[i + 1]);
-                using (SQLiteDataAdapter da = new SQLiteDataAdapter(cmd)) da.Fill(table);
-            }
-            return table;
         }
 
         static T Get<T>(object owner, string field)
@@ -160,24 +147,24 @@ namespace PcLink.Tests
                 using (new SimMeter("4279", Records, flags: 4))   // DD/MM dates, mg/dL
                     Assert.Equal(new[] { Text("H_ImportSuccess") }, Download(form));
 
-                DataTable records = Sql("SELECT mDate, mTime, Para1Value, MeterTag, SN, LastImport FROM MRecords WHERE UserNo = @user ORDER BY mDate, mTime", "@user", userNo);
+                DataTable records = TestDb.Sql("SELECT mDate, mTime, Para1Value, MeterTag, SN, LastImport FROM MRecords WHERE UserNo = @user ORDER BY mDate, mTime", "@user", userNo);
                 Assert.Equal(new[] { "2024.05.17 08:30:00 120 1", "2024.05.17 12:30:00 260 2", "2024.05.18 07:00:00 95 1" },
                     records.Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1] + " " + r[2] + " " + r[3]));
                 Assert.All(records.Rows.Cast<DataRow>(), r => Assert.Equal("0011223344556677", r["SN"]));
-                DataRow mapping = Sql("SELECT * FROM MeterMapping").Rows.Cast<DataRow>().Single();
+                DataRow mapping = TestDb.Sql("SELECT * FROM MeterMapping").Rows.Cast<DataRow>().Single();
                 Assert.Equal("0011223344556677", mapping["meterSN"]);
                 Assert.Equal(new byte[] { 0xB2, 0x30, 0x00, 0x07, 0x5F, 0x00, 0x00, 0x40 }, mapping["lastRawByte"]);   // the newest record
                 Assert.Equal(new object[] { true, true, true }, new[] { mapping["isSupportMPUnit"], mapping["isSupportDTExpression"], mapping["isSupportTargetRange"] });
-                DataRow connect = Sql("SELECT * FROM UserConnect").Rows.Cast<DataRow>().Single();
+                DataRow connect = TestDb.Sql("SELECT * FROM UserConnect").Rows.Cast<DataRow>().Single();
                 Assert.Equal(new object[] { userNo, "2", "7" }, connect.ItemArray);   // RS232, COM7
-                Assert.Equal("1", Sql("SELECT DateFormat FROM SoftwareSetting").Rows[0][0]);
+                Assert.Equal("1", TestDb.Sql("SELECT DateFormat FROM SoftwareSetting").Rows[0][0]);
                 H_DownloadList list = Get<H_DownloadList>(Get<H_Home>(form, "_UC_Home"), "uC_DownloadList");
                 Assert.True(list.Visible);
                 Assert.Equal(new[] { "95", "260", "120" }, Shown(list));
 
                 using (new SimMeter("4279", @"[{""time"": ""2024-05-19 21:15"", ""value"": 150, ""tag"": 0}, " + Records.Substring(1), flags: 4))
                     Assert.Equal(new[] { Text("H_ImportSuccess") }, Download(form));
-                records = Sql("SELECT mDate, Para1Value, LastImport FROM MRecords WHERE UserNo = @user ORDER BY mDate, mTime", "@user", userNo);
+                records = TestDb.Sql("SELECT mDate, Para1Value, LastImport FROM MRecords WHERE UserNo = @user ORDER BY mDate, mTime", "@user", userNo);
                 Assert.Equal(4, records.Rows.Count);
                 Assert.Equal(new[] { "2024.05.19 150" }, records.Rows.Cast<DataRow>().Where(r => (string)r["LastImport"] == "1").Select(r => r[0] + " " + r[1]));
                 Assert.Equal(new[] { "150" }, Shown(list));
@@ -192,7 +179,7 @@ namespace PcLink.Tests
             {
                 using (new SimMeter("4216", Records))   // a glucose meter 004 knows, not in SupportMeter
                     Assert.Equal(new[] { Text("H_Msg_MeterNoSupport") }, Download(form));
-                Assert.Equal(0, Sql("SELECT * FROM MRecords").Rows.Count + Sql("SELECT * FROM UserConnect").Rows.Count);
+                Assert.Equal(0, TestDb.Sql("SELECT * FROM MRecords").Rows.Count + TestDb.Sql("SELECT * FROM UserConnect").Rows.Count);
             });
         }
 
@@ -212,8 +199,8 @@ namespace PcLink.Tests
                         typeof(H_Form_Choose).GetMethod("pb_OK_Click", Field).Invoke(choose, new object[] { null, EventArgs.Empty });
                     });
                 Assert.Equal(new[] { Text("F_User") + " 1", Text("F_User") + " 2" }, offered);
-                Assert.Equal("U02", Sql("SELECT Users FROM MeterMapping").Rows[0][0]);
-                Assert.Equal(3, Sql("SELECT * FROM MRecords").Rows.Count);
+                Assert.Equal("U02", TestDb.Sql("SELECT Users FROM MeterMapping").Rows[0][0]);
+                Assert.Equal(3, TestDb.Sql("SELECT * FROM MRecords").Rows.Count);
             });
         }
 
@@ -232,7 +219,7 @@ namespace PcLink.Tests
                     Assert.True(log.IndexOf("clock set") < log.IndexOf("rx 5125") && log.LastIndexOf("rx 5126") < log.IndexOf("memory cleared")
                         && log.IndexOf("memory cleared") < log.IndexOf("power off"), log);
                 }
-                Assert.Equal(3, Sql("SELECT * FROM MRecords").Rows.Count);
+                Assert.Equal(3, TestDb.Sql("SELECT * FROM MRecords").Rows.Count);
             });
         }
 
@@ -258,7 +245,7 @@ namespace PcLink.Tests
                     Assert.Contains(Text("ST_Success"), Download(form, m => m.Contains(Text("ST_Success")), Choose("pb_PC2Meter")));
                     Assert.All(new[] { "target 0 set 70-180", "target 1 set 70-130", "target 2 set 70-180" }, set => Assert.Contains(set, meter.Log));
                 }
-                Func<string> profile = () => string.Join(" ", Sql("SELECT TG_BGGen_Lo, TG_BGGen_Hi, TG_BGAC_Lo, TG_BGAC_Hi, TG_BGPC_Lo, TG_BGPC_Hi FROM UserProfile WHERE UserNo = @user",
+                Func<string> profile = () => string.Join(" ", TestDb.Sql("SELECT TG_BGGen_Lo, TG_BGGen_Hi, TG_BGAC_Lo, TG_BGAC_Hi, TG_BGPC_Lo, TG_BGPC_Hi FROM UserProfile WHERE UserNo = @user",
                     "@user", userNo).Rows[0].ItemArray);
                 Assert.Equal("70 180 70 130 70 180", profile());
 
@@ -276,7 +263,7 @@ namespace PcLink.Tests
             {
                 using (new SimMeter("4279", Records, flags: 4))
                     Download(form);
-                DataRow msg = Sql("SELECT * FROM MsgRecords WHERE UserNo = @user", "@user", userNo).Rows.Cast<DataRow>().Single();
+                DataRow msg = TestDb.Sql("SELECT * FROM MsgRecords WHERE UserNo = @user", "@user", userNo).Rows.Cast<DataRow>().Single();
                 Assert.Equal(new object[] { 1, false, "2024.05.17", "2024.05.18" }, new[] { msg["Amount"], msg["IsRead"], msg["StartDate"], msg["EndDate"] });
                 G_MessageImage badge = Get<G_MessageImage>(form, "messageimage1");
                 Assert.Equal(1, Get<int>(badge, "_iUnRead"));
@@ -290,12 +277,12 @@ namespace PcLink.Tests
                 using (Answer(shown))
                     click.Invoke(page, new object[] { list, new DataGridViewCellEventArgs(1, 0) });
                 Assert.Contains("240", shown.Single());
-                Assert.Equal(true, Sql("SELECT IsRead FROM MsgRecords").Rows[0][0]);
+                Assert.Equal(true, TestDb.Sql("SELECT IsRead FROM MsgRecords").Rows[0][0]);
                 Assert.Equal(0, Get<int>(badge, "_iUnRead"));
 
                 click.Invoke(page, new object[] { list, new DataGridViewCellEventArgs(Get<DataGridViewColumn>(page, "col_Delete").Index, 0) });
                 Assert.Equal(0, list.Rows.Count);
-                Assert.Equal(0, Sql("SELECT * FROM MsgRecords").Rows.Count);
+                Assert.Equal(0, TestDb.Sql("SELECT * FROM MsgRecords").Rows.Count);
             });
         }
     }

@@ -1,3 +1,4 @@
+using System.Data;
 using System.Data.SQLite;
 using System.IO;
 using System.Windows.Forms;
@@ -27,6 +28,20 @@ namespace PcLink.Tests
                 using (SQLiteCommand cmd = new SQLiteCommand(File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(TestDb).Assembly.Location), "Result.sql")), conn))
                     cmd.ExecuteNonQuery();
             }
+        }
+
+        /// <summary>Runs SQL on the program's database with @name, value pairs; returns what it selects.</summary>
+        public static DataTable Sql(string sql, params object[] args)
+        {
+            DataTable table = new DataTable();
+            using (SQLiteConnection conn = new SQLiteConnection("Data Source=" + FilePath))
+            using (SQLiteCommand cmd = new SQLiteCommand(sql, conn))
+            {
+                conn.Open();
+                for (int i = 0; i < args.Length; i += 2) cmd.Parameters.AddWithValue((string)args[i], args[i + 1]);
+                using (SQLiteDataAdapter da = new SQLiteDataAdapter(cmd)) da.Fill(table);
+            }
+            return table;
         }
     }
 }
