@@ -183,7 +183,6 @@ namespace PcLink.Tests
                 ST_Main st = OpenSettings(form);
                 Call(st, "_TabDisplay_TabChange", true);
                 ST_Display page = (ST_Display)Get(st, "_Display");
-                // Swedish: with English-only texts the languages whose tab labels are split for a translation (2, 4-11) stop the program
                 Click(Get(page, "_Swedish"), "pb_Imgchange_Click");
                 Click(Get(page, "_DMY"), "pb_Imgchange_Click");
                 Click(Get(page, "_TwelveHR"), "pb_Imgchange_Click");
@@ -215,6 +214,30 @@ namespace PcLink.Tests
                 Assert.Equal("en", MainForm.APPLang);
             });
             Assert.Equal("0|0|1|0", Scalar("select DateFormat || '|' || TimeFormat || '|' || LangNo || '|' || ShowQC from SoftwareSetting"));
+        }
+
+        [Fact]
+        public void EachLanguageSplitsItsTranslatedTabLabelsAtOnceAndAfterARestart()
+        {
+            // ST_TabItems cuts the labels at the lengths of their translations (LocalResource/Teldalor.<culture>.resx)
+            string[] names = { "_Spanish", "_Swedish", "_German", "_Finnish", "_Franch", "_Slovenija", "_Romania", "_Nederlands", "_Turkish", "_Italian" };
+            string[] import = { "Importación \nde datos", "Import", "App-Daten \nimportieren", "Tiedostojen \ntuonti", "Importation \ndes données",
+                "Import", "Importare \ndate", "Meetwaarden \nimporteren", "Kayıtların \niçe aktarımı", "Importazione \ndati" };
+            Seed().Close();
+            for (int i = 0; i <= names.Length; i++)
+                TestApp.Run(form =>
+                {
+                    ST_Main st = OpenSettings(form);
+                    if (i > 0) Assert.Equal(import[i - 1], Get(Get(st, "_TabManual"), "_content"));
+                    if (i == names.Length) return;
+                    Call(st, "_TabDisplay_TabChange", true);
+                    ST_Display page = (ST_Display)Get(st, "_Display");
+                    Click(Get(page, names[i]), "pb_Imgchange_Click");
+                    Reply();
+                    Click(page, "pb_Ok_Click");
+                    Assert.Equal("Success", said);
+                    Assert.Equal(import[i], Get(Get(st, "_TabManual"), "_content"));
+                });
         }
 
         [Fact]

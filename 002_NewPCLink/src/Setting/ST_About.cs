@@ -142,7 +142,7 @@ namespace NewPCLink.Setting
 
         private void lnk_About_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            System.Diagnostics.Process.Start("https://teldalor.example/contact-us/");
+            try { System.Diagnostics.Process.Start("https://teldalor.example/contact-us/"); } catch (System.ComponentModel.Win32Exception) { } // no web browser to hand the link to
         }
 
         private void l_Agreement_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
