@@ -123,6 +123,7 @@ namespace NewPCLink.UpDate
             this.f.MouseDown += new MouseEventHandler(this.F_MouseClick);
             base.TopMost = true;
             base.TopMost = false;
+            BringToFront();// without a window manager TopMost does not restack: raise the dialog above the backdrop
         }
 
         private void F_MouseClick(object sender, MouseEventArgs e)
