@@ -13,30 +13,13 @@ using Xunit;
 using MeterType = TeldaLor.BLE_PcLink.Connection.BLEConnection.eMeterType;
 using Range2 = NewPCLink.Setting.ST_TargetRange.eTargetRange2;
 using Settings = NewPCLink.Properties.Settings;
+using static PcLink.Tests.TestApp;
 
 namespace PcLink.Tests
 {
     // Settings jobs (jobs.md F 35-39, 41), from the program's start with one user whose profile holds the schema's defaults.
     public class SettingsTests
     {
-        static FieldInfo Field(Type t, string name)
-        {
-            for (; t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-                if (f != null) return f;
-            }
-            return null;
-        }
-
-        static object Get(object o, string name) { return Field(o.GetType(), name).GetValue(o); }
-
-        static object Call(object o, string name, params object[] args)
-        {
-            return o.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
-                .First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
-        }
-
         static void Click(object o, string handler, string sender = null) { Call(o, handler, sender == null ? null : Get(o, sender), EventArgs.Empty); }
 
         // Answers the next visible dialog that matches (ShowDialog blocks the steps) from the UI loop.

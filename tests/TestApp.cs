@@ -60,5 +60,24 @@ namespace PcLink.Tests
             DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
             while (DateTime.Now < end) { Application.DoEvents(); Thread.Sleep(10); }
         }
+
+        /// <summary>A field of the object's type or a base type, private ones included.</summary>
+        public static FieldInfo Field(Type t, string name)
+        {
+            for (; t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (f != null) return f;
+            }
+            return null;
+        }
+
+        public static object Get(object o, string name) { return Field(o.GetType(), name).GetValue(o); }
+
+        public static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
+                .First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
+        }
     }
 }

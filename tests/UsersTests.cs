@@ -11,30 +11,13 @@ using NewPCLink.General;
 using NewPCLink.USER;
 using Xunit;
 using Settings = NewPCLink.Properties.Settings;
+using static PcLink.Tests.TestApp;
 
 namespace PcLink.Tests
 {
     // USER jobs and the main window (jobs.md A 3-4, C 15-19), from the program's start, with its own pages and dialogs.
     public class UsersTests
     {
-        static FieldInfo Field(Type t, string name)
-        {
-            for (; t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-                if (f != null) return f;
-            }
-            return null;
-        }
-
-        static object Get(object o, string name) { return Field(o.GetType(), name).GetValue(o); }
-
-        static object Call(object o, string name, params object[] args)
-        {
-            return o.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
-                .First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
-        }
-
         static void Click(object o, string handler) { Call(o, handler, null, EventArgs.Empty); }
 
         // Answers the next dialog of exactly type T (ShowDialog blocks the steps) from the UI loop.
