@@ -22,20 +22,6 @@ namespace PcLink.Tests
     {
         static void Click(object o, string handler, string sender = null) { Call(o, handler, sender == null ? null : Get(o, sender), EventArgs.Empty); }
 
-        // Answers the next visible dialog that matches (ShowDialog blocks the steps) from the UI loop.
-        static void Answer(Func<Form, bool> which, Action<Form> act)
-        {
-            EventHandler idle = null;
-            idle = (s, e) =>
-            {
-                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && which(x));
-                if (f == null) return;
-                Application.Idle -= idle;
-                act(f);
-            };
-            Application.Idle += idle;
-        }
-
         static string said;
         // OK (false: Cancel) on each of the next message boxes in turn, noting what the last one said
         static void Reply(params bool[] oks)

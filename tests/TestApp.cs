@@ -61,6 +61,20 @@ namespace PcLink.Tests
             while (DateTime.Now < end) { Application.DoEvents(); Thread.Sleep(10); }
         }
 
+        /// <summary>Answers the next visible dialog that matches (ShowDialog blocks the steps) from the UI loop.</summary>
+        public static void Answer(Func<Form, bool> which, Action<Form> act)
+        {
+            EventHandler idle = null;
+            idle = (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && which(x));
+                if (f == null) return;
+                Application.Idle -= idle;
+                act(f);
+            };
+            Application.Idle += idle;
+        }
+
         /// <summary>A field of the object's type or a base type, private ones included.</summary>
         public static FieldInfo Field(Type t, string name)
         {

@@ -23,20 +23,7 @@ namespace PcLink.Tests
         // Answers the next dialog of exactly type T (ShowDialog blocks the steps) from the UI loop.
         static void Answer<T>(Action<T> act) where T : Form
         {
-            Answer(f => f.GetType() == typeof(T), f => act((T)f));
-        }
-
-        static void Answer(Func<Form, bool> which, Action<Form> act)
-        {
-            EventHandler idle = null;
-            idle = (s, e) =>
-            {
-                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && which(x));
-                if (f == null) return;
-                Application.Idle -= idle;
-                act(f);
-            };
-            Application.Idle += idle;
+            TestApp.Answer(f => f.GetType() == typeof(T), f => act((T)f));
         }
 
         static string said;
@@ -262,7 +249,7 @@ namespace PcLink.Tests
                 Open(form, "F_pb_Modify_User");
                 U_ModifyUser m = (U_ModifyUser)Page(form);
                 // the file dialog: type the file name and press Open
-                Answer(f => f.Text == "Select image", f =>
+                TestApp.Answer(f => f.Text == "Select image", f =>
                 {
                     All(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = picture;
                     All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
