@@ -305,13 +305,8 @@ namespace PcLink.Tests
                 ST_Manual page = (ST_Manual)Get(st, "_Manual");
                 foreach (string file in new[] { "old.csv", "export.csv" })
                 {
-                    // the file dialog: type the name and press Open, then OK on the result
-                    Answer(f => All(f).OfType<ComboBox>().Any() && All(f).OfType<Button>().Any(b => b.Text.Replace("&", "") == "Open"), f =>
-                    {
-                        All(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = Path.Combine(dir, file);
-                        All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
-                        Reply();
-                    });
+                    // the file dialog, then OK on the result
+                    OpenFile(Path.Combine(dir, file), () => Reply());
                     Click(page, "pb_StepThree_Click");
                     Assert.Equal(file == "old.csv" ? "Invalid format." : "Import completed.", said);
                     if (file == "old.csv") Assert.Equal(0L, Scalar("select count(*) from MRecords"));
@@ -326,8 +321,6 @@ namespace PcLink.Tests
                     .Where(r => (r.Cells[1].Value + "").Trim() != "").Select(r => string.Join(" ", new[] { 1, 2, 5 }.Select(i => (r.Cells[i].Value + "").Trim()))).ToArray());
             });
         }
-
-        static IEnumerable<Control> All(Control c) { return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x))); }
 
         [Fact]
         public void AboutShowsTheRepresentativesAndThreeClicksOnTheMakerSwitchTeleHealth()

@@ -14,6 +14,8 @@ namespace PcLink.Tests
         {
             Exception error = null;
             bool done = false;
+            MainForm shown = null;
+            string left = "";
             Thread ui = new Thread(() =>
             {
                 EventHandler idle = null;
@@ -22,6 +24,7 @@ namespace PcLink.Tests
                     MainForm form = Application.OpenForms.OfType<MainForm>().FirstOrDefault(f => f.Visible);
                     if (form == null) return;
                     Application.Idle -= idle;
+                    shown = form;
                     try { steps(form); done = true; }
                     catch (Exception ex) { error = ex; }
                     finally { form.Close(); }
@@ -37,7 +40,9 @@ namespace PcLink.Tests
                     typeof(MainForm).Assembly.GetType("NewPCLink.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
                 }
                 catch (Exception ex) { error = error ?? ex; }
-                Application.Idle -= idle;
+                // answers a step left waiting (for a dialog that never came) would take the next test's dialogs
+                object driver = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetField("driver", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                driver.GetType().GetField("m_Idle", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(driver, null);
                 // forms a step left open (a dialog's shade, say) would stay in Application.OpenForms for the next test
                 foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToList()) open.Dispose();
             });
@@ -45,8 +50,26 @@ namespace PcLink.Tests
             ui.Start();
             if (!ui.Join(TimeSpan.FromSeconds(timeoutSeconds)))
             {
-                ui.Abort();   // a hung window loop would hold up the tests after this one
-                throw new TimeoutException("the program did not finish the steps");
+                // a dialog that nobody answers holds the steps: close the program's windows from its own loop, so that this
+                // test fails alone; a loop that takes nothing more is aborted, and leaves this test process unable to show windows
+                for (int i = 0; i < 20 && ui.IsAlive; i++)
+                {
+                    try
+                    {
+                        shown.BeginInvoke((Action)(() =>
+                        {
+                            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != shown).Reverse().ToList())
+                            {
+                                left += " " + f.GetType().Name + " '" + f.Text + "'";
+                                f.Close();
+                            }
+                        }));
+                    }
+                    catch (Exception) { }
+                    ui.Join(1000);
+                }
+                if (ui.IsAlive) ui.Abort();
+                throw new TimeoutException("the program did not finish the steps; left open:" + left, error);
             }
             if (error != null)
                 throw new Exception("in the program: " + error.Message, error);
@@ -59,6 +82,13 @@ namespace PcLink.Tests
         {
             DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
             while (DateTime.Now < end) { Application.DoEvents(); Thread.Sleep(10); }
+        }
+
+        /// <summary>Lets the UI thread handle what is pending until the condition holds (at most the seconds given).</summary>
+        public static void PumpUntil(Func<bool> done, int seconds = 30)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < end) Pump(50);
         }
 
         /// <summary>Answers the next visible dialog that matches (ShowDialog blocks the steps) from the UI loop.</summary>
@@ -74,6 +104,33 @@ namespace PcLink.Tests
             };
             Application.Idle += idle;
         }
+
+        /// <summary>
+        /// Answers Mono's file dialog once it shows its folder: types the file's path and presses Open, then does what follows.
+        /// Open stops the dialog's thumbnails, and waits for their lock, which the thumbnail thread holds while it waits for
+        /// this loop to draw one: the step takes that lock first, so that the two can't wait for each other.
+        /// </summary>
+        public static void OpenFile(string path, Action then = null)
+        {
+            Answer(f => FileView(f) != null && Field(FileView(f).GetType(), "thumbCreator").GetValue(FileView(f)) != null, f =>
+            {
+                object thumbnails = Field(FileView(f).GetType(), "thumbCreator").GetValue(FileView(f));
+                object gate = Field(thumbnails.GetType(), "lockobject").GetValue(thumbnails);
+                while (!Monitor.TryEnter(gate)) Pump(10);
+                try
+                {
+                    All(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                    All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+                }
+                finally { Monitor.Exit(gate); }
+                then?.Invoke();
+            });
+        }
+
+        static ListView FileView(Form f) { return All(f).OfType<ListView>().FirstOrDefault(v => v.GetType().Name == "MWFFileView"); }
+
+        /// <summary>The control's controls, and theirs, all the way down.</summary>
+        public static System.Collections.Generic.IEnumerable<Control> All(Control c) { return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x))); }
 
         /// <summary>A field of the object's type or a base type, private ones included.</summary>
         public static FieldInfo Field(Type t, string name)

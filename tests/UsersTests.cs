@@ -94,11 +94,6 @@ namespace PcLink.Tests
 
         static string Avatar(int userNo) { return Path.Combine(Path.GetDirectoryName(TestDb.FilePath), userNo + ".png"); }
 
-        static System.Collections.Generic.IEnumerable<Control> All(Control c)
-        {
-            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
-        }
-
         [Fact]
         public void FirstStartAddsTheFirstUserAndOpensHomeWithHer()
         {
@@ -248,15 +243,11 @@ namespace PcLink.Tests
             {
                 Open(form, "F_pb_Modify_User");
                 U_ModifyUser m = (U_ModifyUser)Page(form);
-                // the file dialog: type the file name and press Open
-                TestApp.Answer(f => f.Text == "Select image", f =>
-                {
-                    All(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = picture;
-                    All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
-                });
+                OpenFile(picture);
                 Click(m, "pb_Avatar_Click");
-                TestApp.Pump(1500);
                 U_Icon icon = Application.OpenForms.OfType<U_Icon>().Single();
+                PumpUntil(() => Get(icon, "myBmp") != null);   // the picture is loaded once the dialog is answered
+                TestApp.Pump();
                 PictureBox picked = (PictureBox)Get(icon, "pb_User");
                 int width = picked.Width;
                 // Mono sends the wheel to the focused control: the picture, which takes the focus when the mouse moves on it
@@ -274,8 +265,9 @@ namespace PcLink.Tests
                 }
 
                 Click(m, "pb_Avatar_Click");
-                TestApp.Pump(500);
-                Click(Application.OpenForms.OfType<U_Icon>().Single(), "pb_delete_Click");
+                icon = Application.OpenForms.OfType<U_Icon>().Single();
+                PumpUntil(() => Get(icon, "myBmp") != null);
+                Click(icon, "pb_delete_Click");
                 Answer<G_Tick_MessageBox>(Ok);
                 Click(m, "pb_Modify_user_Click");
                 Assert.False(File.Exists(Avatar(1)));
