@@ -5,7 +5,9 @@ It answers the meters' 0x51 frame protocol (PC -> meter `51 CMD D0 D1 D2 D3 A3 C
 `51 CMD D0 D1 D2 D3 A5 CS`, CS = low byte of the sum of bytes 0..6; also the 7-byte form without CS) as a
 meter does, from the model and the records in a JSON file given to it:
 
-  {"project": "4279", "submodel": 1, "version": 1, "serial": "0011223344556677", "capacity": 500,
+  {"project": "4279", "submodel": 1, "users": 1, "serial": "0011223344556677", "capacity": 500,
+                                            # users: 24 D3, the meter's user count; a multi-user meter's
+                                            # records carry "user": 1-4 (2B/25/26 ask for one, 0 for all)
    "flags": {"0": 4},                       # 2F A3 p: D2 (bit0 unit; p=0: bit2 DD/MM, bit3 12 h); 0 reads as an echo
    "measure_range": {"0": [2, 60], "1": [0, 0]},  # 2F A2 p: D2 low, D3 high (x10 for glucose, CHOL, TG); a glucose
                                             # record reads p 0 and 1 (1 = ketone, 0/0 off), both must answer
@@ -76,7 +78,7 @@ class Meter:
         s = self.spec
         if cmd == 0x24:
             p = s["project"]
-            return [int(p[2:], 16), int(p[:2], 16), s.get("submodel", 1), s.get("version", 1)]
+            return [int(p[2:], 16), int(p[:2], 16), s.get("submodel", 1), s.get("users", 1)]
         if cmd == 0x22:
             word = s.get("memory", {}).get(str(d[0] | d[1] << 8), [0, 0])
             return d[:2] + word
