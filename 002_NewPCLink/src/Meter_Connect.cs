@@ -2027,6 +2027,8 @@ namespace NewPCLink
                             myMeter = new TeldaLor.PcLink.Meter.GenBgmMeter(myRSConn);
                         else
                             myMeter = TeldaLor.PcLink.Meter.MeterManager.GetConnectedMeter(myRSConn);
+                        if (myMeter is TeldaLor.PcLink.Meter.GenBpmMeter)
+                            nowParasType = Meter_Connect.ParasType.BP;
 
                         myRSConn.TxCommandDelayInMs = 0; myRSConn.TxOneByteDelayInMs = 0; myRSConn.RetryTimes = 1;
 
@@ -2139,6 +2141,8 @@ namespace NewPCLink
                     myMeter = new TeldaLor.PcLink.Meter.GenBgmMeter(myConn);
                 else
                     myMeter = TeldaLor.PcLink.Meter.MeterManager.GetConnectedMeter(myConn);
+                if (myMeter is TeldaLor.PcLink.Meter.GenBpmMeter)
+                    nowParasType = Meter_Connect.ParasType.BP;
 
 
                 ProjectNo = Regex.Replace(Info.ProjectNo, "[^0-9]", "");
