@@ -28,13 +28,7 @@ namespace NewPCLink
         {
             List<stRecord> result = new List<stRecord>();
 
-            List<MeterUserNo> users = new List<MeterUserNo>(L_MeterUserNo);
-            if (users.Count == 0)
-                users.Add(connecting_Meter_info.meterUserNo);
-            else
-                connecting_Meter_info._stMeterMapping.Users = Public_Function.sMeterMappingUsers(users);
-
-            foreach (MeterUserNo user in users)
+            foreach (MeterUserNo user in ChosenMeterUsers())
             {
                 List<AbstractRecord> TD3400_Records = null;
                 int amountOfData;
@@ -82,6 +76,14 @@ namespace NewPCLink
                     setLastRawByte(user, LastRawArray);
             }
             return result;
+        }
+
+        /// <summary>
+        /// 多人機：選擇的機器使用者；單人機：connecting_Meter_info.meterUserNo
+        /// </summary>
+        private List<MeterUserNo> ChosenMeterUsers()
+        {
+            return L_MeterUserNo.Count > 0 ? L_MeterUserNo : new List<MeterUserNo> { connecting_Meter_info.meterUserNo };
         }
 
         /// <summary>

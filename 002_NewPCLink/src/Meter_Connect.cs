@@ -1506,7 +1506,8 @@ namespace NewPCLink
                 if (connecting_Meter_info._stUserConnect.ConWay == ConWay_Status.BLE)
                     result = DownloadAllRecord_BLE_pass_Para2();
                 else if (connecting_Meter_info._stUserConnect.ConWay == ConWay_Status.HID || connecting_Meter_info._stUserConnect.ConWay == ConWay_Status.RS232)
-                    result = DownloadAllRecord_HID_pass_Para2();
+                    foreach (MeterUserNo user in ChosenMeterUsers())
+                        result.AddRange(DownloadAllRecord_HID_pass_Para2(user));
                 return true;
             }
             catch (Exception)
@@ -1539,13 +1540,13 @@ namespace NewPCLink
         }
 
 
-        private List<stRecord> DownloadAllRecord_HID_pass_Para2()
+        private List<stRecord> DownloadAllRecord_HID_pass_Para2(MeterUserNo user)
         {
             List<stRecord> result = new List<stRecord>();
 
             int amountOfData = 0;
 
-            amountOfData = myMeter.GetRecordAmount((TeldaLor.PcLink.Meter.Record.MeterUserNo)(int)connecting_Meter_info.meterUserNo);
+            amountOfData = myMeter.GetRecordAmount((TeldaLor.PcLink.Meter.Record.MeterUserNo)(int)user);
 
             if (amountOfData == 0)
                 return result;
@@ -1564,7 +1565,7 @@ namespace NewPCLink
             for (int i = 0; i < amountOfData; i++)
             {
                 stRecord tmpDataStruct = new stRecord();
-                TeldaLor.PcLink.Meter.Record.AbstractRecord record = myMeter.GetRecord(i, (TeldaLor.PcLink.Meter.Record.MeterUserNo)(int)connecting_Meter_info.meterUserNo);
+                TeldaLor.PcLink.Meter.Record.AbstractRecord record = myMeter.GetRecord(i, (TeldaLor.PcLink.Meter.Record.MeterUserNo)(int)user);
 
                 if (record.GetType().ToString().Contains("BloodGlucose"))
                 {
@@ -1585,6 +1586,8 @@ namespace NewPCLink
 
 
                 }
+                else if (record is TeldaLor.PcLink.Meter.Record.BloodPressure)
+                    tmpDataStruct = BLE_Record2stRecord(new BloodPressure(record.RecordRawBytes), user);
 
 
                 ichkPercent++;
@@ -1600,8 +1603,8 @@ namespace NewPCLink
                 if (LastRawArray == null)
                     LastRawArray = record.RecordRawBytes;
 
-                if (connecting_Meter_info._stMeterMapping.lastRawByte != null)
-                    if ((BitConverter.ToString(connecting_Meter_info._stMeterMapping.lastRawByte) == BitConverter.ToString(record.RecordRawBytes)))
+                if (getLastRawByte(user) != null)
+                    if ((BitConverter.ToString(getLastRawByte(user)) == BitConverter.ToString(record.RecordRawBytes)))
                     {
                         break;
                     }
@@ -1623,7 +1626,7 @@ namespace NewPCLink
 
             }
 
-            connecting_Meter_info._stMeterMapping.lastRawByte = LastRawArray;
+            setLastRawByte(user, LastRawArray);
 
             while (iProgress < 10)
             {
