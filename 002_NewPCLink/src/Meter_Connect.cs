@@ -540,6 +540,7 @@ namespace NewPCLink
                 {
                     DownloadProgress(H_Home.DownloadProgressType.ConnectFail, 0, 0);
                     Disconnection();
+                    return;
                 }
                 else
                 {
