@@ -35,12 +35,12 @@ namespace PcLink.Tests
             public string LogFile { get { return Path.Combine(dir, "frames.log"); } }
             public string Log { get { return File.Exists(LogFile) ? File.ReadAllText(LogFile) : ""; } }
 
-            public SimMeter(string project, string records, int flags = 0, string targets = @"{""0"": [70, 180], ""1"": [70, 130], ""2"": [70, 180]}")
+            public SimMeter(string project, string records, int flags = 0, string targets = @"{""0"": [70, 180], ""1"": [70, 130], ""2"": [70, 180]}", int users = 1)
             {
                 Assert.True((Environment.GetEnvironmentVariable("LD_PRELOAD") ?? "").Contains("libfakemodem.so"),
                     "run the tests with LD_PRELOAD=.../libfakemodem.so (stubs/SerialPty)");
                 Directory.CreateDirectory(dir);
-                File.WriteAllText(Path.Combine(dir, "meter.json"), @"{""project"": """ + project + @""", ""serial"": ""0011223344556677"",
+                File.WriteAllText(Path.Combine(dir, "meter.json"), @"{""project"": """ + project + @""", ""users"": " + users + @", ""serial"": ""0011223344556677"",
                     ""flags"": {""0"": " + flags + @"}, ""measure_range"": {""0"": [2, 60], ""1"": [0, 0]}, ""targets"": " + targets + @", ""records"": " + records + "}");
                 Environment.SetEnvironmentVariable("PCLINK_PNP_DEVICES", Path.Combine(dir, "devices"));
                 string sim = Path.GetDirectoryName(typeof(SimMeter).Assembly.Location);
@@ -184,23 +184,46 @@ namespace PcLink.Tests
         }
 
         [Fact]
-        public void MultiUserMeterAsksWhichUserAndKeepsTheChoice()
+        public void MultiUserMeterDownloadsTheChosenUsersAndOffersThemAgain()
         {
-            FreshUser("UPDATE SupportMeter SET UserNum = @users WHERE MeterID = @meter", "@users", 2, "@meter", "4279");   // the simulated meter as a two-user meter
+            int userNo = FreshUser();
+            const string pressure = @"{""time"": ""2024-06-03 08:10"", ""sys"": 131, ""dia"": 86, ""map"": 101, ""pulse"": 73, ""user"": 2},
+                {""time"": ""2024-06-02 21:40"", ""sys"": 145, ""dia"": 95, ""map"": 112, ""pulse"": 83, ""user"": 3},
+                {""time"": ""2024-06-01 07:10"", ""sys"": 121, ""dia"": 79, ""map"": 93, ""pulse"": 70, ""user"": 1}]";
+            const string newer = @"[{""time"": ""2024-06-04 08:00"", ""sys"": 129, ""dia"": 84, ""map"": 99, ""pulse"": 71, ""user"": 2}, ";
             TestApp.Run(form =>
             {
-                List<string> offered = null;
-                using (new SimMeter("4279", Records, flags: 4))
-                    Download(form, answer: choose =>
-                    {
-                        CheckedListBox users = Get<CheckedListBox>(choose, "clb_Items");
-                        offered = users.Items.Cast<string>().ToList();
-                        users.SetItemChecked(1, true);
-                        typeof(H_Form_Choose).GetMethod("pb_OK_Click", Field).Invoke(choose, new object[] { null, EventArgs.Empty });
-                    });
-                Assert.Equal(new[] { Text("F_User") + " 1", Text("F_User") + " 2" }, offered);
-                Assert.Equal("U02", TestDb.Sql("SELECT Users FROM MeterMapping").Rows[0][0]);
-                Assert.Equal(3, TestDb.Sql("SELECT * FROM MRecords").Rows.Count);
+                List<string> offered = new List<string>();
+                // answers the users dialog (noting what it lists and has checked): checks users and OK, or Cancel
+                Func<bool, int[], Action<Form>> choose = (ok, check) => dialog =>
+                {
+                    CheckedListBox users = Get<CheckedListBox>(dialog, "clb_Items");
+                    offered.Add(string.Join(",", users.Items.Cast<string>()) + ": " + string.Join(",", users.CheckedIndices.Cast<int>()));
+                    foreach (int i in check) users.SetItemChecked(i, true);
+                    typeof(H_Form_Choose).GetMethod(ok ? "pb_OK_Click" : "pb_Cancel_Click", Field).Invoke(dialog, new object[] { null, EventArgs.Empty });
+                };
+                // a blood pressure download ends with no message: its "Downloading" is closed
+                Func<List<string>, bool> ended = m => m.Count > 0 || !Application.OpenForms.OfType<G_MessageBox>().Any(f => f.Visible);
+                Func<string[]> records = () => TestDb.Sql("SELECT MeterUserNo, Para1Value, Para2Value, Para3Value, LastImport FROM MRecords WHERE UserNo = @user ORDER BY mDate",
+                    "@user", userNo).Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)).ToArray();
+                H_DownloadList list = Get<H_DownloadList>(Get<H_Home>(form, "_UC_Home"), "uC_DownloadList");
+                string all = string.Join(",", Enumerable.Range(1, 4).Select(i => Text("F_User") + " " + i)) + ": ";
+
+                using (new SimMeter("3128", "[" + pressure, users: 4))
+                    Assert.Empty(Download(form, ended, choose(true, new[] { 1, 2 })));
+                Assert.Equal(new[] { "3 145 95 83 1", "2 131 86 73 1" }, records());
+                Assert.Equal("U02U03", TestDb.Sql("SELECT Users FROM MeterMapping").Rows[0][0]);
+                Assert.Equal(new[] { "131/86", "145/95" }, Shown(list));
+
+                using (new SimMeter("3128", newer + pressure, users: 4))
+                {
+                    Assert.Equal(new[] { Text("H_ConnectFail") }, Download(form, ended, choose(false, new int[0])));
+                    Assert.Equal(2, records().Length);
+                    Assert.Empty(Download(form, ended, choose(true, new int[0])));
+                }
+                Assert.Equal(new[] { all, all + "1,2", all + "1,2" }, offered);
+                Assert.Equal(new[] { "3 145 95 83 0", "2 131 86 73 0", "2 129 84 71 1" }, records());
+                Assert.Equal(new[] { "129/84" }, Shown(list));
             });
         }
 
