@@ -540,6 +540,7 @@ namespace NewPCLink
                 {
                     DownloadProgress(H_Home.DownloadProgressType.ConnectFail, 0, 0);
                     Disconnection();
+                    return;
                 }
                 else
                 {
@@ -1506,7 +1507,8 @@ namespace NewPCLink
                 if (connecting_Meter_info._stUserConnect.ConWay == ConWay_Status.BLE)
                     result = DownloadAllRecord_BLE_pass_Para2();
                 else if (connecting_Meter_info._stUserConnect.ConWay == ConWay_Status.HID || connecting_Meter_info._stUserConnect.ConWay == ConWay_Status.RS232)
-                    result = DownloadAllRecord_HID_pass_Para2();
+                    foreach (MeterUserNo user in ChosenMeterUsers())
+                        result.AddRange(DownloadAllRecord_HID_pass_Para2(user));
                 return true;
             }
             catch (Exception)
@@ -1539,13 +1541,13 @@ namespace NewPCLink
         }
 
 
-        private List<stRecord> DownloadAllRecord_HID_pass_Para2()
+        private List<stRecord> DownloadAllRecord_HID_pass_Para2(MeterUserNo user)
         {
             List<stRecord> result = new List<stRecord>();
 
             int amountOfData = 0;
 
-            amountOfData = myMeter.GetRecordAmount((TeldaLor.PcLink.Meter.Record.MeterUserNo)(int)connecting_Meter_info.meterUserNo);
+            amountOfData = myMeter.GetRecordAmount((TeldaLor.PcLink.Meter.Record.MeterUserNo)(int)user);
 
             if (amountOfData == 0)
                 return result;
@@ -1564,7 +1566,7 @@ namespace NewPCLink
             for (int i = 0; i < amountOfData; i++)
             {
                 stRecord tmpDataStruct = new stRecord();
-                TeldaLor.PcLink.Meter.Record.AbstractRecord record = myMeter.GetRecord(i, (TeldaLor.PcLink.Meter.Record.MeterUserNo)(int)connecting_Meter_info.meterUserNo);
+                TeldaLor.PcLink.Meter.Record.AbstractRecord record = myMeter.GetRecord(i, (TeldaLor.PcLink.Meter.Record.MeterUserNo)(int)user);
 
                 if (record.GetType().ToString().Contains("BloodGlucose"))
                 {
@@ -1585,6 +1587,8 @@ namespace NewPCLink
 
 
                 }
+                else if (record is TeldaLor.PcLink.Meter.Record.BloodPressure)
+                    tmpDataStruct = BLE_Record2stRecord(new BloodPressure(record.RecordRawBytes), user);
 
 
                 ichkPercent++;
@@ -1600,8 +1604,8 @@ namespace NewPCLink
                 if (LastRawArray == null)
                     LastRawArray = record.RecordRawBytes;
 
-                if (connecting_Meter_info._stMeterMapping.lastRawByte != null)
-                    if ((BitConverter.ToString(connecting_Meter_info._stMeterMapping.lastRawByte) == BitConverter.ToString(record.RecordRawBytes)))
+                if (getLastRawByte(user) != null)
+                    if ((BitConverter.ToString(getLastRawByte(user)) == BitConverter.ToString(record.RecordRawBytes)))
                     {
                         break;
                     }
@@ -1623,7 +1627,7 @@ namespace NewPCLink
 
             }
 
-            connecting_Meter_info._stMeterMapping.lastRawByte = LastRawArray;
+            setLastRawByte(user, LastRawArray);
 
             while (iProgress < 10)
             {
@@ -2027,6 +2031,8 @@ namespace NewPCLink
                             myMeter = new TeldaLor.PcLink.Meter.GenBgmMeter(myRSConn);
                         else
                             myMeter = TeldaLor.PcLink.Meter.MeterManager.GetConnectedMeter(myRSConn);
+                        if (myMeter is TeldaLor.PcLink.Meter.GenBpmMeter)
+                            nowParasType = Meter_Connect.ParasType.BP;
 
                         myRSConn.TxCommandDelayInMs = 0; myRSConn.TxOneByteDelayInMs = 0; myRSConn.RetryTimes = 1;
 
@@ -2139,6 +2145,8 @@ namespace NewPCLink
                     myMeter = new TeldaLor.PcLink.Meter.GenBgmMeter(myConn);
                 else
                     myMeter = TeldaLor.PcLink.Meter.MeterManager.GetConnectedMeter(myConn);
+                if (myMeter is TeldaLor.PcLink.Meter.GenBpmMeter)
+                    nowParasType = Meter_Connect.ParasType.BP;
 
 
                 ProjectNo = Regex.Replace(Info.ProjectNo, "[^0-9]", "");
