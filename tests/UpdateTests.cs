@@ -5,15 +5,14 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Resources;
 using System.Threading;
 using System.Windows.Forms;
 using NewPCLink;
 using NewPCLink.General;
 using NewPCLink.Setting;
-using NewPCLink.UpDate;
 using Xunit;
 using eMeterType = TeldaLor.BLE_PcLink.Connection.BLEConnection.eMeterType;
-using Timer = System.Windows.Forms.Timer;
 
 namespace PcLink.Tests
 {
@@ -22,7 +21,10 @@ namespace PcLink.Tests
     public class UpdateTests
     {
         const BindingFlags Field = BindingFlags.NonPublic | BindingFlags.Instance;
-        static readonly string ExeDir = Path.GetDirectoryName(Application.ExecutablePath);
+        // the build's output, which holds the program as the build ships it (this project's build makes it as 002's does)
+        static readonly string Output = Path.GetDirectoryName(typeof(UpdateTests).Assembly.Location);
+        const string SiteUrl = "http://updates.example/download/pclink/MyLink/";
+        static readonly ResourceManager Texts = new ResourceManager("NewPCLink.LocalResource.Teldalor", typeof(MainForm).Assembly);
         // Application.CompanyName, which names the update site's folder: with no AssemblyCompany, the outermost namespace of Main
         static readonly string Company = typeof(MainForm).Namespace.Split('.')[0];
 
@@ -59,68 +61,63 @@ namespace PcLink.Tests
 
         static string Text(Form form, string label) => ((Label)Get(form, label)).Text;
 
-        /// <summary>Starts the program, with an updater installed next to it, while the update site stand-in offers program
-        /// version "version" and updater "updater" (its files changed by "tamper"); answers Update when asked. Returns the
-        /// questions and messages shown, "closes" when the program then closes itself, and the updater's log.</summary>
+        /// <summary>Runs xdotool on the test's display; returns what it prints.</summary>
+        static string Xdotool(string args)
+        {
+            using (Process xdotool = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true }))
+            {
+                string printed = xdotool.StandardOutput.ReadToEnd();
+                xdotool.WaitForExit();
+                return printed;
+            }
+        }
+
+        /// <summary>The texts of the controls shown: Mono names each control's X window by its Text.</summary>
+        static string[] Shown() => Xdotool("search --onlyvisible --name \"\" getwindowname %@").Split('\n');
+
+        /// <summary>Starts the program from the build's output as the README's start line does, with the updater the build put
+        /// beside it and UpdateBaseUrl in its config pointed at the update site stand-in, which offers program version "version"
+        /// and updater "updater" (its files changed by "tamper"); clicks Update when asked. Returns the question's texts and the
+        /// messages shown, "closes" when the program then ends itself, and the updater's log.</summary>
         static List<string> CheckForUpdate(string version, string updater, Action<string> tamper = null)
         {
             string site = Path.Combine(Path.GetTempPath(), "UpdateTests_" + Guid.NewGuid().ToString("N"));
+            string config = Path.Combine(Output, "NewPCLink.exe.config"), log = Path.Combine(Output, "MyLink_Update.log");
+            string shippedConfig = File.ReadAllText(config);
+            byte[] shipped = File.ReadAllBytes(Path.Combine(Output, "MyLink_Update.exe"));
+            string[] failures = { "AU_DownLoad_fail", "AU_Internet_fail", "AU_Unzio_fail", "AU_Update_fail", "AU_CRC32_fail" };
             List<string> shown = new List<string>();
-            FieldInfo baseUrl = typeof(MainForm).GetField("UpdateBaseUrl", BindingFlags.NonPublic | BindingFlags.Static);
-            object configured = baseUrl.GetValue(null);
-            TestDb.Fresh();
-            File.Delete(Path.Combine(ExeDir, "MyLink_Update.log"));
-            File.WriteAllText(Path.Combine(ExeDir, "MyLink_Update.exe"), "the updater installed with the program");
             try
             {
                 using (StandIn server = new StandIn(Path.Combine("stubs", "UpdateServer", "update_server.py"), site, "--company", Company,
                     "--version", version, "--updater-version", updater))
                 {
                     if (tamper != null) tamper(Path.Combine(site, Company));
-                    baseUrl.SetValue(null, "http://127.0.0.1:" + server.Port + "/");   // as UpdateBaseUrl in the program's config does
-                    TestApp.Run(form =>
+                    File.WriteAllText(config, shippedConfig.Replace(SiteUrl, "http://127.0.0.1:" + server.Port + "/"));
+                    ProcessStartInfo start = new ProcessStartInfo("mono", "NewPCLink.exe") { WorkingDirectory = Output, UseShellExecute = false };
+                    start.EnvironmentVariables["MONO_IOMAP"] = "all";
+                    using (Process program = Process.Start(start))
                     {
-                        // The program closing itself for the updater is noted. Inside the steps' pump that close is held back
-                        // to the steps' end; when the question came before the steps, the steps' close waits for the program's.
-                        bool stepsOver = false, waited = false;
-                        form.FormClosing += (s, e) =>
+                        // until the program ends, shows a message, or has had update.xml for two seconds
+                        DateTime end = DateTime.Now.AddSeconds(60);
+                        while (!program.HasExited && DateTime.Now < end && !shown.Any(m => failures.Any(f => Texts.GetString(f) == m)))
                         {
-                            if (!stepsOver) { shown.Add("closes"); e.Cancel = true; }
-                            else if (shown.Any(m => m.StartsWith(MainForm.rm.GetString("UD_Title"))) && !shown.Contains("closes"))
+                            Thread.Sleep(200);
+                            string[] names = Shown();
+                            if (names.Contains(Texts.GetString("UD_Title")) && !shown.Contains(Texts.GetString("UD_Title")))
                             {
-                                if (waited) shown.Add("closes");
-                                else { waited = true; e.Cancel = true; }
+                                shown.Add(Texts.GetString("UD_Title"));
+                                shown.AddRange(new[] { "UD_PC_Ver", "UD_Online_Ver" }.Select(label => names.First(n => n.StartsWith(Texts.GetString(label)))));
+                                Xdotool("search --onlyvisible --name \"^" + Texts.GetString("UD_Update") + "$\" mousemove --window %1 10 10 click 1");
+                                end = DateTime.Now.AddSeconds(30);
                             }
-                        };
-                        using (Timer timer = new Timer { Interval = 100 })
-                        {
-                            timer.Tick += (s, e) =>
-                            {
-                                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
-                                    if (open is UP_Form_checkVer)
-                                    {
-                                        shown.Add(Text(open, "label1") + " " + Text(open, "label2") + " " + Text(open, "label3"));
-                                        Call(open, "lb_Update_MouseDown", open, null);
-                                    }
-                                    else if (open is G_MessageBox)
-                                    {
-                                        shown.Add(Text(open, "lb_Message"));
-                                        open.Close();
-                                    }
-                            };
-                            timer.Start();
-                            // until the program closes, shows a message, or has had update.xml for a second
-                            DateTime end = DateTime.Now.AddSeconds(30);
-                            while (shown.Count(m => !m.StartsWith(MainForm.rm.GetString("UD_Title"))) == 0 && DateTime.Now < end)
-                            {
-                                TestApp.Pump(100);
-                                if (end > DateTime.Now.AddSeconds(1) && File.Exists(Path.Combine(ExeDir, "update.xml"))) end = DateTime.Now.AddSeconds(1);
-                            }
+                            shown.AddRange(names.Where(n => failures.Any(f => Texts.GetString(f) == n)));
+                            if (shown.Count == 0 && end > DateTime.Now.AddSeconds(2) && File.Exists(Path.Combine(Output, "update.xml"))) end = DateTime.Now.AddSeconds(2);
                         }
-                        stepsOver = true;
-                    });
+                        if (program.WaitForExit(100)) shown.Add("closes");
+                        else program.Kill();
+                    }
                 }
-                string log = Path.Combine(ExeDir, "MyLink_Update.log");
                 for (int i = 0; i < 100 && !File.Exists(log) && shown.Contains("closes"); i++) Thread.Sleep(100);
                 Thread.Sleep(200);
                 if (File.Exists(log)) shown.Add(File.ReadAllText(log).Trim());
@@ -128,10 +125,11 @@ namespace PcLink.Tests
             }
             finally
             {
-                baseUrl.SetValue(null, configured);
-                foreach (string file in new[] { "MyLink_Update.exe", "MyLink_Update.log", "MyLink_Update.zip", "update.xml" })
-                    File.Delete(Path.Combine(ExeDir, file));
-                foreach (string dir in new[] { site, Path.Combine(ExeDir, "MyLink_backup") })
+                File.WriteAllText(config, shippedConfig);
+                foreach (string file in new[] { "MyLink_Update.log", "MyLink_Update.zip", "update.xml" })
+                    File.Delete(Path.Combine(Output, file));
+                File.WriteAllBytes(Path.Combine(Output, "MyLink_Update.exe"), shipped);   // the next test starts from the build's output again
+                foreach (string dir in new[] { site, Path.Combine(Output, "MyLink_backup") })
                     if (Directory.Exists(dir)) Directory.Delete(dir, true);
             }
         }
@@ -140,16 +138,16 @@ namespace PcLink.Tests
         public void NewerVersionIsOfferedAndUpdateStartsTheDownloadedUpdater()
         {
             List<string> shown = CheckForUpdate("1.0.0.1", "2.0.0.0");
-            Assert.Equal(new[] { MainForm.rm.GetString("UD_Title") + " " + MainForm.rm.GetString("UD_PC_Ver") + " V0.0.0 " + MainForm.rm.GetString("UD_Online_Ver") + " V1.0.0",
+            Assert.Equal(new[] { Texts.GetString("UD_Title"), Texts.GetString("UD_PC_Ver") + " V0.0.0", Texts.GetString("UD_Online_Ver") + " V1.0.0",
                 "closes", "MyLink_Update 2.0.0.0 ran" }, shown);
         }
 
         [Fact]
         public void VersionNotNewerAsksNothingAndDamagedUpdaterIsReported()
         {
-            Assert.Empty(CheckForUpdate(Application.ProductVersion, "0.0"));
+            Assert.Empty(CheckForUpdate(typeof(MainForm).Assembly.GetName().Version.ToString(), "0.0"));
             List<string> shown = CheckForUpdate("1.0.0.1", "2.0.0.0", site => File.AppendAllText(Path.Combine(site, "MyLink_Update.zip"), "x"));
-            Assert.Equal(new[] { MainForm.rm.GetString("AU_CRC32_fail") }, shown);
+            Assert.Equal(new[] { Texts.GetString("AU_CRC32_fail") }, shown);
         }
 
         /// <summary>A fresh database with the user Ann (the current one), tele-health on, and her glucose readings as a download
