@@ -239,9 +239,13 @@ namespace PcLink.Tests
         {
             Seed("Bob");
             string picture = Path.Combine(Path.GetTempPath(), "users_avatar_test.png");
-            using (Bitmap b = new Bitmap(400, 400))
+            using (Bitmap b = new Bitmap(400, 300))
             {
-                using (Graphics g = Graphics.FromImage(b)) g.Clear(Color.Blue);
+                using (Graphics g = Graphics.FromImage(b))
+                {
+                    g.Clear(Color.Red);
+                    g.FillRectangle(Brushes.Blue, 200, 0, 200, 300);
+                }
                 b.Save(picture);
             }
             TestApp.Run(form =>
@@ -269,7 +273,9 @@ namespace PcLink.Tests
                 Assert.Equal("1|.png", Scalar("select IsExistUserPic||'|'||UserPicExName from UserProfile"));
                 using (Bitmap saved = new Bitmap(Avatar(1)))
                 {
-                    Assert.Equal(Color.Blue.ToArgb(), saved.GetPixel(saved.Width / 2, saved.Height / 2).ToArgb());
+                    // the picture itself, as the dialog shows it through its half-transparent overlays: red left, blue right
+                    Assert.Equal(Color.Red.ToArgb(), saved.GetPixel(saved.Width / 4, saved.Height / 2).ToArgb());
+                    Assert.Equal(Color.Blue.ToArgb(), saved.GetPixel(saved.Width * 3 / 4, saved.Height / 2).ToArgb());
                     Assert.Equal(0, saved.GetPixel(1, 1).A);
                 }
 
