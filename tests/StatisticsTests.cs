@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
 using NewMSChart.DataDefine;
 using NewMSChart.Define;
 using NewPCLink;
@@ -15,10 +16,8 @@ using Settings = NewPCLink.Properties.Settings;
 
 namespace PcLink.Tests
 {
-    // Statistics jobs 30-34 on a week of glucose, ketone, BP, weight, SpO2 and temperature readings plus diary entries.
-    // Mono's DataVisualization has no working Chart (Titles, Images, Legends, BorderSkin and every ChartArea axis are null,
-    // ChartAreas.Add / Series.Add throw NotImplementedException), so each 003 chart throws in its constructor; the chart
-    // tests check what the pages hand the chart, read by the pages' own private steps.
+    // Statistics jobs 30-34 on a week of glucose, ketone, BP, weight, SpO2 and temperature readings plus diary entries:
+    // what the charts the page shows hold (stubs/DataVisualization), and the statistics table.
     public class StatisticsTests
     {
         static string Day(int back) { return DateTime.Today.AddDays(-back).ToString("yyyy.MM.dd"); }
@@ -38,12 +37,13 @@ namespace PcLink.Tests
             Assert.True(db.Open());
             db.UserProfile_add(new stUserProfile { UserID = "Anna", Birthday = new DateTime(1980, 2, 3), Gender = eGender.Female, Height = 165, Weight = 60,
                 BGUnit = UnitEnum.mgdL, KTUnit = UnitEnum.mmol, BP_Unit = UnitEnum.mmHg, IRT_Unit = UnitEnum.celsius, WS_Unit = UnitEnum.kg,
-                TG_BGGen_Lo = 70, TG_BGGen_Hi = 180, TG_BGAC_Lo = 70, TG_BGAC_Hi = 130, TG_BGPC_Lo = 70, TG_BGPC_Hi = 180, TG_BGFast_Lo = 70, TG_BGFast_Hi = 130,
+                TG_BGGen_Lo = 70, TG_BGGen_Hi = 180, TG_BGAC_Lo = 70, TG_BGAC_Hi = 130, TG_BGPC_Lo = 70, TG_BGPC_Hi = 180, TG_BGFast_Lo = 70, TG_BGFast_Hi = 130, TG_BGExercise_Lo = 70, TG_BGExercise_Hi = 140, TG_BGBedTime_Lo = 90, TG_BGBedTime_Hi = 140,
                 TG_BGAC_Lo_1 = 3.9m, TG_BGAC_Hi_1 = 7.2m, TG_KT_Lo = 0, TG_KT_Hi = 0.6m,
                 TG_SBP_Lo = 90, TG_SBP_Hi = 120, TG_DBP_Lo = 60, TG_DBP_Hi = 90, TG_HR_Lo = 60, TG_HR_Hi = 100, TG_SBP_Lo_1 = 12, TG_SBP_Hi_1 = 16,
-                TG_BW_Lo = 500, TG_BW_Hi = 700, TG_BW_Lo_1 = 1100, TG_BW_Hi_1 = 1540, TG_BMI_Lo = 18, TG_BMI_Hi = 25 });
+                TG_BW_Lo = 500, TG_BW_Hi = 700, TG_BW_Lo_1 = 1100, TG_BW_Hi_1 = 1540, TG_BMI_Lo = 18, TG_BMI_Hi = 25,
+                TG_O2_Lo = 95, TG_IRT_GEN_Lo = 361, TG_IRT_GEN_Hi = 372, TG_IRT_Ear_Lo = 358, TG_IRT_Ear_Hi = 380, TG_IRT_Child_Lo = 363, TG_IRT_Child_Hi = 372 });
             int u = db.FindUserNo("Anna");
-            db.Update_UserQuery(new UserQueryClass { UserNo = u, ShowBG = true, ShowKET = true, ShowBP = true, ShowBW = true, ShowCarbs = true, ShowExercise = true,
+            db.Update_UserQuery(new UserQueryClass { UserNo = u, ShowBG = true, ShowKET = true, ShowBP = true, ShowBW = true, ShowSPO2 = true, ShowIrt = true, ShowCarbs = true, ShowExercise = true,
                 ShowMedication = true, ShowInjection = true, ShowTagGen = true, ShowTagAC = true, ShowTagPC = true, ShowTagFasting = true, ShowTagExercise = true,
                 ShowTagBedTime = true, DatePeriod = (byte)DatePeriedEnum.month3, FromDate = DateTime.Today, EndDate = DateTime.Today });
             Assert.True(db.MRecords_Insert(new List<stMRecords> {
@@ -58,6 +58,9 @@ namespace PcLink.Tests
                 Rec(u, 2, "21:00:00", MeterType.BP, 0, "110", p2: "72", p3: "64"),
                 // weight and BMI in tenths
                 Rec(u, 6, "07:00:00", MeterType.BW, 4, "612", p2: "212"), Rec(u, 3, "07:00:00", MeterType.BW, 4, "605", p2: "209"), Rec(u, 1, "07:00:00", MeterType.BW, 4, "598", p2: "207"),
+                // SpO2 / pulse; forehead temperature in tenths
+                Rec(u, 5, "09:30:00", MeterType.SPO2, 0, "97", p2: "72"), Rec(u, 3, "09:30:00", MeterType.SPO2, 0, "93", p2: "104"),
+                Rec(u, 5, "21:00:00", MeterType.IRT, 1, "365"), Rec(u, 3, "21:00:00", MeterType.IRT, 1, "381"),
             }, false));
             db.Insert_DailyRecord(new DataBase.Daily { UserNo = u, mDate = Day(6), mTime = "12:00:00", DailyType = "1", mValue = 60, Notes = "" });
             db.Insert_DailyRecord(new DataBase.Daily { UserNo = u, mDate = Day(4), mTime = "18:00:00", DailyType = "2", mValue = 30, ExerciseMode = "1", Notes = "" });
@@ -93,6 +96,7 @@ namespace PcLink.Tests
         // The grid the table shows: row 0 the header, then average, highest, lowest, SD, count, above, in, below.
         static string[][] Shown(StatisticsMain page, SoftwareDefined.LeftTapEnum tab)
         {
+            Call(page, "pb_Click", Get(page, "pb_Statistics"), EventArgs.Empty);
             Call(page, "_LeftTaps_ClickTap", tab);
             Control container = (Control)Get(Get(page, "_StatisticTable"), "p_Container");
             DataGridView grid = ((NewPCLink.HOME.H_dataGridView)container.Controls[0]).dataGridView1;
@@ -101,70 +105,136 @@ namespace PcLink.Tests
 
         static string[] Column(string[][] table, int col) { return table.Skip(1).Select(r => r[col]).ToArray(); }
 
-        [Fact]
-        public void BGTrendChartGetsTheTaggedReadingsTargetsFiltersAndDiaryOfThePeriod()
+        // Opens the program's statistics page as its Statistics button does (trend charts) and picks a period in the combo.
+        static StatisticsMain OpenCharts(MainForm form, DatePeriedEnum period)
         {
-            OnStatistics(DatePeriedEnum.week1, page =>
+            TestApp.Call(form, "F_pb_Click", Get(form, "F_pb_Statistics"), EventArgs.Empty);
+            StatisticsMain page = (StatisticsMain)Get(form, "_StatisticsMain");
+            Call(page, "UC_DatePeriod_select", ((byte)period).ToString());
+            return page;
+        }
+
+        // The chart the page shows after clicks on its chart button, the trend or the standard-day tab and the left tab.
+        static Chart ChartOf(StatisticsMain page, SoftwareDefined.LeftTapEnum tab, bool standardDay = false)
+        {
+            Call(page, "pb_Click", Get(page, "pb_Chart"), EventArgs.Empty);
+            Call(page, standardDay ? "_TapR_TabChange" : "_TapL_TabChange", true);
+            Call(page, "_LeftTaps_ClickTap", tab);
+            return Find<Chart>((Control)Get(page, "P_ChartResult"));
+        }
+
+        static T Find<T>(Control c) where T : Control
+        {
+            return c as T ?? c.Controls.Cast<Control>().Select(Find<T>).FirstOrDefault(f => f != null);
+        }
+
+        static double[] Ys(Chart chart, string series) { return chart.Series[series].Points.Select(p => Math.Round(p.YValues[0], 3)).ToArray(); }
+
+        // The target band of an area: the strip line's bottom and top.
+        static double[] Band(Chart chart, int area)
+        {
+            StripLine band = chart.ChartAreas[area].AxisY.StripLines.Single();
+            return new[] { Math.Round(band.IntervalOffset, 3), Math.Round(band.IntervalOffset + band.StripWidth, 3) };
+        }
+
+        [Fact]
+        public void BGTrendChartShowsTheReadingsTargetBandAndDiaryAndKeepsTheTagFilterAfterARestart()
+        {
+            Seed();
+            try
             {
-                object bg = Get(page, "_BGTrendChart");
-                Assert.True((bool)Call(bg, "GetBGRecords", Settings.Default.QueryFromDay, Settings.Default.QueryEndDay));
-                List<BGRecords> list = (List<BGRecords>)Get(bg, "_BGList");
-                Assert.Equal(new float[] { 95, 190, 65, 150, 110, 140, 120 }, list.Select(r => r.mPvalue));
-                Assert.Equal(new[] { BGTagEnum.AC, BGTagEnum.PC, BGTagEnum.AC, BGTagEnum.Gen, BGTagEnum.Fasting, BGTagEnum.PC, BGTagEnum.AC }, list.Select(r => r.mTag).ToArray());
-                Assert.Equal(new[] { RangeEnum.InRange, RangeEnum.High, RangeEnum.Low }, list.Take(3).Select(r => r.mTGStatus).ToArray());
+                TestApp.Run(form =>
+                {
+                    Chart chart = ChartOf(OpenCharts(form, DatePeriedEnum.week1), SoftwareDefined.LeftTapEnum.BG);
+                    Assert.Equal(new double[] { 95, 190, 65, 150, 110, 140, 120 }, Ys(chart, "BGSeries"));
+                    // the union of the targets of the tags shown (general, before and after meals, fasting, exercise, bedtime)
+                    Assert.Equal(new double[] { 70, 180 }, Band(chart, 0));
+                    Assert.Equal(new double[] { 60 }, Ys(chart, "CarbsSeries").Where(v => v > 0));
+                    Assert.Equal(new double[] { 30 }, Ys(chart, "ExerciseSeries").Where(v => v > 0));
+                    Assert.Equal(new double[] { 6 }, Ys(chart, "InjectionSeries"));
+                    Assert.Single(chart.Series["MedicineSeries"].Points);
 
-                Settings.Default.BGFilter_PC = false;
-                BGFilterTagClass filter = (BGFilterTagClass)Call(bg, "getBGFilterTag");
-                Assert.True(filter.bAC && filter.bFasting && !filter.bPC);
+                    // the after-meal and general tags off: their readings go, and their targets from the band
+                    object bg = Get(Get(form, "_StatisticsMain"), "_BGTrendChart");
+                    TestApp.Call(Get(bg, "_PC"), "pb_Img_Click", null, EventArgs.Empty);
+                    TestApp.Call(Get(bg, "_Gen"), "pb_Img_Click", null, EventArgs.Empty);
+                    Assert.Equal(new double[] { 95, 65, 110, 120 }, Ys(chart, "BGSeries"));
+                    Assert.Equal(new double[] { 70, 140 }, Band(chart, 0));
+                    TestApp.Call(form, "F_pb_Close_Click", null, EventArgs.Empty);
+                });
+                Settings.Default.Reload();
+                TestApp.Run(form => Assert.Equal(new double[] { 95, 65, 110, 120 }, Ys(ChartOf(OpenCharts(form, DatePeriedEnum.week1), SoftwareDefined.LeftTapEnum.BG), "BGSeries")));
+            }
+            finally
+            {
+                Settings.Default.BGFilter_PC = Settings.Default.BGFilter_Gen = true;
+                Settings.Default.Save();
+            }
+        }
 
-                Assert.Equal(60f, ((List<DailyRecords>)Get(page, "_CarbsList")).Single().mValue);
-                Assert.Equal(ExerciseTypeEnum.Moderate, ((List<DailyRecords>)Get(page, "_ExerciseList")).Single().exerciseTyp);
-                Assert.Equal(InjectionTypeEnum.Bolus, ((List<DailyRecords>)Get(page, "_InjectionList")).Single().injectType);
-                Assert.Equal("Metformin", ((List<DailyRecords>)Get(page, "_MedicineList")).Single().medicationType);
+        [Fact]
+        public void OtherTrendChartsShowTheReadingsAgainstTheirTargetBands()
+        {
+            Seed();
+            TestApp.Run(form =>
+            {
+                StatisticsMain page = OpenCharts(form, DatePeriedEnum.week1);
+                // ketone: the meter value / 30 in mmol/L
+                Chart ket = ChartOf(page, SoftwareDefined.LeftTapEnum.KET);
+                Assert.Equal(new[] { 0.5, 0.8 }, Ys(ket, "MPSeries"));
+                Assert.Equal(new[] { 0, 0.6 }, Band(ket, 0));
+
+                Chart bp = ChartOf(page, SoftwareDefined.LeftTapEnum.BP);
+                Assert.Equal(new double[] { 118, 135, 110 }, Ys(bp, "SBPSeries"));
+                Assert.Equal(new double[] { 78, 92, 72 }, Ys(bp, "DBPSeries"));
+                Assert.Equal(new double[] { 70, 88, 64 }, Ys(bp, "PRSeries"));
+                Assert.Equal(new[] { new double[] { 90, 120 }, new double[] { 60, 90 }, new double[] { 60, 100 } }, new[] { Band(bp, 0), Band(bp, 1), Band(bp, 2) });
+
+                Chart o2 = ChartOf(page, SoftwareDefined.LeftTapEnum.O2);
+                Assert.Equal(new double[] { 97, 93 }, Ys(o2, "Para1Series"));
+                Assert.Equal(new double[] { 72, 104 }, Ys(o2, "Para2Series"));
+
+                // weight and BMI stored in tenths
+                Chart bw = ChartOf(page, SoftwareDefined.LeftTapEnum.BW);
+                Assert.Equal(new[] { 61.2, 60.5, 59.8 }, Ys(bw, "Para1Series"));
+                Assert.Equal(new[] { 21.2, 20.9, 20.7 }, Ys(bw, "Para2Series"));
+                Assert.Equal(new double[] { 50, 70 }, Band(bw, 0));
+
+                Chart irt = ChartOf(page, SoftwareDefined.LeftTapEnum.IRT);
+                Assert.Equal(new[] { 36.5, 38.1 }, Ys(irt, "Para1Series"));
+                // the union of the forehead, ear and children's targets
+                Assert.Equal(new[] { 35.8, 38 }, Band(irt, 0));
             });
         }
 
         [Fact]
-        public void KetoneAndBPTrendChartsGetTheirReadingsJudgedAgainstTheTargets()
+        public void StandardDayChartsShowEachSlotsShareBelowInAndAboveTargetBesideTheirTables()
         {
-            OnStatistics(DatePeriedEnum.week1, page =>
+            Seed();
+            TestApp.Run(form =>
             {
-                object ket = Get(page, "_KETTrendChart");
-                Call(ket, "getNowDateRange");
-                Assert.True((bool)Call(ket, "GetMPRecords"));
-                Assert.Equal(new[] { RangeEnum.InRange, RangeEnum.High }, ((List<MPRecords>)Get(ket, "_MPList")).Select(r => r.mTGStatus).ToArray());
-
-                object bp = Get(page, "_BPTrendChart");
-                Call(bp, "getNowDateRange");
-                Call(bp, "setTargetRange");
-                Assert.True((bool)Call(bp, "GetBPRecords"));
-                BPRecords high = ((List<BPRecords>)Get(bp, "_BPList"))[1];
-                Assert.Equal(new[] { RangeEnum.High, RangeEnum.High, RangeEnum.InRange }, new[] { high.mSBPStatus, high.mDBPStatus, high.mHRStatus });
-            });
-        }
-
-        [Fact]
-        public void StandardDayTablesAverageTheReadingsOfEachTimeSlot()
-        {
-            OnStatistics(DatePeriedEnum.week1, page =>
-            {
-                // glucose: two-hour slots; 06:50 110, 07:30 95, 07:45 65 fall in 06:00-07:59
-                object bg = Get(page, "_BG_SDChart");
-                Call(bg, "getBGFilterTag");
-                Assert.True((bool)Call(bg, "GetRecord_SD") && (bool)Call(bg, "processSTable") && (bool)Call(bg, "calcuteStatistic"));
-                S_MPSDTableShow slot = ((List<S_MPSDTableShow>)Get(bg, "_TableList"))[3];
+                StatisticsMain page = OpenCharts(form, DatePeriedEnum.week1);
+                // glucose: two-hour slots; 06:50 110 (fasting), 07:30 95 and 07:45 65 (before meals, 70-130) fall in 06:00-07:59,
+                // the shares to two decimals
+                Chart bg = ChartOf(page, SoftwareDefined.LeftTapEnum.BG, standardDay: true);
+                Assert.Equal(new[] { 0.33, 0.67, 0 }, new[] { "Low", "InRange", "High" }.Select(s => Ys(bg, s)[3]));
+                S_MPSDTableShow slot = ((List<S_MPSDTableShow>)Get(Get(page, "_BG_SDChart"), "_TableList"))[3];
                 Assert.Equal(3, slot.Amount);
                 Assert.Equal(90, slot.Avg, 3);
                 Assert.Equal(18.708, slot.SD, 3);
 
-                // blood pressure: four-hour slots; 08:10 118/78/70 and 08:15 135/92/88 fall in 08:00-11:59, pulse 88 is in target
-                object bp = Get(page, "_BP_SDChart");
-                Assert.True((bool)Call(bp, "GetRecord_SD") && (bool)Call(bp, "processSTable") && (bool)Call(bp, "calcuteStatistic"));
-                object morning = ((IList)Get(bp, "_TableList"))[2];
+                // blood pressure: four-hour slots; 08:10 118/78/70 and 08:15 135/92/88 in 08:00-11:59
+                Chart bp = ChartOf(page, SoftwareDefined.LeftTapEnum.BP, standardDay: true);
+                object morning = ((IList)Get(Get(page, "_BP_SDChart"), "_TableList"))[2];
                 Assert.Equal(2, (int)Get(morning, "Amount"));
                 Assert.Equal(126.5f, (float)Get(morning, "SBP_Avg"));
                 Assert.Equal(79f, (float)Get(morning, "HR_Avg"));
-                Assert.Equal(RangeEnum.InRange, ((IList<BP_SD_Records>)Get(bp, "_DataList"))[1].HRStatus);
+                // three columns a slot (SYS, DIA, pulse): SYS 118 in and 135 above 90-120
+                Assert.Equal(new[] { 0, 0.5, 0.5 }, new[] { "Low", "InRange", "High" }.Select(s => Ys(bp, s)[6]));
+
+                // temperature: 21:00 36.5 and 38.1 against the forehead's 36.1-37.2
+                Chart irt = ChartOf(page, SoftwareDefined.LeftTapEnum.IRT, standardDay: true);
+                Assert.Equal(new[] { 0, 0.5, 0.5 }, new[] { "Low", "InRange", "High" }.Select(s => Ys(irt, s)[10]));
             });
         }
 
@@ -201,6 +271,7 @@ namespace PcLink.Tests
 
                 Call(page, "UC_DatePeriod_select", ((byte)DatePeriedEnum.month3).ToString());
                 Assert.Equal("8", Shown(page, SoftwareDefined.LeftTapEnum.BG)[5][1]);
+                Assert.Equal(new double[] { 100, 95, 190, 65, 150, 110, 140, 120 }, Ys(ChartOf(page, SoftwareDefined.LeftTapEnum.BG), "BGSeries"));
 
                 // "all" runs from the first to the last day of the user's records (Query_RecordsDate)
                 Call(page, "UC_DatePeriod_select", ((byte)DatePeriedEnum.All).ToString());
@@ -212,13 +283,15 @@ namespace PcLink.Tests
                 Call(page, "UC_DatePeriod_select", ((byte)DatePeriedEnum.Custom).ToString());
                 Call(Get(page, "_ucDateRangeCustom"), "_Canlendar_selectRange", new SelectionRange(DateTime.Today.AddDays(-6), DateTime.Today.AddDays(-5)));
                 Assert.Equal(new[] { "116.7", "190", "65", "3" }, Column(Shown(page, SoftwareDefined.LeftTapEnum.BG), 1).Take(5).Where((v, i) => i != 3));
-                Assert.Single((List<DailyRecords>)Get(page, "_CarbsList"));
-                Assert.Empty((List<DailyRecords>)Get(page, "_InjectionList"));
+                Chart chart = ChartOf(page, SoftwareDefined.LeftTapEnum.BG);
+                Assert.Equal(new double[] { 95, 190, 65 }, Ys(chart, "BGSeries"));
+                Assert.Equal(new double[] { 60 }, Ys(chart, "CarbsSeries").Where(v => v > 0));
+                Assert.Empty(chart.Series["InjectionSeries"].Points);
             });
         }
 
         [Fact]
-        public void PeriodWithoutRecordsShowsZerosAndEmptyChartData()
+        public void PeriodWithoutRecordsShowsZerosAndEmptyCharts()
         {
             OnStatistics(DatePeriedEnum.Custom, page =>
             {
@@ -226,10 +299,12 @@ namespace PcLink.Tests
                 Assert.All(Shown(page, SoftwareDefined.LeftTapEnum.BG).Skip(1), row => Assert.All(row.Skip(1), cell => Assert.Contains(cell, new[] { "0", "0%(0)" })));
                 Assert.All(Shown(page, SoftwareDefined.LeftTapEnum.BP).Skip(1), row => Assert.All(row.Skip(1), cell => Assert.Contains(cell, new[] { "0", "0%(0)" })));
 
-                object bg = Get(page, "_BGTrendChart");
-                Assert.True((bool)Call(bg, "GetBGRecords", Settings.Default.QueryFromDay, Settings.Default.QueryEndDay));
-                Assert.Empty((List<BGRecords>)Get(bg, "_BGList"));
-                Assert.Empty((List<DailyRecords>)Get(page, "_CarbsList"));
+                // the charts hold only the zero-size points that keep a series from being empty
+                Chart bg = ChartOf(page, SoftwareDefined.LeftTapEnum.BG);
+                Assert.DoesNotContain(Ys(bg, "CarbsSeries"), v => v > 0);
+                foreach (Series series in new[] { bg, ChartOf(page, SoftwareDefined.LeftTapEnum.KET), ChartOf(page, SoftwareDefined.LeftTapEnum.BP) }
+                    .SelectMany(c => c.Series.Where(x => x.ChartType == SeriesChartType.Point)))
+                    Assert.All(series.Points, p => Assert.Equal(0, p.MarkerSize));
             });
         }
 
