@@ -171,6 +171,43 @@ namespace PcLink.Tests
             });
         }
 
+        /// <summary>The images the PDF's pages draw.</summary>
+        static int PdfImages(string file)
+        {
+            using (PdfDocument pdf = PdfReader.Open(file, PdfDocumentOpenMode.ReadOnly))
+                return pdf.Pages.Cast<PdfPage>().Sum(p => p.Resources.Elements.GetDictionary("/XObject")?.Elements.Count ?? 0);
+        }
+
+        // Job 27 with the charts: the trend and standard-day images ticked, from the logbook's and from Statistics' print button.
+        [Fact]
+        public void PdfReportHoldsTheTrendAndStandardDayChartImagesFromTheLogbookAndFromStatistics()
+        {
+            FreshUser();
+            TestApp.Run(form =>
+            {
+                // the glucose charts of each kind, and the reading; the file goes, as the next one of the same minute takes its name
+                Action holdsChartsAndReading = () =>
+                {
+                    string file = Directory.GetFiles(downloads, "MyLinkPlus_Export_*.pdf").Single();
+                    Assert.Equal(2, PdfImages(file));
+                    Assert.Contains("\n123\n", PdfText(file));
+                    File.Delete(file);
+                };
+                L_Export fromLogbook = OpenExport(form, "_PDF", "_Trend", "_Standard");
+                Assert.Equal("", ClickAndAnswer(fromLogbook, "pb_Right_Click"));
+                holdsChartsAndReading();
+
+                Click(form, "F_pb_Click", Get(form, "F_pb_Statistics"));
+                object statistics = Get(form, "_StatisticsMain");
+                Click(statistics, "pb_Print");
+                L_Export fromStatistics = (L_Export)Get(statistics, "_L_Export");
+                foreach (string tab in new[] { "_PDF", "_Trend", "_Standard" })
+                    Click(Get(fromStatistics, tab), "Tab_Click");
+                Assert.Equal("", ClickAndAnswer(fromStatistics, "pb_Right_Click"));
+                holdsChartsAndReading();
+            });
+        }
+
         [Fact]
         public void MailCarriesTheExcelExportAsAttachment()
         {

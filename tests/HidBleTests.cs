@@ -10,6 +10,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
 using NewPCLink;
 using NewPCLink.General;
 using NewPCLink.HOME;
@@ -223,24 +224,23 @@ namespace PcLink.Tests
                     Assert.Equal(MainForm.rm.GetString("H_ConnectFail"), Download(form).Last());
                     // from that case on, the program's own code: connect, download, then StartWave
                     Meter_Connect meter = Meter(form);
-                    // Home's handlers open H_SPO2Wave, whose chart Mono lacks (Chart.BeginInit throws NotImplementedException): the
-                    // events are taken here in their place
-                    typeof(Meter_Connect).GetField("SPO2Value", Private).SetValue(meter, null);
-                    typeof(Meter_Connect).GetField("SPO2Wave", Private).SetValue(meter, null);
-                    List<string> values = new List<string>();
-                    int waves = 0;
-                    meter.SPO2Value += (spo2, pulse) => { lock (values) values.Add(spo2 + " " + pulse); };
-                    meter.SPO2Wave += (wave0, wave1) => Interlocked.Increment(ref waves);
                     object[] args = { "", "", BLEConnection.eMeterType.BloodPressureMeter_Teldalor };
                     Assert.True((bool)typeof(Meter_Connect).GetMethod("ConnectMeter_BT", Private).Invoke(meter, args));
                     typeof(Meter_Connect).GetField("ProjectNo", Private).SetValue(meter, args[0]);
                     Thread import = new Thread(() => typeof(Meter_Connect).GetMethod("Import_process", Private).Invoke(meter, null));
                     import.Start();
+                    // Home's handlers open H_SPO2Wave on the first live value or wave sample
+                    H_SPO2Wave wave = null;
+                    for (int i = 0; i < 60 && wave == null; i++, TestApp.Pump(100))
+                        wave = Application.OpenForms.OfType<H_SPO2Wave>().FirstOrDefault();
+                    Assert.NotNull(wave);
                     TestApp.Pump(6000);
                     Assert.False(import.IsAlive);
-                    // the meter's values once a second and its wave 50 times a second, for its 2 seconds
-                    lock (values) Assert.Equal(new[] { "93 104" }, values.Distinct());
-                    Assert.InRange(waves, 50, 110);
+                    // the meter's values once a second and its wave 50 times a second on the chart, for its 2 seconds; then the
+                    // window closes itself
+                    Assert.Equal(new[] { "93", "104" }, new[] { "l_SPO2Value", "l_Pulse" }.Select(l => ((Label)TestApp.Get(wave, l)).Text));
+                    Assert.InRange(((Chart)TestApp.Get(wave, "ch_SPO2")).Series["Wave0"].Points.Count, 50, 110);
+                    Assert.True(wave.IsDisposed);
                     Assert.Contains("rx 514702000000a33d", ox.Log);   // values on, then the wave (3A 04, 47 23)
                     Assert.Contains("rx 514723000000a35e", ox.Log);
                 }
