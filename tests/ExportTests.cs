@@ -185,7 +185,8 @@ namespace PcLink.Tests
             FreshUser();
             TestApp.Run(form =>
             {
-                // the glucose charts of each kind, and the reading; the file goes, as the next one of the same minute takes its name
+                // an image for each kind of chart, and the reading; the file goes, as the next one of the same minute takes its name.
+                // (Mono's Control.DrawToBitmap, which the pages' getAllImg call, paints no child control: the images are blank)
                 Action holdsChartsAndReading = () =>
                 {
                     string file = Directory.GetFiles(downloads, "MyLinkPlus_Export_*.pdf").Single();
