@@ -1372,6 +1372,8 @@ namespace TeldaLor.BLE_PcLink.Connection
                             break;
                         }
                     }
+                    if (type == eMeterType.None && services.Any(s => s.Uuid.Equals(Teldalor_device_UUID) || s.Uuid.Equals(TD3400_device_UUID)))
+                        type = eMeterType.BloodPressureMeter_Teldalor;
 
                 }
                 else
