@@ -29,7 +29,8 @@ ST cable) and the meter's baud rate (--baud, default 19200).
 WinRT.cs) named --name, at --address (12 hex digits), with the meter's 00001523 service and --service (1808 glucose,
 1810 blood pressure). An oximeter's records are {"time": ..., "spo2": 97, "pulse": 72}; its "live":
 {"spo2": 97, "pulse": 72, "seconds": 5} is sent over --ble while the PC has it on (47 D0: bit1 the values as
-51 61 frames once a second, bit5 the pleth wave as 51 60 frames 50 a second), for that many seconds.
+51 61 frames once a second, bit5 the pleth wave as 51 60 frames 50 a second), for that many seconds; a list of
+such values is sent one after another.
 """
 import argparse, datetime, json, math, os, select, socket, sys, threading, time, tty
 
@@ -248,20 +249,21 @@ def ble_link(conn, meter):
 
 def stream_live(meter, notify):
     """The oximeter's live SpO2 and pulse (51 61) and pleth wave (51 60) while the PC has them on."""
-    live, start, n = meter.spec["live"], time.time(), 0
-    beat = 60.0 / live["pulse"]
-    while meter.live and time.time() - start < live["seconds"]:
-        p = (n / 50.0 % beat) / beat                 # a fast rise and a slow fall each beat
-        w = int(500 + 3000 * (p / 0.15 if p < 0.15 else math.exp(-(p - 0.15) * 4)))
-        try:
-            if meter.live & 0x20:
-                notify(frame(0x60, [w & 0xFF, w >> 8, w & 0xFF, w >> 8]))
-            if meter.live & 0x02 and n % 50 == 0:
-                notify(frame(0x61, [live["spo2"], 0x30, live["pulse"], 0]))
-        except OSError:
-            return
-        n += 1
-        time.sleep(0.02)
+    live = meter.spec["live"]
+    for live in live if isinstance(live, list) else [live]:   # a list: one after another
+        start, n, beat = time.time(), 0, 60.0 / live["pulse"]
+        while meter.live and time.time() - start < live["seconds"]:
+            p = (n / 50.0 % beat) / beat             # a fast rise and a slow fall each beat
+            w = int(500 + 3000 * (p / 0.15 if p < 0.15 else math.exp(-(p - 0.15) * 4)))
+            try:
+                if meter.live & 0x20:
+                    notify(frame(0x60, [w & 0xFF, w >> 8, w & 0xFF, w >> 8]))
+                if meter.live & 0x02 and n % 50 == 0:
+                    notify(frame(0x61, [live["spo2"], 0x30, live["pulse"], 0]))
+            except OSError:
+                return
+            n += 1
+            time.sleep(0.02)
 
 
 def main():
