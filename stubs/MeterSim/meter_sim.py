@@ -27,7 +27,7 @@ first get the line "HID <vid>:<pid> <baud>": the cable the meter is on (--usb, d
 ST cable) and the meter's baud rate (--baud, default 19200).
 --ble HOST:PORT serves the paired Bluetooth LE meter of stubs/WinRT ($PCLINK_BLE_METER=HOST:PORT, line protocol in
 WinRT.cs) named --name, at --address (12 hex digits), with the meter's 00001523 service and --service (1808 glucose,
-1810 blood pressure). An oximeter's records are {"time": ..., "spo2": 97, "pulse": 72}; its "live":
+1810 blood pressure; FFE0 alone, the TD3400's, whose frames go to FFE2 and come back on FFE1: Meter.td3400). An oximeter's records are {"time": ..., "spo2": 97, "pulse": 72}; its "live":
 {"spo2": 97, "pulse": 72, "seconds": 5} is sent over --ble while the PC has it on (47 D0: bit1 the values as
 51 61 frames once a second, bit5 the pleth wave as 51 60 frames 50 a second), for that many seconds; a list of
 such values is sent one after another.
@@ -47,6 +47,7 @@ class Meter:
         self.clock_offset = datetime.timedelta(0)
         self.powered = True
         self.live = 0
+        self.td_next = []
 
     def note(self, text):
         if self.log:
@@ -133,6 +134,47 @@ class Meter:
             return d
         return None
 
+    def td3400(self, tx):
+        """The TD3400's own frames: BE B0 len cmd data CRC8 in, D0 C2 len data CRC8 out (00 00 done, 00 FF not known).
+        Its records are blood pressure records with "user" 1 or 2 (D8 counts them); D7 user 01 reads a user's newest,
+        00 00 the next one."""
+        self.note("rx " + tx.hex())
+        cmd, s = tx[3], self.spec
+        users = [[r for r in self.records if r.get("user", 1) == u] for u in (1, 2)]
+        if cmd == 0xD6:                                  # serial number, 16 ASCII characters, project first
+            body = [cmd, 0] + list(s["serial"].encode())
+        elif cmd == 0xD8:                                # unit, user 2's and user 1's record counts, versions, user 1
+            body = [cmd, 0, 0, 0, s.get("unit", 0), len(users[1]), len(users[0]), 1, 0, 1, 0, 1]
+        elif cmd == 0xD7 and tx[5] == 1 or cmd == 0x00:
+            if cmd == 0xD7:
+                self.td_next = list(users[max(tx[4], 1) - 1])
+            if not self.td_next:
+                body = [0xD7, tx[4], 1]                  # no more records
+            else:
+                r = self.td_next.pop(0)
+                t = datetime.datetime.strptime(r["time"], "%Y-%m-%d %H:%M")
+                body = [0xD7, r["sys"], r["dia"], r["pulse"], r.get("ihb", 0), t.year >> 8, t.year & 0xFF, t.month, t.day, t.hour, t.minute, 0]
+        elif cmd == 0xB1:
+            t = datetime.datetime(tx[4] << 8 | tx[5], tx[6], tx[7], tx[8], tx[9])
+            self.clock_offset = t - datetime.datetime.now()
+            self.note("clock set %s" % t.strftime("%Y-%m-%d %H:%M"))
+            body = [0, 0]
+        elif cmd == 0xD7 and tx[5] == 0:
+            for r in users[max(tx[4], 1) - 1]:
+                self.records.remove(r)
+            self.note("memory cleared")
+            body = [0, 0]
+        elif cmd == 0xD0:
+            self.powered = False
+            self.note("power off")
+            body = [0, 0]
+        else:
+            body = [0, 0xFF]
+        rx = [0xD0, 0xC2, len(body)] + body
+        rx = bytes(rx + [crc8(rx)])
+        self.note("tx " + rx.hex())
+        return rx
+
     def reply(self, tx):
         self.note("rx " + tx.hex())
         data = self.answer(tx)
@@ -178,6 +220,16 @@ def reader(fd):
         except OSError:
             return b""
     return read
+
+
+def crc8(data):
+    """The TD3400's CRC-8 (polynomial 0x8C, reflected, from 0)."""
+    c = 0
+    for b in data:
+        c ^= b
+        for _ in range(8):
+            c = c >> 1 ^ 0x8C if c & 1 else c >> 1
+    return c
 
 
 def frame(cmd, data):
@@ -236,7 +288,10 @@ def ble_link(conn, meter):
             pending[0] += chunk
         line, pending[0] = pending[0].split(b"\n", 1)
         f = line.decode().split()
-        if len(f) == 3 and f[0] == "WRITE":
+        if len(f) == 3 and f[0] == "WRITE" and f[1].startswith("0000ffe2"):   # the TD3400's: answered on FFE1
+            uuid[0] = "0000ffe1-0000-1000-8000-00805f9b34fb"
+            notify(meter.td3400(bytes.fromhex(f[2])))
+        elif len(f) == 3 and f[0] == "WRITE":
             uuid[0] = f[1]
             return bytes.fromhex(f[2])
         return read(timeout)
@@ -286,7 +341,8 @@ def main():
     if a.hid:
         return serve_hid(meter, a.hid, a.usb, a.baud)
     if a.ble:
-        return serve_ble(meter, a.ble, "DEVICE %s -60 00001523-1212-efde-1523-785feabcd123,%s %s\n" % (a.address.lower(), a.service, a.name))
+        own = "" if a.service.lower() == "ffe0" else "00001523-1212-efde-1523-785feabcd123,"   # a TD3400 has only FFE0
+        return serve_ble(meter, a.ble, "DEVICE %s -60 %s%s %s\n" % (a.address.lower(), own, a.service, a.name))
     if a.pty:
         master, slave = os.openpty()
         tty.setraw(slave)
