@@ -8,19 +8,17 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using NewPCLink;
 using NewPCLink.General;
 using NewPCLink.HOME;
-using TeldaLor.BLE_PcLink.Connection;
 using Xunit;
 
 namespace PcLink.Tests
 {
     // Jobs of step 9: download from Home over the HID cable (stubs/HidUart, PCLINK_HID_METER) and from a paired
-    // Bluetooth LE meter (stubs/WinRT, PCLINK_BLE_METER), live SpO2, and Bluetooth switched off (PCLINK_BLUETOOTH=off).
+    // Bluetooth LE meter (stubs/WinRT, PCLINK_BLE_METER), the TD3400 among them, live SpO2 on H_SPO2Wave, and Bluetooth switched off (PCLINK_BLUETOOTH=off).
     // The meter is stubs/MeterSim/meter_sim.py, started by each test with --hid or --ble.
     public class HidBleTests
     {
@@ -195,6 +193,8 @@ namespace PcLink.Tests
             const string pressure = @"{""project"": ""3140"", ""serial"": ""3140000000004321"", ""records"": [
                 {""time"": ""2024-06-03 20:15"", ""sys"": 128, ""dia"": 84, ""map"": 99, ""pulse"": 76},
                 {""time"": ""2024-06-02 21:05"", ""sys"": 142, ""dia"": 91, ""map"": 108, ""pulse"": 81, ""arrhythmia"": 1}]}";
+            const string td3400 = @"{""project"": ""3400"", ""serial"": ""3400A00000004711"", ""records"": [
+                {""time"": ""2024-06-05 07:45"", ""sys"": 131, ""dia"": 86, ""pulse"": 77, ""user"": 1}, {""time"": ""2024-06-04 08:00"", ""sys"": 152, ""dia"": 95, ""pulse"": 88, ""user"": 2}]}";
             TestApp.Run(form =>
             {
                 using (SimMeter.Ble(Glucose.Replace("SERIAL", "4279000000009999"), "TD4279 Glucose", "0011223344AA", "1808"))
@@ -202,9 +202,14 @@ namespace PcLink.Tests
                 using (SimMeter.Ble(pressure, "TD3140 Blood Pressure", "0011223344BB", "1810"))
                     Assert.Equal(new[] { MainForm.rm.GetString("H_Choose_BT") + ": TD3140 Blood Pressure" }, Download(form));
                 Assert.Equal(new[] { "0 0011223344bb" }, Rows("SELECT ConWay, ConNote FROM UserConnect WHERE UserNo = @user", userNo));
-                Assert.Equal(new[] { "0 95  ", "0 260  ", "1 128 84 76", "1 142 91 81" },
-                    Rows("SELECT MeterType, Para1Value, Para2Value, Para3Value FROM MRecords WHERE UserNo = @user ORDER BY RecNo", userNo));
                 Assert.Equal(2, HomeRecords(form));
+                // the TD3400 offers only its own service and speaks its own frames; of its two users the first is chosen
+                using (SimMeter.Ble(td3400, "TD3400 BPM", "0011223344DD", "FFE0"))
+                    Assert.Equal(new[] { MainForm.rm.GetString("H_Choose_BT") + ": TD3400 BPM",
+                        MainForm.rm.GetString("H_Choose_User") + ": " + MainForm.rm.GetString("F_User") + " 1, " + MainForm.rm.GetString("F_User") + " 2" }, Download(form));
+                Assert.Equal(new[] { "0 95  ", "0 260  ", "1 128 84 76", "1 142 91 81", "1 131 86 77" },
+                    Rows("SELECT MeterType, Para1Value, Para2Value, Para3Value FROM MRecords WHERE UserNo = @user ORDER BY RecNo", userNo));
+                Assert.Equal(1, HomeRecords(form));
             });
         }
 
@@ -212,39 +217,34 @@ namespace PcLink.Tests
         public void OximeterDownloadIsFollowedByItsLiveValuesAndWave()
         {
             int userNo = FreshUser("0");
-            const string oximeter = @"{""project"": ""8255"", ""serial"": ""8255000000000042"",
-                ""records"": [{""time"": ""2024-06-04 09:00"", ""spo2"": 97, ""pulse"": 72}, {""time"": ""2024-06-03 09:00"", ""spo2"": 96, ""pulse"": 66}],
-                ""live"": {""spo2"": 93, ""pulse"": 104, ""seconds"": 2}}";
+            const string oximeter = @"{""project"": ""8255"", ""serial"": ""8255000000000042"", ""records"": [{""time"": ""2024-06-04 09:00"", ""spo2"": 97, ""pulse"": 72},
+                {""time"": ""2024-06-03 21:30"", ""spo2"": 93, ""pulse"": 58}, {""time"": ""2024-06-03 09:00"", ""spo2"": 96, ""pulse"": 66}],
+                ""live"": [{""spo2"": 97, ""pulse"": 72, ""seconds"": 2}, {""spo2"": 93, ""pulse"": 104, ""seconds"": 2}]}";
             TestApp.Run(form =>
             {
                 using (SimMeter ox = SimMeter.Ble(oximeter, "TD8255 Oximeter", "0011223344CC", "1822"))
                 {
-                    // 001 BLEConnection.FindMeterType knows only the 1810/1809/1808/181D services, never the BloodPressureMeter_Teldalor
-                    // type under which Meter_Connect.ConnectMeter_BT takes an oximeter: from Home the download finds no meter
-                    Assert.Equal(MainForm.rm.GetString("H_ConnectFail"), Download(form).Last());
-                    // from that case on, the program's own code: connect, download, then StartWave
-                    Meter_Connect meter = Meter(form);
-                    object[] args = { "", "", BLEConnection.eMeterType.BloodPressureMeter_Teldalor };
-                    Assert.True((bool)typeof(Meter_Connect).GetMethod("ConnectMeter_BT", Private).Invoke(meter, args));
-                    typeof(Meter_Connect).GetField("ProjectNo", Private).SetValue(meter, args[0]);
-                    Thread import = new Thread(() => typeof(Meter_Connect).GetMethod("Import_process", Private).Invoke(meter, null));
-                    import.Start();
-                    // Home's handlers open H_SPO2Wave on the first live value or wave sample
+                    Assert.Equal(new[] { MainForm.rm.GetString("H_Choose_BT") + ": TD8255 Oximeter" }, Download(form));
+                    // Home opens H_SPO2Wave on the first live value or wave sample
                     H_SPO2Wave wave = null;
-                    for (int i = 0; i < 60 && wave == null; i++, TestApp.Pump(100))
-                        wave = Application.OpenForms.OfType<H_SPO2Wave>().FirstOrDefault();
+                    TestApp.PumpUntil(() => (wave = Application.OpenForms.OfType<H_SPO2Wave>().FirstOrDefault()) != null);
                     Assert.NotNull(wave);
-                    TestApp.Pump(6000);
-                    Assert.False(import.IsAlive);
-                    // the meter's values once a second and its wave 50 times a second on the chart, for its 2 seconds; then the
-                    // window closes itself
-                    Assert.Equal(new[] { "93", "104" }, new[] { "l_SPO2Value", "l_Pulse" }.Select(l => ((Label)TestApp.Get(wave, l)).Text));
-                    Assert.InRange(((Chart)TestApp.Get(wave, "ch_SPO2")).Series["Wave0"].Points.Count, 50, 110);
+                    // the meter's values against the profile's targets (SpO2 from 95, pulse 60-100), red when out of them
+                    Func<string> shown = () => string.Join(" ", new[] { "l_SPO2Value", "l_Pulse" }.Select(l => (Label)TestApp.Get(wave, l)).Select(l => l.Text + " " + l.ForeColor.Name));
+                    TestApp.PumpUntil(() => shown() != " Black  Black");
+                    Assert.Equal("97 Black 72 Black", shown());
+                    TestApp.PumpUntil(() => !shown().StartsWith("97"));
+                    Assert.Equal("93 Red 104 Red", shown());
+                    // the wave, 50 samples a second for the meter's 4 seconds, on the chart; then the window closes itself
+                    Series samples = ((Chart)TestApp.Get(wave, "ch_SPO2")).Series["Wave0"];
+                    TestApp.PumpUntil(() => wave.IsDisposed, 10);
                     Assert.True(wave.IsDisposed);
+                    Assert.InRange(samples.Points.Count, 100, 201);
                     Assert.Contains("rx 514702000000a33d", ox.Log);   // values on, then the wave (3A 04, 47 23)
                     Assert.Contains("rx 514723000000a35e", ox.Log);
                 }
-                Assert.Equal(new[] { "3 97 72", "3 96 66" }, Rows("SELECT MeterType, Para1Value, Para2Value FROM MRecords WHERE UserNo = @user ORDER BY RecNo", userNo));
+                Assert.Equal(new[] { "3 97 72", "3 93 58", "3 96 66" }, Rows("SELECT MeterType, Para1Value, Para2Value FROM MRecords WHERE UserNo = @user ORDER BY RecNo", userNo));
+                Assert.Equal(3, HomeRecords(form));
             });
         }
 
