@@ -171,11 +171,13 @@ namespace PcLink.Tests
             });
         }
 
-        /// <summary>The images the PDF's pages draw.</summary>
-        static int PdfImages(string file)
+        /// <summary>The images the PDF's pages draw, as their pixels' colours (8-bit RGB).</summary>
+        static List<System.Drawing.Color[]> PdfImages(string file)
         {
             using (PdfDocument pdf = PdfReader.Open(file, PdfDocumentOpenMode.ReadOnly))
-                return pdf.Pages.Cast<PdfPage>().Sum(p => p.Resources.Elements.GetDictionary("/XObject")?.Elements.Count ?? 0);
+                return pdf.Pages.Cast<PdfPage>().SelectMany(p => p.Resources.Elements.GetDictionary("/XObject")?.Elements.Values ?? Enumerable.Empty<PdfItem>())
+                    .Select(x => ((PdfDictionary)((PdfSharp.Pdf.Advanced.PdfReference)x).Value).Stream.UnfilteredValue)
+                    .Select(rgb => Enumerable.Range(0, rgb.Length / 3).Select(i => System.Drawing.Color.FromArgb(rgb[3 * i], rgb[3 * i + 1], rgb[3 * i + 2])).ToArray()).ToList();
         }
 
         // Job 27 with the charts: the trend and standard-day images ticked, from the logbook's and from Statistics' print button.
@@ -185,12 +187,15 @@ namespace PcLink.Tests
             FreshUser();
             TestApp.Run(form =>
             {
-                // an image for each kind of chart, and the reading; the file goes, as the next one of the same minute takes its name.
-                // (Mono's Control.DrawToBitmap, which the pages' getAllImg call, paints no child control: the images are blank)
+                // an image for each kind of chart, with the chart drawn on it, and the reading; the file goes, as the next one of
+                // the same minute takes its name
                 Action holdsChartsAndReading = () =>
                 {
                     string file = Directory.GetFiles(downloads, "MyLinkPlus_Export_*.pdf").Single();
-                    Assert.Equal(2, PdfImages(file));
+                    List<System.Drawing.Color[]> images = PdfImages(file);
+                    Assert.Equal(2, images.Count);
+                    // the chart's coloured marks and bands, where the page alone is grey
+                    Assert.All(images, pixels => Assert.True(pixels.Count(c => Math.Max(c.R, Math.Max(c.G, c.B)) - Math.Min(c.R, Math.Min(c.G, c.B)) > 80) > 100));
                     Assert.Contains("\n123\n", PdfText(file));
                     File.Delete(file);
                 };
