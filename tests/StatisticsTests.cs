@@ -120,12 +120,7 @@ namespace PcLink.Tests
             Call(page, "pb_Click", Get(page, "pb_Chart"), EventArgs.Empty);
             Call(page, standardDay ? "_TapR_TabChange" : "_TapL_TabChange", true);
             Call(page, "_LeftTaps_ClickTap", tab);
-            return Find<Chart>((Control)Get(page, "P_ChartResult"));
-        }
-
-        static T Find<T>(Control c) where T : Control
-        {
-            return c as T ?? c.Controls.Cast<Control>().Select(Find<T>).FirstOrDefault(f => f != null);
+            return TestApp.All((Control)Get(page, "P_ChartResult")).OfType<Chart>().First();
         }
 
         static double[] Ys(Chart chart, string series) { return chart.Series[series].Points.Select(p => Math.Round(p.YValues[0], 3)).ToArray(); }

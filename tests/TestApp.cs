@@ -112,9 +112,9 @@ namespace PcLink.Tests
         /// </summary>
         public static void OpenFile(string path, Action then = null)
         {
-            Answer(f => FileView(f) != null && Field(FileView(f).GetType(), "thumbCreator").GetValue(FileView(f)) != null, f =>
+            Answer(f => Thumbnails(f) != null, f =>
             {
-                object thumbnails = Field(FileView(f).GetType(), "thumbCreator").GetValue(FileView(f));
+                object thumbnails = Thumbnails(f);
                 object gate = Field(thumbnails.GetType(), "lockobject").GetValue(thumbnails);
                 while (!Monitor.TryEnter(gate)) Pump(10);
                 try
@@ -127,7 +127,12 @@ namespace PcLink.Tests
             });
         }
 
-        static ListView FileView(Form f) { return All(f).OfType<ListView>().FirstOrDefault(v => v.GetType().Name == "MWFFileView"); }
+        /// <summary>The thumbnail maker of Mono's file dialog, there once the dialog has listed its folder; else null.</summary>
+        static object Thumbnails(Form f)
+        {
+            ListView view = All(f).OfType<ListView>().FirstOrDefault(v => v.GetType().Name == "MWFFileView");
+            return view == null ? null : Field(view.GetType(), "thumbCreator").GetValue(view);
+        }
 
         /// <summary>The control's controls, and theirs, all the way down.</summary>
         public static System.Collections.Generic.IEnumerable<Control> All(Control c) { return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x))); }
