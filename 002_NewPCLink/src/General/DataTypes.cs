@@ -191,7 +191,7 @@ namespace NewPCLink
         public bool ShowTagGen, ShowTagAC, ShowTagPC, ShowTagFasting, ShowTagExercise, ShowTagBedTime, ShowTagCarbs, ShowTagInsulin;
         public bool ShowBP, ShowSPO2, ShowBW, ShowIrt;
         public byte DatePeriod;
-        // a new user's query (the system's default, never stored) stands for its DatePeriod's range up to today
+        // dates never set (the default query a new user gets) stand for the DatePeriod's range up to today
         public DateTime FromDate { get { return _FromDate ?? General.Public_Function.getFromDate((NewMSChart.Define.DatePeriedEnum)DatePeriod); } set { _FromDate = value; } }
         public DateTime EndDate { get { return _EndDate ?? DateTime.Today; } set { _EndDate = value; } }
         DateTime? _FromDate, _EndDate;
