@@ -40,11 +40,16 @@ namespace PcLink.Tests
                     typeof(MainForm).Assembly.GetType("NewPCLink.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
                 }
                 catch (Exception ex) { error = error ?? ex; }
-                // answers a step left waiting (for a dialog that never came) would take the next test's dialogs
-                object driver = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetField("driver", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-                driver.GetType().GetField("m_Idle", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(driver, null);
-                // forms a step left open (a dialog's shade, say) would stay in Application.OpenForms for the next test
-                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToList()) open.Dispose();
+                try
+                {
+                    // answers a step left waiting (for a dialog that never came) would take the next test's dialogs: drop the tests' own
+                    object driver = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetField("driver", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                    foreach (Delegate waiting in ((Delegate)Field(driver.GetType(), "Idle").GetValue(driver))?.GetInvocationList() ?? new Delegate[0])
+                        if (waiting.Method.DeclaringType.Assembly == typeof(TestApp).Assembly) Application.Idle -= (EventHandler)waiting;
+                    // forms a step left open (a dialog's shade, say) would stay in Application.OpenForms for the next test
+                    foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToList()) open.Dispose();
+                }
+                catch (Exception ex) { error = error ?? ex; } // the test host drops what a thread throws
             });
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
