@@ -277,6 +277,8 @@ namespace NewPCLink.USER
             f.ShowInTaskbar = false;                    //不在任务栏显示
             f.Location = location;
             f.Show();                                   //显示窗体
+            BringToFront();// without a window manager the backdrop shown last would cover the dialog and its circle overlay
+            _CreateForm.BringToFront();
         }
 
         private void U_Icon_FormClosing(object sender, FormClosingEventArgs e)
