@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using NewMSChart.Define;
 using NewPCLink;
@@ -93,6 +94,21 @@ namespace PcLink.Tests
         static void Sql(string sql) { Scalar(sql); }
 
         static string Avatar(int userNo) { return Path.Combine(Path.GetDirectoryName(TestDb.FilePath), userNo + ".png"); }
+
+        [DllImport("libX11")] static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11")] static extern IntPtr XDefaultRootWindow(IntPtr display);
+        [DllImport("libX11")] static extern bool XTranslateCoordinates(IntPtr display, IntPtr from, IntPtr to, int x, int y, out int toX, out int toY, out IntPtr child);
+        [DllImport("libX11")] static extern int XCloseDisplay(IntPtr display);
+
+        // The control whose window X finds on top at the centre of c (without a window manager: the one raised last).
+        static Control ControlAt(Control c)
+        {
+            Point p = c.PointToScreen(new Point(c.Width / 2, c.Height / 2));
+            IntPtr display = XOpenDisplay(IntPtr.Zero), root = XDefaultRootWindow(display), window = root, child;
+            while (XTranslateCoordinates(display, root, window, p.X, p.Y, out _, out _, out child) && child != IntPtr.Zero) window = child;
+            XCloseDisplay(display);
+            return Control.FromHandle(window);
+        }
 
         [Fact]
         public void FirstStartAddsTheFirstUserAndOpensHomeWithHer()
@@ -252,6 +268,9 @@ namespace PcLink.Tests
                 U_Icon icon = Application.OpenForms.OfType<U_Icon>().Single();
                 PumpUntil(() => Get(icon, "myBmp") != null);   // the picture is loaded once the dialog is answered
                 TestApp.Pump();
+                // the dialog and its circle overlay lie above the grey backdrop, which is shown last
+                Assert.Same(Get(icon, "pb_ok"), ControlAt((Control)Get(icon, "pb_ok")));
+                Assert.Same(Get(icon, "_Circle"), ControlAt((Control)Get(icon, "_Circle")));
                 PictureBox picked = (PictureBox)Get(icon, "pb_User");
                 int width = picked.Width;
                 // Mono sends the wheel to the focused control: the picture, which takes the focus when the mouse moves on it
