@@ -22,7 +22,7 @@ namespace PcLink.Tests
     {
         static string Day(int back) { return DateTime.Today.AddDays(-back).ToString("yyyy.MM.dd"); }
 
-        static stMRecords Rec(int user, int back, string time, MeterType type, int p1Type, string p1, string tag = "0", string p2 = "", string p3 = "")
+        internal static stMRecords Rec(int user, int back, string time, MeterType type, int p1Type, string p1, string tag = "0", string p2 = "", string p3 = "")
         {
             return new stMRecords { UserNo = user, mDate = Day(back), mTime = time, MeterType = type, iPara1Type = p1Type, Para1Value = p1,
                 iPara2Type = p2 == "" ? -1 : 1, Para2Value = p2, iPara3Type = p3 == "" ? -1 : 2, Para3Value = p3, MeterTag = tag,
@@ -94,7 +94,7 @@ namespace PcLink.Tests
         }
 
         // The grid the table shows: row 0 the header, then average, highest, lowest, SD, count, above, in, below.
-        static string[][] Shown(StatisticsMain page, SoftwareDefined.LeftTapEnum tab)
+        internal static string[][] Shown(StatisticsMain page, SoftwareDefined.LeftTapEnum tab)
         {
             Call(page, "pb_Click", Get(page, "pb_Statistics"), EventArgs.Empty);
             Call(page, "_LeftTaps_ClickTap", tab);
@@ -115,7 +115,7 @@ namespace PcLink.Tests
         }
 
         // The chart the page shows after clicks on its chart button, the trend or the standard-day tab and the left tab.
-        static Chart ChartOf(StatisticsMain page, SoftwareDefined.LeftTapEnum tab, bool standardDay = false)
+        internal static Chart ChartOf(StatisticsMain page, SoftwareDefined.LeftTapEnum tab, bool standardDay = false)
         {
             Call(page, "pb_Click", Get(page, "pb_Chart"), EventArgs.Empty);
             Call(page, standardDay ? "_TapR_TabChange" : "_TapL_TabChange", true);
@@ -123,7 +123,7 @@ namespace PcLink.Tests
             return TestApp.All((Control)Get(page, "P_ChartResult")).OfType<Chart>().First();
         }
 
-        static double[] Ys(Chart chart, string series) { return chart.Series[series].Points.Select(p => Math.Round(p.YValues[0], 3)).ToArray(); }
+        internal static double[] Ys(Chart chart, string series) { return chart.Series[series].Points.Select(p => Math.Round(p.YValues[0], 3)).ToArray(); }
 
         // The target band of an area: the strip line's bottom and top.
         static double[] Band(Chart chart, int area)

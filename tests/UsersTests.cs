@@ -6,13 +6,14 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using System.Windows.Forms.DataVisualization.Charting;
 using NewMSChart;
 using NewMSChart.Define;
 using NewPCLink;
 using NewPCLink.General;
+using NewPCLink.Statistics;
 using NewPCLink.USER;
 using Xunit;
+using MeterType = TeldaLor.BLE_PcLink.Connection.BLEConnection.eMeterType;
 using Settings = NewPCLink.Properties.Settings;
 using static PcLink.Tests.TestApp;
 
@@ -161,18 +162,14 @@ namespace PcLink.Tests
                 Assert.Equal(Settings.Default.DateFormat + Settings.Default.TimeFormat, Scalar("select DateFormat||TimeFormat from SoftwareSetting"));
 
                 // her first visit to Statistics shows the default period (a week up to today) and her readings of it
-                foreach (int back in new[] { 9, 3, 1 })
-                    Sql("insert into MRecords (UserNo, mDate, mTime, MeterType, Para1Type, Para1Value, Para2Type, Para3Type, MeterTag, OmitTag, ValueRange, DataFrom, LastImport) values (2, '"
-                        + DateTime.Today.AddDays(-back).ToString("yyyy.MM.dd") + "', '08:00:00', '0', '0', '" + (100 + back) + "', '-1', '-1', '0', '0', '0', '0', '0')");
+                Assert.True(MainForm._DBObj.MRecords_Insert(new[] { 9, 3, 1 }.Select(back => StatisticsTests.Rec(2, back, "08:00:00", MeterType.MP, 0, (100 + back).ToString())).ToList(), false));
                 Open(form, "F_pb_Statistics");
-                Control stats = Page(form);
+                StatisticsMain stats = (StatisticsMain)Page(form);
                 Assert.Equal(Public_Function.getFromDate(DatePeriedEnum.week1).convertDateToString(Public_Function.getDateFormat()) + "~"
                     + DateTime.Today.convertDateToString(Public_Function.getDateFormat()), ((Label)Get(Get(stats, "_ucDateRange"), "l_Date")).Text);
-                Chart chart = All((Control)Get(stats, "P_ChartResult")).OfType<Chart>().First();
-                Assert.Equal(new double[] { 103, 101 }, chart.Series["BGSeries"].Points.Select(pt => pt.YValues[0]));
-                Call(stats, "pb_Click", Get(stats, "pb_Statistics"), EventArgs.Empty);
-                DataGridView table = ((NewPCLink.HOME.H_dataGridView)((Control)Get(Get(stats, "_StatisticTable"), "p_Container")).Controls[0]).dataGridView1;
-                Assert.Equal(new[] { "102", "2" }, new[] { 1, 5 }.Select(row => (string)table.Rows[row].Cells[1].Value));
+                Assert.Equal(new double[] { 103, 101 }, StatisticsTests.Ys(StatisticsTests.ChartOf(stats, SoftwareDefined.LeftTapEnum.BG), "BGSeries"));
+                string[][] table = StatisticsTests.Shown(stats, SoftwareDefined.LeftTapEnum.BG);
+                Assert.Equal(new[] { "102", "2" }, new[] { table[1][1], table[5][1] });
             });
         }
 
