@@ -176,6 +176,10 @@ namespace TeldaLor.BLE_PcLink.Connection
                     if (find_flag == false)
                     {
                         Thread.Sleep(1);
+                        if ((DateTime.Now - time1).TotalMilliseconds > this.timeoutForFindDevices)
+                        {
+                            throw new TimeoutException("timeout happen / process time(millisec) : " + (DateTime.Now - time1).TotalMilliseconds);
+                        }
                         continue;
                     }
 
@@ -410,7 +414,7 @@ namespace TeldaLor.BLE_PcLink.Connection
 
             try
             {
-                var device = await BluetoothLEDevice.FromIdAsync(checkSelector);
+                using (var device = await BluetoothLEDevice.FromIdAsync(checkSelector))
                 if (device != null)
                 {
                     Console.WriteLine(String.Format("正在檢查裝置: {0}, ID: {1}", device.Name ?? "無名稱", device.DeviceId));
@@ -803,6 +807,7 @@ namespace TeldaLor.BLE_PcLink.Connection
                         DateTime time1 = DateTime.Now;
                         try
                         {
+                            rxData.Clear();
                             var data = txCmdWithoutLastByteCheckSum;
 
                             Send(data);
@@ -823,10 +828,9 @@ namespace TeldaLor.BLE_PcLink.Connection
 
                                     }
                                     byte[] rd = rxData.ToArray();
-                                    rxData.Clear();
 
 
-                                    if (rd[0] == 0xD0 && rd[1] == 0xC2 && rd[2] == rd.Length - 4) return rd;
+                                    if (rd.Length >= 3 && rd[0] == 0xD0 && rd[1] == 0xC2 && rd[2] == rd.Length - 4) return rd;
                                 }
                                 if ((DateTime.Now - time1).TotalMilliseconds > this.RxTimeoutInMs)
                                 {
@@ -1025,8 +1029,7 @@ namespace TeldaLor.BLE_PcLink.Connection
                 writer.WriteBytes(bData);
 
                 GattCommunicationStatus status1 = GattCommunicationStatus.Unreachable;
-                await characteristic.WriteValueAsync(writer.DetachBuffer(), GattWriteOption.WriteWithResponse);
-                status1 = GattCommunicationStatus.Success;
+                status1 = await characteristic.WriteValueAsync(writer.DetachBuffer(), GattWriteOption.WriteWithResponse);
                 if (status1 == GattCommunicationStatus.Success)
                 {
                     blejava.CMD = BLE_Result.Send_teldalorBus_OK;
@@ -1088,7 +1091,10 @@ namespace TeldaLor.BLE_PcLink.Connection
 
             }
 
-            qrowData.Clear();
+            lock (lock1)
+            {
+                qrowData.Clear();
+            }
         }
         private bool checkSum(byte[] aTemp)
         {
@@ -1253,7 +1259,10 @@ namespace TeldaLor.BLE_PcLink.Connection
                 }
 
             }
-            qrcvdata.Clear();
+            lock (lock2)
+            {
+                qrcvdata.Clear();
+            }
         }
 
 
