@@ -283,7 +283,12 @@ namespace TeldaLor.BLE_PcLink.Connection
 
         void _deviceWatcher_Updated(DeviceWatcher sender, DeviceInformationUpdate deviceInformationUpdate)
         {
-            _OnLineDeviceList.Add(MeterCmdUtil.find_MAC_Address_for_Unpair(deviceInformationUpdate.Id));
+            String mac = MeterCmdUtil.find_MAC_Address_for_Unpair(deviceInformationUpdate.Id);
+            lock (_OnLineDeviceList)
+            {
+                if (!_OnLineDeviceList.Contains(mac))
+                    _OnLineDeviceList.Add(mac);
+            }
         }
         /// <summary>
         /// 若有設定裝置的前綴關鍵字，判斷搜尋的裝置是否包含前綴關鍵字
@@ -376,7 +381,7 @@ namespace TeldaLor.BLE_PcLink.Connection
         public List<TeldalorDevice> getOnLinePairedTeldalorDevice()
         {
 
-            _BradcastDeviceList_forPair.Clear();
+            lock (_BradcastDeviceList_forPair) { _BradcastDeviceList_forPair.Clear(); }
             _timerforPair.Interval = _Interval;
             _timerforPair.Elapsed -= _timerforPair_Elapsed;
             _timerforPair.Elapsed += _timerforPair_Elapsed;
@@ -389,15 +394,16 @@ namespace TeldaLor.BLE_PcLink.Connection
             bool bWait = true;
             System.Threading.Tasks.Task.Run(async () =>
             {
-                tmp = await getPairedTeldalorDevice();
-                bWait = false;
+                try { tmp = await getPairedTeldalorDevice(); }
+                finally { bWait = false; }
             });
             while (bWait)
             {
                 System.Threading.Thread.Sleep(10);
             }
             List<TeldalorDevice> ret_list = new List<TeldalorDevice>();
-            List<TeldalorDevice> _dis_BDL_of_P = Distinct_TeldalorList(_BradcastDeviceList_forPair);
+            List<TeldalorDevice> _dis_BDL_of_P;
+            lock (_BradcastDeviceList_forPair) { _dis_BDL_of_P = Distinct_TeldalorList(_BradcastDeviceList_forPair); }
 
             if (tmp != null && tmp.Count != 0)
             {
@@ -424,7 +430,7 @@ namespace TeldaLor.BLE_PcLink.Connection
         public List<TeldalorDevice> getUnPairDevice()
         {
 
-            _BradcastDeviceList_forUnPair.Clear();
+            lock (_BradcastDeviceList_forUnPair) { _BradcastDeviceList_forUnPair.Clear(); }
             _timerforUnPair.Interval = _Interval;
             _timerforUnPair.Elapsed -= _timerforUnPair_Elapsed;
             _timerforUnPair.Elapsed += _timerforUnPair_Elapsed;
@@ -438,15 +444,16 @@ namespace TeldaLor.BLE_PcLink.Connection
 
             System.Threading.Tasks.Task.Run(async () =>
             {
-                tmp = await getPairedTeldalorDevice();// get device_is_paired  
-                bWait = false;
+                try { tmp = await getPairedTeldalorDevice(); }// get device_is_paired  
+                finally { bWait = false; }
             });
             while (bWait)
             {
                 System.Threading.Thread.Sleep(10);
             }
             List<TeldalorDevice> ret_list = new List<TeldalorDevice>();
-            List<TeldalorDevice> _dis_BDL_of_P = Distinct_TeldalorList(_BradcastDeviceList_forUnPair);
+            List<TeldalorDevice> _dis_BDL_of_P;
+            lock (_BradcastDeviceList_forUnPair) { _dis_BDL_of_P = Distinct_TeldalorList(_BradcastDeviceList_forUnPair); }
 
             if (tmp != null && tmp.Count != 0)
             {//等待過濾要撿除的Device，得到實際要比對的Device_list=_dis_BDL_of_P
@@ -494,8 +501,9 @@ namespace TeldaLor.BLE_PcLink.Connection
             if (!b_BradcastDeviceList_forPair)
             {
                 TeldalorDevice device = new TeldalorDevice() { bID_from = false, Id = _device_.DeviceInformation.Id, Devicename = _device_.Name, SignalStrength = rawSignalStrengthInDBm };
-                this._BradcastDeviceList_forPair.Add(device);
+                lock (_BradcastDeviceList_forPair) { this._BradcastDeviceList_forPair.Add(device); }
             }
+            _device_.Dispose();
         }
         private async void AddDeviceForUnPair(UInt64 btadv)
         {
@@ -505,8 +513,9 @@ namespace TeldaLor.BLE_PcLink.Connection
             if (!b_BradcastDeviceList_forUnPair)
             {
                 TeldalorDevice device = new TeldalorDevice() { bID_from = false, Id = _device.DeviceInformation.Id, Devicename = _device.Name };
-                this._BradcastDeviceList_forUnPair.Add(device);
+                lock (_BradcastDeviceList_forUnPair) { this._BradcastDeviceList_forUnPair.Add(device); }
             }
+            _device.Dispose();
         }
         #endregion
         #region DIstinct
