@@ -257,7 +257,8 @@ namespace TeldaLor.BLE_PcLink.Meter
             {
                 recIndexL = recIndex;
             }
-            userNo = MeterUserNo.CurrentUser;
+            if (IsSingleUserMeter())
+                userNo = MeterUserNo.CurrentUser;
             byte[] rxCmd = connection.SendAndReceive(new byte[] { 0x51, 0x25, (byte)recIndexL, (byte)recIndexH, 0x00, (byte)userNo, 0xA3 }, 8);
             byte[] rxCmd2 = connection.SendAndReceive(new byte[] { 0x51, 0x26, (byte)recIndexL, (byte)recIndexH, 0x00, (byte)userNo, 0xA3 }, 8);
 
@@ -486,7 +487,8 @@ namespace TeldaLor.BLE_PcLink.Meter
                 txCmd[0] = 0x51;
                 txCmd[1] = 0x31;
                 txCmd[2] = Convert.ToByte((orgData[2] & 0xFE) + (byte)sysFlag.BGUnit);
-                txCmd[3] = Convert.ToByte((txCmd[2] & 0xF7) + ((byte)(sysFlag.TimeExpression) << 3));
+                txCmd[2] = Convert.ToByte((txCmd[2] & 0xF7) + ((byte)(sysFlag.TimeExpression) << 3));
+                txCmd[3] = orgData[3];
                 txCmd[4] = orgData[4];
                 txCmd[5] = orgData[5];
                 txCmd[6] = 0xA3;
@@ -636,6 +638,7 @@ namespace TeldaLor.BLE_PcLink.Meter
             byte[] txcmd2 = new byte[7];
             byte bparmm = 0x00;
             byte bparmm2 = 0x01;
+            int rxRet = connection.RxTimeoutInMs;
             
             try
             {
@@ -696,7 +699,7 @@ namespace TeldaLor.BLE_PcLink.Meter
                     case "4261":
                         if (SwitchMode(ModuleModeEnum.BGM))
                         {
-                            int rxRet = connection.RxTimeoutInMs;
+                            rxRet = connection.RxTimeoutInMs;
                             connection.RxTimeoutInMs = 1200;
 
                             rxData = connection.SendAndReceive(txcmd, 8);//via byte[3]:BGM mmol->LoLimitCmd/ mg/dL->HiLimitCmd
@@ -763,7 +766,10 @@ namespace TeldaLor.BLE_PcLink.Meter
             catch
             {
                 if (meterInfo.ProjectNo == "4261")
+                {
                     SwitchMode(ModuleModeEnum.MCU);
+                    connection.RxTimeoutInMs = rxRet;
+                }
                 return false;
             }
         }
