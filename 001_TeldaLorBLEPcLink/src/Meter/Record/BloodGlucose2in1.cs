@@ -101,7 +101,7 @@ namespace TeldaLor.BLE_PcLink.Meter.Record
 
                 _bloodPara2 = BloodParameter2.Glucose;
                 //Validating Glucose value
-                if (glucose == 65535 || glucose == 0x00FF) //65535--00FF
+                if (glucose == 65535) //65535
                     _measuredStatus = BloodMeasuredStatus.Invalid;
                 else if (glucose >= _SpecGlucoseLow && glucose <= _SpecGlucoseHigh)
                     _measuredStatus = BloodMeasuredStatus.Normal;

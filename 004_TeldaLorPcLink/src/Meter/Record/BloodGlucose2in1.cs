@@ -128,7 +128,7 @@ namespace TeldaLor.PcLink.Meter.Record
             }
             _bloodPara2 = BloodParameter2.Glucose;
 
-            if (this.glucose == 65535 || this.glucose == 255)
+            if (this.glucose == 65535)
                 _measuredStatus = BloodMeasuredStatus.Invalid;
             //20 ≤ GLU ≤ 600 
             else if (this.glucose >= _SpecGlucoseLow && this.glucose <= _SpecGlucoseHigh)
