@@ -115,7 +115,7 @@ namespace TeldaLor.BLE_PcLink.Meter.Record
 
         public override string ToString()
         {
-            return "MeasureTime:" + MeasureDateTime + ",Code:," +
+            return "MeasureTime:" + MeasureDateTime + ",Code:" + Code + "," +
                    "Gender:" + Gender + ",Height:" + Height + ",Weight:" + Weight + ",Age:" + Age + ",BMI:" + BMI + ",BMR:" + BMR + ",BF:" + BF + ",RawData:" + MeterCmdUtil.ConvertToHexString(recordRawBytes);
         }
     }
