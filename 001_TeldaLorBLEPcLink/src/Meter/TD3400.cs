@@ -66,7 +66,7 @@ namespace TeldaLor.BLE_PcLink.Meter
                     string _UnitCode = _serialNo.Substring(4, 1);
 
 
-                    TD3400MeterInformation _TD3400informaton = new TD3400MeterInformation();
+                    TD3400MeterInformation _TD3400informaton = this.TD3400Information();
 
                     int _currentUser = _TD3400informaton.iCurrentUser;
 
@@ -257,11 +257,11 @@ namespace TeldaLor.BLE_PcLink.Meter
 
             //---<If no more record of Userx,you may get this no record ack>---
             //---<No record ack = {D0 C2 03 D7 X1 01 CRC}---
-            byte[] test1 = new byte[] { 0xD0, 0xC2, 0x03, 0xD7, (byte)iCurrentUser, 0x01 };
+            byte[] test1 = CRC8(new byte[] { 0xD0, 0xC2, 0x03, 0xD7, (byte)iCurrentUser, 0x01 });
             byte[] SepcReadMeasureRecord = CRC8(new byte[] { 0xBE, 0xB0, 0x03, 0xD7, (byte)iCurrentUser, 0x01 });
 
             byte[] rxAck = connection.SendAndReceive(SepcReadMeasureRecord, 16);
-            if (rxAck == test1) { return null; }
+            if (Equality(rxAck, test1)) { return null; }
             else
             {
                 return new BloodPressure(rxAck, (TD3400UserNo)iCurrentUser);
@@ -271,11 +271,11 @@ namespace TeldaLor.BLE_PcLink.Meter
         public AbstractRecord GetNextRecord(TD3400UserNo userNo)
         {
             byte[] SepcReadNextMeasureRecord = new byte[] { 0xBE, 0xB0, 0x02, 0x00, 0x00 };
-            byte[] test1 = new byte[] { 0xD0, 0xC2, 0x03, 0xD7, (byte)userNo, 0x01 };
+            byte[] test1 = CRC8(new byte[] { 0xD0, 0xC2, 0x03, 0xD7, (byte)userNo, 0x01 });
             byte[] bCRC8 = CRC8(SepcReadNextMeasureRecord);
             byte[] rxAck = this.connection.SendAndReceive(bCRC8, 16);
 
-            if (rxAck == test1) { return null; }
+            if (Equality(rxAck, test1)) { return null; }
             else
             {
                 return new BloodPressure(rxAck, userNo);
@@ -288,7 +288,8 @@ namespace TeldaLor.BLE_PcLink.Meter
             int iTotalAmount = 0;
 
             iTotalAmount = this.GetRecordAmountTD3400(userNo);
-            lRecord.Add(this.GetRecordTD3400(userNo));
+            if (iTotalAmount > 0)
+                lRecord.Add(this.GetRecordTD3400(userNo));
 
             for (int count = 0; count < iTotalAmount - 1; count++)
             {
@@ -315,6 +316,8 @@ namespace TeldaLor.BLE_PcLink.Meter
             byte[] SepcClearAllRecord = new byte[] { 0xBE, 0xB0, 0x03, 0xD7, (byte)iCurrentUser, 0x00 };
             byte[] Tx = CRC8(SepcClearAllRecord);
             byte[] rxAck = this.connection.SendAndReceive(Tx, 7);
+            if (Equality(rxAck, bBusy) || Equality(rxAck, binvalid))
+                throw new MeterCommandException("Clear Records Error");
         }
 
         public override bool PowerOff()
