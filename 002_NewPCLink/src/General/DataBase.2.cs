@@ -375,6 +375,10 @@ namespace NewPCLink.General
                 trans.Rollback();
                 return false;
             }
+            finally
+            {
+                trans.Dispose();
+            }
             return true;
         }
 
@@ -394,6 +398,8 @@ namespace NewPCLink.General
             if (newSQLite_Connection.State == ConnectionState.Open)
                 newSQLite_Connection.Close();
             newSQLite_Connection.Open();
+            try
+            {
 
             // 檢查程式內的資料庫是否已有該Table,若有就先清除資料,若沒有就依新的DB建立Table
 
@@ -462,10 +468,13 @@ namespace NewPCLink.General
             {
                 isOK = table_Insert(sTableName, newUserProfile);
             }
-
+            }
+            finally
+            {
             // 關閉來源資料庫連線
             if (newSQLite_Connection != null)
                 newSQLite_Connection.Close();
+            }
 
             return isOK;
         }
@@ -510,7 +519,7 @@ namespace NewPCLink.General
         /// <param name="Source">指定DataTable來源</param>
         internal bool table_Insert(string sTableName, DataTable Source)
         {
-            int iRet = -1;
+            int iRet = 0;
             string sSQL = string.Empty;
             string sVALUE = "";
             sSQL = "Insert into " + sTableName;
@@ -653,6 +662,19 @@ namespace NewPCLink.General
                         param.DbType = DbType.Int32;
                         param.ParameterName = strParams[j];
                         param.Value = (int)paramList[j];
+                        coll.Add(param);
+                        break;
+
+                    case "System.Int64":
+                        param.DbType = DbType.Int64;
+                        param.ParameterName = strParams[j];
+                        param.Value = (long)paramList[j];
+                        coll.Add(param);
+                        break;
+
+                    case "System.DBNull":
+                        param.ParameterName = strParams[j];
+                        param.Value = DBNull.Value;
                         coll.Add(param);
                         break;
 
