@@ -107,17 +107,29 @@ namespace NewPCLink.General
 
             if (_stMRecord != null)
             {
-                if (_stMRecord.Count > 0)
-                    upDateListImport(_stMRecord[0].UserNo.ToString());
+                using (SQLiteTransaction mytransaction = SQL_Connection.BeginTransaction())
+                {
+                    if (_stMRecord.Count > 0)
+                        if (!upDateListImport(_stMRecord[0].UserNo.ToString()))
+                            return false;
 
-                if (bManual)
-                {
-                    Insert_MRecoed_Manual(_stMRecord);
-                }
-                else
-                {
-                    if (!Insert_MRecoed(_stMRecord))
-                        return false;
+                    if (bManual)
+                    {
+                        try
+                        {
+                            Insert_MRecoed_Manual(_stMRecord);
+                        }
+                        catch (Exception)
+                        {
+                            return false;
+                        }
+                    }
+                    else
+                    {
+                        if (!Insert_MRecoed(_stMRecord))
+                            return false;
+                    }
+                    mytransaction.Commit();
                 }
             }
             return true;
@@ -288,7 +300,7 @@ namespace NewPCLink.General
                             }
                             catch (Exception)
                             {
-
+                                throw;
                             }
                         }
                     }
