@@ -785,6 +785,7 @@ namespace NewPCLink.General
             {
                 MsgRecord newMsg = new MsgRecord();
                 newMsg.UserNo = Convert.ToInt32(oTb.Rows[0]["UserNo"].ToString());
+                newMsg.AutoID = Convert.ToInt32(oTb.Rows[0]["AutoID"].ToString());
                 newMsg.MsgNo = Convert.ToInt32(oTb.Rows[0]["MsgNo"].ToString());
                 newMsg.IsRead = Convert.ToBoolean(oTb.Rows[0]["IsRead"].ToString().ToUpper());
                 newMsg.CreateDate = oTb.Rows[0]["CreateDate"].ToString();
