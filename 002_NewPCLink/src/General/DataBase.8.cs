@@ -82,7 +82,7 @@ namespace NewPCLink.General
             Daily DailyR = new Daily();
             try
             {
-                _strSQL = "SELECT Max(mDate) as MDate , Max(mTime) as MaxTime , mValue FROM DailyRecords where UserNo=@userNo and DailyType='3' and mDate=(SELECT Max(mDate) as MaxDate FROM DailyRecords where UserNo=@userNo and DailyType='3') ";
+                _strSQL = "SELECT mDate as MDate , Max(mTime) as MaxTime , mValue FROM DailyRecords where UserNo=@userNo and DailyType='3' and mDate=(SELECT Max(mDate) as MaxDate FROM DailyRecords where UserNo=@userNo and DailyType='3') ";
 
                 DataTable dt = new DataTable();
                 using (SQLiteCommand aCommand = new SQLiteCommand(_strSQL, SQL_Connection))
@@ -276,7 +276,7 @@ namespace NewPCLink.General
                             }
                             else
                             {
-                                string parameterName = $"@{comparisonOperator}_{parameterIndex}";
+                                string parameterName = $"@p_{parameterIndex}";
                                 conditionParts.Add($"{columnName} {comparisonOperator} {logicOperator} {parameterName}");
                                 command.Parameters.AddWithValue(parameterName, value);
 
