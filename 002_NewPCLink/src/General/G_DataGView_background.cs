@@ -29,10 +29,12 @@ namespace NewPCLink.General
 
         private void OnDraw(Graphics graphics)
         {
-            SolidBrush sb = new SolidBrush(this.BackgroundColor);
-            Rectangle Rect = new Rectangle(
-                0, 0, this.BackgroundImage.Size.Width, this.BackgroundImage.Size.Height);
-            graphics.FillRectangle(sb, Rect);
+            using (SolidBrush sb = new SolidBrush(this.BackgroundColor))
+            {
+                Rectangle Rect = new Rectangle(
+                    0, 0, this.BackgroundImage.Size.Width, this.BackgroundImage.Size.Height);
+                graphics.FillRectangle(sb, Rect);
+            }
         }
 
         protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
