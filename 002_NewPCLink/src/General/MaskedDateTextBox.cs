@@ -46,6 +46,7 @@ namespace NewPCLink.General
             this.PreviewKeyDown += MaskedDateBox_PreviewKeyDown;
             this.LostFocus += MaskedDateBox_LostFocus;
             this.TextChanged += MaskedDateBox_TextChanged;
+            this.MaskInputRejected += OnMaskInputRejected;
             SkipLiterals = false;
             TextMaskFormat = MaskFormat.IncludeLiterals;
             RecalcPositionToMaskIndices();
@@ -265,7 +266,7 @@ namespace NewPCLink.General
             }
             this.badMaskChar = false;
             base.OnKeyPress(e);
-            if (badMaskChar)
+            if (badMaskChar && !(SelectionStart > 0 && posToMaskIndex[SelectionStart - 1] < 0 && Mask[-posToMaskIndex[SelectionStart - 1] - 1] == e.KeyChar))
             {
                 int movepos = this.SelectionStart;
                 while (movepos < posToMaskIndex.Length)
@@ -369,7 +370,7 @@ namespace NewPCLink.General
                     {
                         DateTime temp;
 
-                        if (!(DateTime.TryParseExact(s, "MM/dd/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out temp) || DateTime.TryParseExact(s, "dd/MM/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out temp)))
+                        if (!DateTime.TryParseExact(s, "MM/dd/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out temp))
                             return false;
                         else
                             return true;
