@@ -32,6 +32,7 @@ namespace NewPCLink.General
             this.Enter += new EventHandler(MaskedDateTextBox_SelectAllOnEnter);
             this.PreviewKeyDown += new PreviewKeyDownEventHandler(MaskedDateBox_PreviewKeyDown);
             this.TextChanged += new EventHandler(MaskedDateBox_TextChanged);
+            this.MaskInputRejected += new MaskInputRejectedEventHandler(OnMaskInputRejected);
             this.SkipLiterals = false;
             this.TextMaskFormat = MaskFormat.IncludeLiterals;
             this.RecalcPositionToMaskIndices();
@@ -213,7 +214,7 @@ namespace NewPCLink.General
             }
             this.badMaskChar = false;
             base.OnKeyPress(e);
-            if (this.badMaskChar)
+            if (this.badMaskChar && !(this.SelectionStart > 0 && this.posToMaskIndex[this.SelectionStart - 1] < 0 && this.Mask[(-this.posToMaskIndex[this.SelectionStart - 1]) - 1] == e.KeyChar))
             {
                 // See if we are skipping past a literal
                 int tmp = this.SelectionStart;
@@ -368,13 +369,16 @@ namespace NewPCLink.General
             {
                 var txtTime = Text;
                 DateTime? time = null;
+                DateTime parsed;
                 if (Properties.Settings.Default.TimeFormat == "0")
                 {
-                    time = DateTime.ParseExact(txtTime, "HH:mm", CultureInfo.InvariantCulture);
+                    if (DateTime.TryParseExact(txtTime, "HH:mm", CultureInfo.InvariantCulture, DateTimeStyles.None, out parsed))
+                        time = parsed;
                 }
                 else
                 {
-                    time = DateTime.ParseExact(txtTime, "hh:mm", CultureInfo.InvariantCulture);
+                    if (DateTime.TryParseExact(txtTime, "hh:mm", CultureInfo.InvariantCulture, DateTimeStyles.None, out parsed))
+                        time = parsed;
                 }
                 return time;
             }
