@@ -96,8 +96,8 @@ namespace NewPCLink.General
             font_L_21 = new Font(MainForm._FontLight, 21, FontStyle.Regular),
             font_L_22 = new Font(MainForm._FontLight, 22, FontStyle.Regular),
             font_L_24 = new Font(MainForm._FontLight, 24, FontStyle.Regular),
-            font_L_28 = new Font(MainForm._FontLight, 24, FontStyle.Regular),
-            font_L_30 = new Font(MainForm._FontLight, 24, FontStyle.Regular),
+            font_L_28 = new Font(MainForm._FontLight, 28, FontStyle.Regular),
+            font_L_30 = new Font(MainForm._FontLight, 30, FontStyle.Regular),
             font_L_32 = new Font(MainForm._FontLight, 32, FontStyle.Regular),
             font_L_36 = new Font(MainForm._FontLight, 36, FontStyle.Regular),
 
