@@ -76,6 +76,7 @@ namespace NewPCLink.General
             Brush td;
             td = new SolidBrush(SoftwareDefined.color_white);
             gs.FillRectangle(td, 0, 0, Width, Height);
+            td.Dispose();
             if (backImage != null)
             {
                 gs.DrawImage(backImage, 0, 0, Public_Function.getReSizeLength(backImage.Size.Width), Public_Function.getReSizeLength(backImage.Size.Height - 1));
@@ -130,7 +131,8 @@ namespace NewPCLink.General
                     gx.Dispose();
                 }
             }
-            base.WndProc(ref m);
+            if (m.Msg != WM_ERASEBKGND)
+                base.WndProc(ref m);
         }
         protected override CreateParams CreateParams
         {
@@ -165,7 +167,9 @@ namespace NewPCLink.General
             //左上角
             gp.AddArc(rect.Left - Public_Function.getReSizeLength(1), rect.Top - Public_Function.getReSizeLength(1), radius, radius, 180, 90);
             gp.CloseAllFigures();
-            g.FillPath(new SolidBrush(this.backColor), gp);
+            using (SolidBrush sb = new SolidBrush(this.backColor))
+                g.FillPath(sb, gp);
+            gp.Dispose();
 
         }
 
@@ -174,7 +178,10 @@ namespace NewPCLink.General
             Pen pen = new Pen(c, Public_Function.getReSizeLength(6));
             GraphicsPath gp = new GraphicsPath();
             int radius = Public_Function.getReSizeLength(18);
-            g.DrawPath(pen, DrawRoundRect(rect.X, rect.Y, rect.Width - 1, rect.Height - 1, radius));
+            using (GraphicsPath rr = DrawRoundRect(rect.X, rect.Y, rect.Width - 1, rect.Height - 1, radius))
+                g.DrawPath(pen, rr);
+            pen.Dispose();
+            gp.Dispose();
 
         }
 
