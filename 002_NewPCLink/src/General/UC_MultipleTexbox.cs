@@ -25,7 +25,7 @@ namespace NewPCLink.General
         }
         #endregion
         #region PrivateValue
-        private Font Font_font = new Font("Ariel", 12, FontStyle.Underline);
+        private Font Font_font = new Font("Arial", 12, FontStyle.Underline);
         private int l = 0;
         private int r = 0;
         private int t = 0;
@@ -235,7 +235,16 @@ namespace NewPCLink.General
                     SHIFTInsert = (e.Modifiers == Keys.Shift && e.KeyCode == Keys.Insert);
 
             if (ctrlV | SHIFTInsert)
+            {
                 if (!Clipboard.ContainsText()) e.Handled = true;
+                else if (_imputType != eImputType.All)
+                    foreach (char ch in Clipboard.GetText())
+                    {
+                        KeyPressEventArgs k = new KeyPressEventArgs(ch);
+                        MultipleTextbox_KeyPress(sender, k);
+                        if (k.Handled) { e.Handled = true; break; }
+                    }
+            }
         }
         private void MultipleTextbox_MouseClick(object sender, MouseEventArgs e)
         {
