@@ -17,6 +17,7 @@ namespace NewPCLink.General
 
             font = _font; //字型
             setTitle(_sTitle);// 設定 sTitle
+            this.Disposed += (s, e) => { if (_Blackbrush != null) _Blackbrush.Dispose(); };
         }
 
         private void label1_Paint(object sender, PaintEventArgs e)//Paint畫上標題字串 外線
@@ -60,6 +61,7 @@ namespace NewPCLink.General
             Size szFont = TextRenderer.MeasureText(sTitle, Public_Function.getReFont(font));//重新量測輸入字串的寬高
             this.Size = new System.Drawing.Size(szFont.Width + Public_Function.getReSizeLength(35), szFont.Height + Public_Function.getReSizeLength(10));//依照輸入字串的寬高給予放置區的寬高
 
+            if (_Blackbrush != null) _Blackbrush.Dispose();
             _Blackbrush = new SolidBrush(Color.Black);
 
             saveUISize();//把本身大小存起來
