@@ -52,6 +52,7 @@ namespace NewPCLink.General
             l_Date.TextAlign = ContentAlignment.MiddleCenter;
 
             _FromDate = Settings.Default.QueryFromDay;
+            _EndDate = Settings.Default.QueryEndDay;
             showDate();
         }
         public void changeDateRange()
