@@ -88,6 +88,7 @@ namespace NewPCLink.General
             _Canlendar = new G_MonthCalendar(Settings.Default.QueryFromDay,Settings.Default.QueryEndDay, true);
             _Canlendar.selectRange += new G_MonthCalendar.DelegateSelectRange(_Canlendar_selectRange);
             _Canlendar.ShowDialog();
+            _Canlendar.Dispose();
         }
         private void showDate()
         {

@@ -446,6 +446,7 @@ namespace NewPCLink.LogBook
                 _L_MonthCalendar = new G_MonthCalendar(Properties.Settings.Default.QueryFromDay, Properties.Settings.Default.QueryEndDay, true);
                 _L_MonthCalendar.selectRange += _Canlendar_selectRange;
                 _L_MonthCalendar.ShowDialog();
+                _L_MonthCalendar.Dispose();
                 Properties.Settings.Default.DatePeriod = (int)DatePeriedEnum.Custom;
 
                 Range();

@@ -504,6 +504,7 @@ namespace NewPCLink.LogBook
 
             _L_MonthCalendar.SelectDateTime += new G_MonthCalendar.SelectDateTime_Event(SelectDate);
             _L_MonthCalendar.ShowDialog();
+            _L_MonthCalendar.Dispose();
         }
         private void SelectDate(DateTime dt)
         {

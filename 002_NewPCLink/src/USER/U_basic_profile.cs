@@ -574,6 +574,7 @@ namespace NewPCLink.USER
             msg = new LogBook.G_MonthCalendar(_Datetime, _Datetime, false);
             msg.SelectDateTime += new LogBook.G_MonthCalendar.SelectDateTime_Event(SelectDateTime);
             msg.ShowDialog();
+            msg.Dispose();
             uC_tbBirthday.SetError(false, "");
         }
 
