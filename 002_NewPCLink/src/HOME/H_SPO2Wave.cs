@@ -136,9 +136,10 @@ namespace NewPCLink.HOME
 
         private void MainForm_MouseDown(object sender, MouseEventArgs e)
         {
-            // Stores the negated click point inside the control; MouseMove adds it to the screen
+            // Stores the window's position relative to the screen cursor; MouseMove adds it to the screen
             // cursor position, so the window moves with the spot that was grabbed.
-            mouse_offset = new Point(-e.X, -e.Y);
+            mouse_offset = new Point(Location.X - Control.MousePosition.X,
+                Location.Y - Control.MousePosition.Y);
         }
 
         private void MainForm_MouseMove(object sender, MouseEventArgs e)
