@@ -32,8 +32,8 @@ namespace NewPCLink
             string path = System.IO.Path.GetDirectoryName(Context.Parameters["assemblypath"]);
             try
             {
-                StreamReader sLanguageFileName = new StreamReader(System.IO.Path.Combine(path, "config.txt"));
-                System.IO.File.Delete(sLanguageFileName.ReadLine());
+                using (StreamReader sLanguageFileName = new StreamReader(System.IO.Path.Combine(path, "config.txt")))
+                    System.IO.File.Delete(sLanguageFileName.ReadLine());
             }
             catch { }
             try
