@@ -52,7 +52,7 @@ namespace NewPCLink.LogBook
                             {
                                 Id = document.WorkbookPart.GetIdOfPart(worksheetPart),
                                 SheetId = (uint)(j + 1),
-                                Name = "Statistics"
+                                Name = statisticsSheetName
                             };
                         }
                         else
