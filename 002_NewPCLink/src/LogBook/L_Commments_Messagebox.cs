@@ -83,7 +83,10 @@ namespace NewPCLink.LogBook
             graphicsPath.AddArc(rect.Left - 1, rect.Top - 1, R, R, 180, 90);
             graphicsPath.CloseAllFigures();
 
-            e.Graphics.FillPath(new System.Drawing.SolidBrush(SoftwareDefined.color_SFGray), graphicsPath);
+            using (var brush = new System.Drawing.SolidBrush(SoftwareDefined.color_SFGray))
+                e.Graphics.FillPath(brush, graphicsPath);
+            graphicsPath.Dispose();
+            pen.Dispose();
         }
 
         private void InputExpressionRchTxt_KeyDown(object sender, KeyEventArgs e)
