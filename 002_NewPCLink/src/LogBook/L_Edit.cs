@@ -88,16 +88,20 @@ namespace NewPCLink.LogBook
 
             if (result)
             {
-                General.G_Tick_MessageBox dlg = new General.G_Tick_MessageBox(MainForm.rm.GetString("ST_Success"), true, 1, false);
-                dlg.ShowDialog();
+                using (General.G_Tick_MessageBox dlg = new General.G_Tick_MessageBox(MainForm.rm.GetString("ST_Success"), true, 1, false))
+                {
+                    dlg.ShowDialog();
+                }
                 change2DataDisplay();
                 
 
             }
             else
             {                
-                General.G_Tick_MessageBox dlg = new General.G_Tick_MessageBox(MainForm.rm.GetString("H_setup_Fail"), false, 1, false);
-                dlg.ShowDialog();
+                using (General.G_Tick_MessageBox dlg = new General.G_Tick_MessageBox(MainForm.rm.GetString("H_setup_Fail"), false, 1, false))
+                {
+                    dlg.ShowDialog();
+                }
             }
         }
 
