@@ -93,6 +93,7 @@ namespace NewPCLink.LogBook
             Bitmap src_cell_DT = new Bitmap(200, 52, PixelFormat.Format24bppRgb);
             Graphics dt_Graphics = Graphics.FromImage(src_cell_DT);
             dt_Graphics.Clear(Color.White);
+            dt_Graphics.Dispose();
 
             String sDate = String.Empty;
             if (Settings.Default.DateFormat == "0")
@@ -166,9 +167,11 @@ namespace NewPCLink.LogBook
                         {
                             case "1":
                                 sValue = MainForm.rm.GetString("H_lo");
+                                UC_Label2_Visible(false);
                                 break;
                             case "2":
                                 sValue = MainForm.rm.GetString("H_hi");
+                                UC_Label2_Visible(false);
                                 break;
                             default:
                                 float fValueMP = 0;
@@ -465,6 +468,7 @@ namespace NewPCLink.LogBook
             Bitmap src_cell_DT = new Bitmap(Public_Function.getReSizeLength(200), Public_Function.getReSizeLength(52), PixelFormat.Format24bppRgb);
             Graphics dt_Graphics = Graphics.FromImage(src_cell_DT);
             dt_Graphics.Clear(Color.White);
+            dt_Graphics.Dispose();
 
             uC_image_label1.setUI(src_cell_DT, Resources.U_calendar, "Apr 19,2020", src_cell_DT, Resources.U_calendar);
             uC_image_label2.setUI(src_cell_DT, Resources.L_Time, "11:26 AM", src_cell_DT, Resources.L_Time);
@@ -542,7 +546,7 @@ namespace NewPCLink.LogBook
             }
             else if (pb == pb_6)
             {
-                bAC = bPC = bExercise = bFasting = bInsulin = bCarbs = false;
+                bAC = bPC = bExercise = bFasting = bCarbs = false;
                 if (Settings.Default.LangNo == 5)
                 {
                     bInsulin = !bInsulin;
