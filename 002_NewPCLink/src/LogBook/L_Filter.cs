@@ -129,7 +129,7 @@ namespace NewPCLink.LogBook
                         }
                         else
                         {
-                            if (i <= 4)
+                            if (localtion <= 4)
                                 Blood_Parameters[target].Location = new Point(iStartX_Tem + pb_Width * localtion + PB_Padding_X * localtion, pb_Y);
                             else
                                 Blood_Parameters[target].Location = new Point(iStartX_Tem + pb_Width * (localtion - 5) + PB_Padding_X * (localtion - 5), pb_Y * 2 + PB_Padding_X);
