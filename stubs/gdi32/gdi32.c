@@ -96,3 +96,20 @@ int BitBlt(void *hdcDest, int x, int y, int width, int height, void *hdcSrc, int
     flush(getTarget(((GraphicsHead *)hdcDest)->ct));
     return 1;
 }
+
+/*
+ * DeleteObject, which the reference-value dialog calls on its CreateRoundRectRgn handle once
+ * Region.FromHrgn has made the Region from it. Mono's FromHrgn copies the libgdiplus region,
+ * so the handle is freed here with GdipDeleteRegion.
+ */
+typedef int (*DeleteRegion_t)(void *region);
+
+int DeleteObject(void *obj)
+{
+    void *lib = dlopen("libgdiplus.so.0", RTLD_NOW);
+    DeleteRegion_t deleteRegion;
+
+    if (!lib || !obj) return 0;
+    deleteRegion = (DeleteRegion_t)dlsym(lib, "GdipDeleteRegion");
+    return deleteRegion && deleteRegion(obj) == 0;
+}

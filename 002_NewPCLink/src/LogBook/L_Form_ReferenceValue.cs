@@ -21,6 +21,8 @@ namespace NewPCLink.LogBook
            int nWidthEllipse, // width of ellipse
            int nHeightEllipse // height of ellipse
         );
+        [DllImport("Gdi32.dll", EntryPoint = "DeleteObject")]
+        private static extern bool DeleteObject(IntPtr hObject);
         public L_Form_ReferenceValue()
         {
             InitializeComponent();
@@ -217,15 +219,22 @@ namespace NewPCLink.LogBook
         }
         private void DataGridView_Paint(object sender, PaintEventArgs e)
         {
-            dataGridView1.Region = Region.FromHrgn(CreateRoundRectRgn(0, 0,
+            IntPtr hRgn = CreateRoundRectRgn(0, 0,
             dataGridView1.Size.Width,
             dataGridView1.Size.Height,
-            Public_Function.getReSizeLength(20), Public_Function.getReSizeLength(20)));
-            Pen p = new Pen(SoftwareDefined.color_SFGray, Public_Function.getReSizeLength(6));
-            GraphicsPath gp = H_dataGridView.Create(0, 0, dataGridView1.Size.Width, dataGridView1.Size.Height, 20);
-            e.Graphics.DrawPath(p, CreateRoundedRectangle(new Rectangle(1, 1, dataGridView1.Size.Width - 1, dataGridView1.Size.Height - 1), Public_Function.getReSizeLength(20)));
-            e.Graphics.SetClip(gp);
-            e.Graphics.ResetClip();
+            Public_Function.getReSizeLength(20), Public_Function.getReSizeLength(20));
+            Region oldRegion = dataGridView1.Region;
+            dataGridView1.Region = Region.FromHrgn(hRgn);
+            DeleteObject(hRgn);
+            if (oldRegion != null) oldRegion.Dispose();
+            using (Pen p = new Pen(SoftwareDefined.color_SFGray, Public_Function.getReSizeLength(6)))
+            using (GraphicsPath gp = H_dataGridView.Create(0, 0, dataGridView1.Size.Width, dataGridView1.Size.Height, 20))
+            using (GraphicsPath rp = CreateRoundedRectangle(new Rectangle(1, 1, dataGridView1.Size.Width - 1, dataGridView1.Size.Height - 1), Public_Function.getReSizeLength(20)))
+            {
+                e.Graphics.DrawPath(p, rp);
+                e.Graphics.SetClip(gp);
+                e.Graphics.ResetClip();
+            }
         }
         private GraphicsPath CreateRoundedRectangle(Rectangle b1, int r)
         {
@@ -308,7 +317,8 @@ namespace NewPCLink.LogBook
         private void L_Form_ReferenceValue_FormClosing(object sender, FormClosingEventArgs e)
         {
             this.Hide();
-            e.Cancel = true;
+            if (e.CloseReason == CloseReason.UserClosing)
+                e.Cancel = true;
             f.Close();
         }
         private void L_Form_ReferenceValue_Load(object sender, EventArgs e)
