@@ -77,7 +77,7 @@ namespace NewPCLink.LogBook
                     width = Size.Width / tmp.Count;
 
                 if (i > 0)
-                    _tmp.Location = new Point((tmp[i - 1].Size.Width) - 8, 0);
+                    _tmp.Location = new Point(tmp[i - 1].Location.X + tmp[i - 1].Size.Width - 8, 0);
                 else
                     _tmp.Location = new Point(width * i, 0);
                 _tmp.Size = new Size(width, UI_Size.Height);
@@ -106,7 +106,19 @@ namespace NewPCLink.LogBook
         #region 一個物件一個Image
         public void setUI(Color backColor, Size UI_Size, Image tmp, UI_Arc arc)
         {
+            List<PictureBox> _oldPics = new List<PictureBox>();
+            foreach (Control c in Controls)
+                if (c is PictureBox)
+                    _oldPics.Add((PictureBox)c);
+
             Controls.Clear();
+
+            foreach (PictureBox p in _oldPics)
+            {
+                if (p.BackgroundImage != null)
+                    p.BackgroundImage.Dispose();
+                p.Dispose();
+            }
 
             BackColor = backColor;
             Size = UI_Size;
