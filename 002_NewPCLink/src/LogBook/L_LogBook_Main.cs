@@ -80,11 +80,13 @@ namespace NewPCLink.LogBook
         {
             if (((MainForm._User_Profile.B_DIA == 0) || (MainForm._User_Profile.B_ISF == 0) || (MainForm._User_Profile.B_ICR == 0)) || (MainForm._User_Profile.B_BGTarget == 0))
             {
-                G_Ask_MessageBox ms = new G_Ask_MessageBox(MainForm.rm.GetString("L_BolusCheck"));
-                ms.ShowDialog();
-                if (ms.DialogResult == DialogResult.OK)
+                using (G_Ask_MessageBox ms = new G_Ask_MessageBox(MainForm.rm.GetString("L_BolusCheck")))
                 {
-                    go2BolusSetup();
+                    ms.ShowDialog();
+                    if (ms.DialogResult == DialogResult.OK)
+                    {
+                        go2BolusSetup();
+                    }
                 }
             }
             else
