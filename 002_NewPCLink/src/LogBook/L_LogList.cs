@@ -269,6 +269,7 @@ namespace NewPCLink.LogBook
 					Bitmap image = Resources.L_Note;
 					tmp.Sort((L_Logbook.Log_Records x, L_Logbook.Log_Records y) => -x.dateTime.CompareTo(y.dateTime));
 					int num = this.uC_dataGridView1.dataGridView1.Size.Height / (this.iDG_show_max + 1);
+					this.sNowParameterstring2 = MainForm.rm.GetString("H_Value");
 					foreach (L_Logbook.Log_Records item in tmp)
 					{
 						switch (item.MeterType)
@@ -279,10 +280,10 @@ namespace NewPCLink.LogBook
 							this.sNowParameterstring2 = MainForm.rm.GetString("L_Pulse");
 							break;
 						default:
-							this.sNowParameterstring2 = MainForm.rm.GetString("H_Value");
 							break;
 						}
 					}
+					this.uC_dataGridView1.dataGridView1.Columns[7].HeaderText = this.sNowParameterstring2;
 					foreach (L_Logbook.Log_Records item2 in tmp)
 					{
 						if (item2.MeterType != 0 || (byte)6 != (byte)item2.iParameterType)
@@ -459,7 +460,7 @@ namespace NewPCLink.LogBook
 					this.uC_dataGridView1.dataGridView1.CellPainting += this.DataGridView1_CellPainting;
 					this.uC_dataGridView1.dataGridView1.RowPrePaint -= this.DataGridView1_RowPrePaint;
 					this.uC_dataGridView1.dataGridView1.RowPrePaint += this.DataGridView1_RowPrePaint;
-					for (int i = 0; i < this.iDG_show_max - tmp.Count; i++)
+					for (int i = this.uC_dataGridView1.dataGridView1.Rows.Count; i < this.iDG_show_max; i++)
 					{
 						this.uC_dataGridView1.dataGridView1.Rows.Add(this.no_Image, string.Empty, string.Empty, string.Empty, this.no_Image, string.Empty, string.Empty, string.Empty, string.Empty, this.no_Image, string.Empty);
 						this.uC_dataGridView1.dataGridView1.Rows[this.uC_dataGridView1.dataGridView1.Rows.Count - 1].Height = num;
@@ -470,7 +471,7 @@ namespace NewPCLink.LogBook
 					if (this.uC_dataGridView1.dataGridView1.Rows.Count > this.iDG_show_max)
 					{
 						this.uC_ScrollBar1.Visible = true;
-						this.uC_ScrollBar1.SliderHeight = this.uC_ScrollBar1.Height - num * (this.uC_dataGridView1.dataGridView1.Rows.Count - this.iDG_show_max);
+						this.uC_ScrollBar1.SliderHeight = this.uC_ScrollBar1.Height / (this.uC_dataGridView1.dataGridView1.Rows.Count - this.iDG_show_max);
 						int num4 = 100 / (this.uC_dataGridView1.dataGridView1.Rows.Count - this.iDG_show_max);
 						if (num4 <= 0)
 						{
