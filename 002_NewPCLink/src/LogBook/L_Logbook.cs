@@ -471,6 +471,7 @@ namespace NewPCLink.LogBook
             {
                 FilterDataAndShow();
             }
+            _L_Filter.Dispose();
         }
 
         private void pb_AddData_Click(object sender, EventArgs e)
