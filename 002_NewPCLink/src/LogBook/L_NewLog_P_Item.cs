@@ -594,7 +594,7 @@ namespace NewPCLink.LogBook
                     {
                         if (mtb_symbol.Text == MainForm.rm.GetString("H_AM"))
                         {
-                            string Y = time[0] + ":" + time[1] + ":00";
+                            string Y = (Convert.ToInt32(time[0]) == 12 ? "00" : time[0]) + ":" + time[1] + ":00";
                             _daily.mTime = Y;
                         }
                         else
