@@ -166,6 +166,7 @@ namespace NewPCLink.Setting
         {
             df = Properties.Settings.Default.DateFormat;
             tf = Properties.Settings.Default.TimeFormat;
+            Language = Properties.Settings.Default.LangNo.ToString();
 
             InitArr = new string[] { Properties.Settings.Default.DateFormat,
                                      Properties.Settings.Default.TimeFormat,
@@ -704,12 +705,13 @@ namespace NewPCLink.Setting
 
         private void p_Display_Paint(object sender, PaintEventArgs e)
         {
-            Pen p = new Pen(SoftwareDefined.color_white, Public_Function.getReSizeLength(8));
-
-            Pen p_1 = new Pen(SoftwareDefined.color_SFGray, 2);
+            using (Pen p = new Pen(SoftwareDefined.color_white, Public_Function.getReSizeLength(8)))
+            using (Pen p_1 = new Pen(SoftwareDefined.color_SFGray, 2))
+            {
             e.Graphics.DrawLine(p_1, p_Display.ClientRectangle.Location.X, p_Display.ClientRectangle.Height / 4 + 10, p_Display.Location.X + p_Display.ClientRectangle.Size.Width - Public_Function.getReSizeLength(568), p_Display.ClientRectangle.Height / 4 + 10);
             e.Graphics.DrawLine(p_1, p_Display.ClientRectangle.Location.X, p_Display.ClientRectangle.Height / 4 * 2 + 10, p_Display.Location.X + p_Display.ClientRectangle.Size.Width - Public_Function.getReSizeLength(568), p_Display.ClientRectangle.Height / 4 * 2 + 10);
             e.Graphics.DrawLine(p_1, p_Display.ClientRectangle.Location.X, p_Display.ClientRectangle.Height / 4 * 3 + 10, p_Display.Location.X + p_Display.ClientRectangle.Size.Width - Public_Function.getReSizeLength(568), p_Display.ClientRectangle.Height / 4 * 3 + 10);
+            }
         }
 
         private void pb_Ok_Click(object sender, EventArgs e)
@@ -764,6 +766,7 @@ namespace NewPCLink.Setting
         {
             G_Tick_MessageBox mb = new G_Tick_MessageBox(MainForm.rm.GetString("ST_Fail"), false, 1, false);
             mb.ShowDialog();
+            mb.Dispose();
 
             load();
         }
@@ -772,6 +775,7 @@ namespace NewPCLink.Setting
         {
             G_Tick_MessageBox mb = new G_Tick_MessageBox(MainForm.rm.GetString("ST_Success"), true, 1, false);
             mb.ShowDialog();
+            mb.Dispose();
 
             load();            
         }

@@ -200,8 +200,6 @@ namespace NewPCLink.Setting
         }
         private void p_service_Paint(Object sender, PaintEventArgs e)
         {
-            Pen white = new Pen(SoftwareDefined.color_white, Public_Function.getReSizeLength(8));
-            Pen gray = new Pen(SoftwareDefined.color_SFGray, 2);
         }
 
         internal void reloadSize()
