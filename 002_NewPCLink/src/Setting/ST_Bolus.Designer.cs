@@ -238,6 +238,7 @@ namespace NewPCLink.Setting
             DoubleBuffered = true;
             General.G_Tick_MessageBox SuccessMessageBox = new General.G_Tick_MessageBox(MainForm.rm.GetString("ST_Success"),true,1,false);
             SuccessMessageBox.ShowDialog();
+            SuccessMessageBox.Dispose();
         }
         /// <summary>
         /// 警告 格式錯誤
@@ -252,6 +253,7 @@ namespace NewPCLink.Setting
             DoubleBuffered = true;
             General.G_Tick_MessageBox Warningmessage = new General.G_Tick_MessageBox(s, false, 1, false, _ContentAlignment);
             Warningmessage.ShowDialog();
+            Warningmessage.Dispose();
         }
         /// <summary>
         /// 按下ok鍵

@@ -192,6 +192,7 @@ namespace NewPCLink.Setting
 			this._L_TimePicker = new L_TimePicker(this._dateTime);
 			this._L_TimePicker.SelectTime += new L_TimePicker.SelectTime_Event(this.selecttime);
 			this._L_TimePicker.ShowDialog();
+			this._L_TimePicker.Dispose();
 		}
 
 		private void selecttime(DateTime _dt)
@@ -313,7 +314,7 @@ namespace NewPCLink.Setting
 				{
 					':'
 				});
-				decimal num = (decimal)(Convert.ToInt32(array[0]) * 365 + Convert.ToInt32(array[1]) * 30 + Convert.ToInt32(array[2]));
+				decimal num = (decimal)(new DateTime(Convert.ToInt32(array[0]), Convert.ToInt32(array[1]), Convert.ToInt32(array[2])).Ticks / TimeSpan.TicksPerDay);
 				decimal num2 = (decimal)((Convert.ToInt32(array2[0]) * 60 + Convert.ToInt32(array2[1])) * 60 + Convert.ToInt32(array2[2]));
 				decimal d = num * 24 * 60 * 60 + num2;
 				decimal d2 = (decimal)DateTime.Now.Year;
@@ -322,7 +323,7 @@ namespace NewPCLink.Setting
 				decimal d5 = (decimal)DateTime.Now.Hour;
 				decimal d6 = (decimal)DateTime.Now.Minute;
 				decimal d7 = (decimal)DateTime.Now.Second;
-				decimal d8 = (decimal)(Convert.ToInt32(d2) * 365 + Convert.ToInt32(d3) * 30 + Convert.ToInt32(d4));
+				decimal d8 = (decimal)(new DateTime(Convert.ToInt32(d2), Convert.ToInt32(d3), Convert.ToInt32(d4)).Ticks / TimeSpan.TicksPerDay);
 				decimal d9 = (decimal)((Convert.ToInt32(d5) * 60 + Convert.ToInt32(d6)) * 60 + Convert.ToInt32(d7));
 				decimal d10 = d8 * 24 * 60 * 60 + d9;
 				if (d10 - d < (decimal)21600)
@@ -348,7 +349,7 @@ namespace NewPCLink.Setting
 			lastRecord = MainForm._DBObj.getLastRecord(Settings.Default.UserNo.ToString());
 			if (lastRecord != null)
 			{
-				if (Convert.ToDateTime(lastRecord.mDate).Year == DateTime.Now.Year && Convert.ToDateTime(lastRecord.mTime).Hour * 60 + Convert.ToDateTime(lastRecord.mTime).Minute < DateTime.Now.Hour * 60 + DateTime.Now.Minute && DateTime.Now.Hour * 60 + DateTime.Now.Minute - Convert.ToDateTime(lastRecord.mTime).Hour * 60 - Convert.ToDateTime(lastRecord.mTime).Minute < 60)
+				if (Convert.ToDateTime(lastRecord.mDate).Date == DateTime.Now.Date && Convert.ToDateTime(lastRecord.mTime).Hour * 60 + Convert.ToDateTime(lastRecord.mTime).Minute < DateTime.Now.Hour * 60 + DateTime.Now.Minute && DateTime.Now.Hour * 60 + DateTime.Now.Minute - Convert.ToDateTime(lastRecord.mTime).Hour * 60 - Convert.ToDateTime(lastRecord.mTime).Minute < 60)
 				{
 					this.utb_Current.setValue(this.getBG_Value(Convert.ToInt16(lastRecord.Para1Value)));
 				}
@@ -361,11 +362,13 @@ namespace NewPCLink.Setting
 
 		private void pb_Calculate_Paint(object sender, PaintEventArgs e)
 		{
-			StringFormat stringFormat = new StringFormat();
-			Brush brush = new SolidBrush(SoftwareDefined.color_white);
+			using (StringFormat stringFormat = new StringFormat())
+			using (Brush brush = new SolidBrush(SoftwareDefined.color_white))
+			{
 			stringFormat.LineAlignment = StringAlignment.Center;
 			stringFormat.Alignment = StringAlignment.Center;
 			e.Graphics.DrawString(MainForm.rm.GetString("ST_Calculate"), Public_Function.getReFont(SoftwareDefined.font_B_18), brush, this.pb_Calculate.ClientRectangle, stringFormat);
+			}
 		}
 
 		private void LabelType(Label l, string s, Font f, Color c)
@@ -416,6 +419,10 @@ namespace NewPCLink.Setting
 				this.CHO = Convert.ToDouble(this.utb_Intake.getValue());
 				this.Peak = this.Dia * 60.0 * 75.0 / 180.0;
 				this.minsAgo = this.NOW - this.PickerTime;
+				if (this.minsAgo < 0)
+				{
+					this.minsAgo += 1440;
+				}
 				this.Defult_Dia = 3;
 			}
 		}
@@ -616,6 +623,7 @@ namespace NewPCLink.Setting
 		{
 			G_Ask_MessageBox g_Ask_MessageBox = new G_Ask_MessageBox(s, true);
 			g_Ask_MessageBox.ShowDialog();
+			g_Ask_MessageBox.Dispose();
 		}
 
 		private void pb_Back_Click(object sender, EventArgs e)
@@ -637,9 +645,9 @@ namespace NewPCLink.Setting
 		private void IOBAfter()
 		{
 			this.TOInit(false);
-			double num2 = (double)this.Defult_Dia / this.Dia * 180.0;
+			double num2 = (double)this.Defult_Dia / this.Dia * (double)this.minsAgo;
 			double num3;
-			num3 = (num2 - this.Peak) / 5.0;
+			num3 = (Math.Min(num2, 180.0) - this.Peak * this.Defult_Dia / this.Dia) / 5.0;
 			this.IOB = this.Dose * (0.001323 * num3 * num3 + -0.054233 * num3 + 0.55556);
 			this._BolusInsulin = Math.Round(this.CHO / this.ICR + (this.CurrentBG - this.TargetBG) / this.CF - this.IOB, 1);
 		}
