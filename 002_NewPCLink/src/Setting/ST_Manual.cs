@@ -62,6 +62,8 @@ namespace NewPCLink.Setting
             DataTable dt = new DataTable();
             FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read);
             StreamReader sr = new StreamReader(fs, Encoding.UTF8);
+            try
+            {
             string sLine = "";
             string[] strings = null;
             string[] column = null;
@@ -114,9 +116,13 @@ namespace NewPCLink.Setting
             {
                 dt.DefaultView.Sort = column[2] + " DESC";
             }
-            sr.Close();
-            fs.Close();
             return dt;
+            }
+            finally
+            {
+                sr.Close();
+                fs.Close();
+            }
         }
 
         #endregion
@@ -306,7 +312,7 @@ namespace NewPCLink.Setting
                             if (!int.TryParse(r.Para1Value, out type))
                             {
                                 success = false;
-                                break;
+                                throw new Exception();
                             }
                             r.iPara2Type = -1;
                             r.Para2Value = "";
@@ -403,11 +409,13 @@ namespace NewPCLink.Setting
         {
             G_Tick_MessageBox messageBox = new G_Tick_MessageBox(MainForm.rm.GetString("H_ImportSuccess"), true, 1, false);
             messageBox.ShowDialog();
+            messageBox.Dispose();
         }
         private void ImportFail()
         {
             G_Tick_MessageBox messageBox = new G_Tick_MessageBox(MainForm.rm.GetString("ST_FormatError"), false, 1, false);
             messageBox.ShowDialog();
+            messageBox.Dispose();
         }
         #endregion
 
