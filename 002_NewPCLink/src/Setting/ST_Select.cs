@@ -101,6 +101,12 @@ namespace NewPCLink.Setting
             changepb();
         }
 
+        private Brush replaceBrush(Color c)
+        {
+            if (_brush != null) _brush.Dispose();
+            return new SolidBrush(c);
+        }
+
         private void changepb()
         {
             switch (_Ltab)
@@ -118,13 +124,13 @@ namespace NewPCLink.Setting
                 case LanguageEnum.Italian:
                     if (_Active)
                     {
-                        _brush = new SolidBrush(General.SoftwareDefined.color_white);
+                        _brush = replaceBrush(General.SoftwareDefined.color_white);
                         pb_Imgchange.Image = pb_select_click;
                         pb_Imgchange.Enabled = false;
                     }
                     else
                     {
-                        _brush = new SolidBrush(Color.FromArgb(51, 51, 51));
+                        _brush = replaceBrush(Color.FromArgb(51, 51, 51));
                         pb_Imgchange.Image = pb_select;
                         pb_Imgchange.Enabled = true;
                     }
@@ -135,13 +141,13 @@ namespace NewPCLink.Setting
                 case DateEnum.MDY:
                     if (_Active)
                     {
-                        _brush = new SolidBrush(General.SoftwareDefined.color_white);
+                        _brush = replaceBrush(General.SoftwareDefined.color_white);
                         pb_Imgchange.Image = pb_select_click;
                         pb_Imgchange.Enabled = false;
                     }
                     else
                     {
-                        _brush = new SolidBrush(Color.FromArgb(51, 51, 51));
+                        _brush = replaceBrush(Color.FromArgb(51, 51, 51));
                         pb_Imgchange.Image = pb_select;
                         pb_Imgchange.Enabled = true;
                     }
@@ -149,13 +155,13 @@ namespace NewPCLink.Setting
                 case DateEnum.YMD:
                     if (_Active)
                     {
-                        _brush = new SolidBrush(General.SoftwareDefined.color_white);
+                        _brush = replaceBrush(General.SoftwareDefined.color_white);
                         pb_Imgchange.Image = pb_select_click;
                         pb_Imgchange.Enabled = false;
                     }
                     else
                     {
-                        _brush = new SolidBrush(Color.FromArgb(51, 51, 51));
+                        _brush = replaceBrush(Color.FromArgb(51, 51, 51));
                         pb_Imgchange.Image = pb_select;
                         pb_Imgchange.Enabled = true;
                     }
@@ -166,13 +172,13 @@ namespace NewPCLink.Setting
                 case TimeEnum.TwelveHR:
                     if (_Active)
                     {
-                        _brush = new SolidBrush(General.SoftwareDefined.color_white);
+                        _brush = replaceBrush(General.SoftwareDefined.color_white);
                         pb_Imgchange.Image = pb_select_click;
                         pb_Imgchange.Enabled = false;
                     }
                     else
                     {
-                        _brush = new SolidBrush(Color.FromArgb(51, 51, 51));
+                        _brush = replaceBrush(Color.FromArgb(51, 51, 51));
                         pb_Imgchange.Image = pb_select;
                         pb_Imgchange.Enabled = true;
                     }
@@ -180,13 +186,13 @@ namespace NewPCLink.Setting
                 case TimeEnum.TwentyFourHR:
                     if (_Active)
                     {
-                        _brush = new SolidBrush(General.SoftwareDefined.color_white);
+                        _brush = replaceBrush(General.SoftwareDefined.color_white);
                         pb_Imgchange.Image = pb_select_click;
                         pb_Imgchange.Enabled = false;
                     }
                     else
                     {
-                        _brush = new SolidBrush(Color.FromArgb(51, 51, 51));
+                        _brush = replaceBrush(Color.FromArgb(51, 51, 51));
                         pb_Imgchange.Image = pb_select;
                         pb_Imgchange.Enabled = true;
                     }
@@ -208,7 +214,7 @@ namespace NewPCLink.Setting
 
         private void initControl()
         {
-            _brush = new SolidBrush(General.SoftwareDefined.color_white);
+            _brush = replaceBrush(General.SoftwareDefined.color_white);
             sf.LineAlignment = StringAlignment.Center;
             sf.Alignment = StringAlignment.Center;
 
@@ -275,7 +281,7 @@ namespace NewPCLink.Setting
 
         private void initDateControl()
         {
-            _brush = new SolidBrush(General.SoftwareDefined.color_white);
+            _brush = replaceBrush(General.SoftwareDefined.color_white);
             sf.LineAlignment = StringAlignment.Center;
             sf.Alignment = StringAlignment.Center;
 
@@ -294,7 +300,7 @@ namespace NewPCLink.Setting
 
         private void initTimeControl()
         {
-            _brush = new SolidBrush(General.SoftwareDefined.color_white);
+            _brush = replaceBrush(General.SoftwareDefined.color_white);
             sf.LineAlignment = StringAlignment.Center;
             sf.Alignment = StringAlignment.Center;
 
@@ -361,6 +367,10 @@ namespace NewPCLink.Setting
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && _brush != null)
+            {
+                _brush.Dispose();
             }
             base.Dispose(disposing);
         }
