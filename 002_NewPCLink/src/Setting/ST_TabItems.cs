@@ -149,6 +149,7 @@ namespace NewPCLink.Setting
 
         public void initControl()
         {
+            if (_brush != null) _brush.Dispose();
             _brush = new SolidBrush(NewPCLink.General.SoftwareDefined.color_white);
 
             switch (_tab)
@@ -358,6 +359,11 @@ namespace NewPCLink.Setting
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && _brush != null)
+            {
+                _brush.Dispose();
+                _brush = null;
             }
             base.Dispose(disposing);
         }
