@@ -931,6 +931,7 @@ namespace NewPCLink.Setting
                             var uc = (UC_Combobox2)data.Controls[3];
                             tb1.setValue(Settings.Default.BP_Unit == 5 ? _User_Profile.TG_SBP_Lo.ToString(): _User_Profile.TG_SBP_Lo_1.ToString());
                             tb2.setValue(Settings.Default.BP_Unit == 5 ? _User_Profile.TG_SBP_Hi.ToString(): _User_Profile.TG_SBP_Hi_1.ToString());
+                            data.UnitValue = Settings.Default.BP_Unit == 5 ? "5" : "6";
                             uc.setSelect(Settings.Default.BP_Unit == 5 ? "5" : "6");
                             data.Value1 = _User_Profile.TG_SBP_Lo.ToString();
                             data.Value2 = _User_Profile.TG_SBP_Hi.ToString();
@@ -944,6 +945,7 @@ namespace NewPCLink.Setting
                             var tb2 = (UC_MultipleTexbox)data.Controls[2];
                             tb1.setValue(Settings.Default.BP_Unit == 5 ? _User_Profile.TG_DBP_Lo.ToString(): _User_Profile.TG_DBP_Lo_1.ToString());
                             tb2.setValue(Settings.Default.BP_Unit == 5 ? _User_Profile.TG_DBP_Hi.ToString(): _User_Profile.TG_DBP_Hi_1.ToString());
+                            data.UnitValue = Settings.Default.BP_Unit == 5 ? "5" : "6";
                             data.Value1 = _User_Profile.TG_DBP_Lo.ToString();
                             data.Value2 = _User_Profile.TG_DBP_Hi.ToString();
                             data.Value3 = _User_Profile.TG_DBP_Lo_1.ToString();
@@ -957,6 +959,7 @@ namespace NewPCLink.Setting
                             var cb = (UC_Combobox2)data.Controls[3];
                             tb1.setValue(Settings.Default.BW_Unit == 11 ? _User_Profile.TG_BW_Lo.ToString(): _User_Profile.TG_BW_Lo_1.ToString());
                             tb2.setValue(Settings.Default.BW_Unit == 11 ? _User_Profile.TG_BW_Hi.ToString(): _User_Profile.TG_BW_Hi_1.ToString());
+                            data.UnitValue = Settings.Default.BW_Unit == 11 ? "11" : "12";
                             cb.setSelect(Settings.Default.BW_Unit == 11 ? "11" : "12");
                             data.Value1 = _User_Profile.TG_BW_Lo.ToString();
                             data.Value2 = _User_Profile.TG_BW_Hi.ToString();
@@ -971,6 +974,7 @@ namespace NewPCLink.Setting
                             var cb = (UC_Combobox2)data.Controls[3];
                             tb1.setValue(Settings.Default.Irt_Unit == 9 ? _User_Profile.TG_IRT_Ear_Lo.ToString(): _User_Profile.TG_IRT_Ear_Lo_1.ToString());
                             tb2.setValue(Settings.Default.Irt_Unit == 9 ? _User_Profile.TG_IRT_Ear_Hi.ToString(): _User_Profile.TG_IRT_Ear_Hi_1.ToString());
+                            data.UnitValue = Settings.Default.Irt_Unit == 9 ? "9" : "10";
                             cb.setSelect(Settings.Default.Irt_Unit==9?"9":"10");
                             data.Value1 = _User_Profile.TG_IRT_Ear_Lo.ToString();
                             data.Value2 = _User_Profile.TG_IRT_Ear_Hi.ToString();
@@ -984,6 +988,7 @@ namespace NewPCLink.Setting
                             var tb2 = (UC_MultipleTexbox)data.Controls[2];
                             tb1.setValue(Settings.Default.Irt_Unit == 9 ? _User_Profile.TG_IRT_GEN_Lo.ToString(): _User_Profile.TG_IRT_GEN_Lo_1.ToString());
                             tb2.setValue(Settings.Default.Irt_Unit == 9 ? _User_Profile.TG_IRT_GEN_Hi.ToString(): _User_Profile.TG_IRT_GEN_Hi_1.ToString());
+                            data.UnitValue = Settings.Default.Irt_Unit == 9 ? "9" : "10";
                             data.Value1 = _User_Profile.TG_IRT_GEN_Lo.ToString();
                             data.Value2 = _User_Profile.TG_IRT_GEN_Hi.ToString();
                             data.Value3 = _User_Profile.TG_IRT_GEN_Lo_1.ToString();
@@ -996,6 +1001,7 @@ namespace NewPCLink.Setting
                             var tb2 = (UC_MultipleTexbox)data.Controls[2];
                             tb1.setValue(Settings.Default.Irt_Unit == 9 ? _User_Profile.TG_IRT_Child_Lo.ToString(): _User_Profile.TG_IRT_Child_Lo_1.ToString());
                             tb2.setValue(Settings.Default.Irt_Unit == 9 ? _User_Profile.TG_IRT_Child_Hi.ToString(): _User_Profile.TG_IRT_Child_Hi_1.ToString());
+                            data.UnitValue = Settings.Default.Irt_Unit == 9 ? "9" : "10";
                             data.Value1 = _User_Profile.TG_IRT_Child_Lo.ToString();
                             data.Value2 = _User_Profile.TG_IRT_Child_Hi.ToString();
                             data.Value3 = _User_Profile.TG_IRT_Child_Lo_1.ToString();
@@ -1387,40 +1393,47 @@ namespace NewPCLink.Setting
             l_Lactate_unit.Text = MainForm.rm.GetString("S_Unit_1");//"mmol/L"
         }
 
+        private void convertUnitValue(UC_MultipleTexbox utb, Func<decimal, decimal> convert, string format)
+        {
+            decimal d;
+            if (decimal.TryParse(utb.getValue(), out d))
+                utb.setValue(convert(d).ToString(format));
+        }
+
         private void Select_BG(string select)
         {
             setDispose();
             if (select == "1" && BG_UnitValue != select)
             {
-                utb_BG_L.setValue(BGmgdLTommol(Convert.ToDecimal(utb_BG_L.getValue())).ToString("0.0"));
-                utb_BG_R.setValue(BGmgdLTommol(Convert.ToDecimal(utb_BG_R.getValue())).ToString("0.0"));
-                utb_AC_L.setValue(BGmgdLTommol(Convert.ToDecimal(utb_AC_L.getValue())).ToString("0.0"));
-                utb_AC_R.setValue(BGmgdLTommol(Convert.ToDecimal(utb_AC_R.getValue())).ToString("0.0"));
-                utb_PC_L.setValue(BGmgdLTommol(Convert.ToDecimal(utb_PC_L.getValue())).ToString("0.0"));
-                utb_PC_R.setValue(BGmgdLTommol(Convert.ToDecimal(utb_PC_R.getValue())).ToString("0.0"));
-                utb_Ex_L.setValue(BGmgdLTommol(Convert.ToDecimal(utb_Ex_L.getValue())).ToString("0.0"));
-                utb_Ex_R.setValue(BGmgdLTommol(Convert.ToDecimal(utb_Ex_R.getValue())).ToString("0.0"));
-                utb_Fast_L.setValue(BGmgdLTommol(Convert.ToDecimal(utb_Fast_L.getValue())).ToString("0.0"));
-                utb_Fast_R.setValue(BGmgdLTommol(Convert.ToDecimal(utb_Fast_R.getValue())).ToString("0.0"));
-                utb_Bed_L.setValue(BGmgdLTommol(Convert.ToDecimal(utb_Bed_L.getValue())).ToString("0.0"));
-                utb_Bed_R.setValue(BGmgdLTommol(Convert.ToDecimal(utb_Bed_R.getValue())).ToString("0.0"));
+                convertUnitValue(utb_BG_L, BGmgdLTommol, "0.0");
+                convertUnitValue(utb_BG_R, BGmgdLTommol, "0.0");
+                convertUnitValue(utb_AC_L, BGmgdLTommol, "0.0");
+                convertUnitValue(utb_AC_R, BGmgdLTommol, "0.0");
+                convertUnitValue(utb_PC_L, BGmgdLTommol, "0.0");
+                convertUnitValue(utb_PC_R, BGmgdLTommol, "0.0");
+                convertUnitValue(utb_Ex_L, BGmgdLTommol, "0.0");
+                convertUnitValue(utb_Ex_R, BGmgdLTommol, "0.0");
+                convertUnitValue(utb_Fast_L, BGmgdLTommol, "0.0");
+                convertUnitValue(utb_Fast_R, BGmgdLTommol, "0.0");
+                convertUnitValue(utb_Bed_L, BGmgdLTommol, "0.0");
+                convertUnitValue(utb_Bed_R, BGmgdLTommol, "0.0");
                 BG_UnitValue = "1";
                 BGUnit = 1;
             }
             else if (select == "0" && BG_UnitValue != select)
             {
-                utb_BG_L.setValue(BGmmolTomgdL(Convert.ToDecimal(utb_BG_L.getValue())).ToString());
-                utb_BG_R.setValue(BGmmolTomgdL(Convert.ToDecimal(utb_BG_R.getValue())).ToString());
-                utb_AC_L.setValue(BGmmolTomgdL(Convert.ToDecimal(utb_AC_L.getValue())).ToString());
-                utb_AC_R.setValue(BGmmolTomgdL(Convert.ToDecimal(utb_AC_R.getValue())).ToString());
-                utb_PC_L.setValue(BGmmolTomgdL(Convert.ToDecimal(utb_PC_L.getValue())).ToString());
-                utb_PC_R.setValue(BGmmolTomgdL(Convert.ToDecimal(utb_PC_R.getValue())).ToString());
-                utb_Ex_L.setValue(BGmmolTomgdL(Convert.ToDecimal(utb_Ex_L.getValue())).ToString());
-                utb_Ex_R.setValue(BGmmolTomgdL(Convert.ToDecimal(utb_Ex_R.getValue())).ToString());
-                utb_Fast_L.setValue(BGmmolTomgdL(Convert.ToDecimal(utb_Fast_L.getValue())).ToString());
-                utb_Fast_R.setValue(BGmmolTomgdL(Convert.ToDecimal(utb_Fast_R.getValue())).ToString());
-                utb_Bed_L.setValue(BGmmolTomgdL(Convert.ToDecimal(utb_Bed_L.getValue())).ToString());
-                utb_Bed_R.setValue(BGmmolTomgdL(Convert.ToDecimal(utb_Bed_R.getValue())).ToString());
+                convertUnitValue(utb_BG_L, BGmmolTomgdL, null);
+                convertUnitValue(utb_BG_R, BGmmolTomgdL, null);
+                convertUnitValue(utb_AC_L, BGmmolTomgdL, null);
+                convertUnitValue(utb_AC_R, BGmmolTomgdL, null);
+                convertUnitValue(utb_PC_L, BGmmolTomgdL, null);
+                convertUnitValue(utb_PC_R, BGmmolTomgdL, null);
+                convertUnitValue(utb_Ex_L, BGmmolTomgdL, null);
+                convertUnitValue(utb_Ex_R, BGmmolTomgdL, null);
+                convertUnitValue(utb_Fast_L, BGmmolTomgdL, null);
+                convertUnitValue(utb_Fast_R, BGmmolTomgdL, null);
+                convertUnitValue(utb_Bed_L, BGmmolTomgdL, null);
+                convertUnitValue(utb_Bed_R, BGmmolTomgdL, null);
                 BG_UnitValue = "0";
                 BGUnit = 0;
             }
@@ -1430,15 +1443,15 @@ namespace NewPCLink.Setting
             setDispose();
             if (select == "1" && Cholesterol_UnitValue != select)
             {
-                utb_Chole_L.setValue(CholemgdLTommol(Convert.ToDecimal(utb_Chole_L.getValue())).ToString("0.0"));
-                utb_Chole_R.setValue(CholemgdLTommol(Convert.ToDecimal(utb_Chole_R.getValue())).ToString("0.0"));
+                convertUnitValue(utb_Chole_L, CholemgdLTommol, "0.0");
+                convertUnitValue(utb_Chole_R, CholemgdLTommol, "0.0");
                 Cholesterol_UnitValue = "1";
                 CholeUnit = 1;
             }
             else if (select == "0" && Cholesterol_UnitValue != select)
             {
-                utb_Chole_L.setValue(CholemmolTomgdL(Convert.ToDecimal(utb_Chole_L.getValue())).ToString());
-                utb_Chole_R.setValue(CholemmolTomgdL(Convert.ToDecimal(utb_Chole_R.getValue())).ToString());
+                convertUnitValue(utb_Chole_L, CholemmolTomgdL, null);
+                convertUnitValue(utb_Chole_R, CholemmolTomgdL, null);
                 Cholesterol_UnitValue = "0";
                 CholeUnit = 0;
             }
@@ -1448,15 +1461,15 @@ namespace NewPCLink.Setting
             setDispose();
             if (select == "2" && UA_UnitValue != select)
             {
-                utb_UA_L.setValue(UAmgdLTommol(Convert.ToDecimal(utb_UA_L.getValue())).ToString());
-                utb_UA_R.setValue(UAmgdLTommol(Convert.ToDecimal(utb_UA_R.getValue())).ToString());
+                convertUnitValue(utb_UA_L, UAmgdLTommol, null);
+                convertUnitValue(utb_UA_R, UAmgdLTommol, null);
                 UA_UnitValue = "2";
                 UAUnit = 2;
             }
             else if (select == "0" && UA_UnitValue != select)
             {
-                utb_UA_L.setValue(UAmmolTomgdL(Convert.ToDecimal(utb_UA_L.getValue())).ToString("0.0"));
-                utb_UA_R.setValue(UAmmolTomgdL(Convert.ToDecimal(utb_UA_R.getValue())).ToString("0.0"));
+                convertUnitValue(utb_UA_L, UAmmolTomgdL, "0.0");
+                convertUnitValue(utb_UA_R, UAmmolTomgdL, "0.0");
                 UA_UnitValue = "0";
                 UAUnit = 0;
             }
@@ -1466,15 +1479,15 @@ namespace NewPCLink.Setting
             setDispose();
             if (select == "1" && TG_UnitValue != select)
             {
-                utb_TG_L.setValue(TGmgdLTommol(Convert.ToDecimal(utb_TG_L.getValue())).ToString("0.00"));
-                utb_TG_R.setValue(TGmgdLTommol(Convert.ToDecimal(utb_TG_R.getValue())).ToString("0.00"));
+                convertUnitValue(utb_TG_L, TGmgdLTommol, "0.00");
+                convertUnitValue(utb_TG_R, TGmgdLTommol, "0.00");
                 TG_UnitValue = "1";
                 TGUnit = 1;
             }
             else if (select == "0" && TG_UnitValue != select)
             {
-                utb_TG_L.setValue(TGmmolTomgdL(Convert.ToDecimal(utb_TG_L.getValue())).ToString("0.0"));
-                utb_TG_R.setValue(TGmmolTomgdL(Convert.ToDecimal(utb_TG_R.getValue())).ToString("0.0"));
+                convertUnitValue(utb_TG_L, TGmmolTomgdL, "0.0");
+                convertUnitValue(utb_TG_R, TGmmolTomgdL, "0.0");
                 TG_UnitValue = "0";
                 TGUnit = 0;
             }
@@ -1484,15 +1497,15 @@ namespace NewPCLink.Setting
             setDispose();
             if (select == "1" && Hb_UnitValue != select)
             {
-                utb_Hb_L.setValue(HbmgdLTommol(Convert.ToDecimal(utb_Hb_L.getValue())).ToString("0.00"));
-                utb_Hb_R.setValue(HbmgdLTommol(Convert.ToDecimal(utb_Hb_R.getValue())).ToString("0.00"));
+                convertUnitValue(utb_Hb_L, HbmgdLTommol, "0.00");
+                convertUnitValue(utb_Hb_R, HbmgdLTommol, "0.00");
                 Hb_UnitValue = "1";
                 HbUnit = 1;
             }
             else if (select == "3" && Hb_UnitValue != select)
             {
-                utb_Hb_L.setValue(HbmmolTomgdL(Convert.ToDecimal(utb_Hb_L.getValue())).ToString("0.0"));
-                utb_Hb_R.setValue(HbmmolTomgdL(Convert.ToDecimal(utb_Hb_R.getValue())).ToString("0.0"));
+                convertUnitValue(utb_Hb_L, HbmmolTomgdL, "0.0");
+                convertUnitValue(utb_Hb_R, HbmmolTomgdL, "0.0");
                 Hb_UnitValue = "3";
                 HbUnit = 3;
             }
@@ -2106,11 +2119,13 @@ namespace NewPCLink.Setting
         {
             G_Tick_MessageBox tick = new G_Tick_MessageBox(MainForm.rm.GetString("ST_Success"), true, 1, false);
             tick.ShowDialog();
+            tick.Dispose();
         }
         private void Warning(string s)
         {
             G_Tick_MessageBox tick = new G_Tick_MessageBox(s, false, 2, false);
             tick.ShowDialog();
+            tick.Dispose();
         }
         /// <summary>
         /// Validates, snapshots, and saves target range values and thresholds to the database.
@@ -2123,6 +2138,7 @@ namespace NewPCLink.Setting
             {
                 G_Tick_MessageBox tick = new G_Tick_MessageBox(MainForm.rm.GetString("ST_FormatError"), false, 1, false);
                 tick.ShowDialog();
+                tick.Dispose();
             }
             else
             {
@@ -2391,7 +2407,9 @@ namespace NewPCLink.Setting
                 }
             }
             iTargetRange2Title = new Size(header, 0);
+            List<Control> oldControls = p_TargetRange2.Controls.Cast<Control>().Where(c => c != pb_previous).ToList();
             p_TargetRange2.Controls.Clear();
+            foreach (Control c in oldControls) c.Dispose();
             CreateControls();
             StoreOriginalValues();
         }
