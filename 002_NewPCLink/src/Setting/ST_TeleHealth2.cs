@@ -243,6 +243,7 @@ namespace NewPCLink.Setting
                     UnSave_MBox.Location = new Point(MainForm.Default.Location.X + (MainForm.Default.Size.Width - UnSave_MBox.Size.Width) / 2,
                                                      MainForm.Default.Location.Y + (MainForm.Default.Size.Height - UnSave_MBox.Size.Height) / 2);
                     UnSave_MBox.ShowDialog();
+                    UnSave_MBox.Dispose();
                     return;
                 }
                 else
@@ -251,6 +252,7 @@ namespace NewPCLink.Setting
                     LoadCloudURL();
                 }
             }
+            this.pb_uploadclick.Enabled = false;
             msg = new G_MessageBox(Resources.Update_gif, MainForm.rm.GetString("ST_Upload_wait"));
             msg.StartPosition = FormStartPosition.Manual;
             msg.Location = new Point(MainForm.Default.Location.X + (MainForm.Default.Size.Width - msg.Size.Width) / 2, 
@@ -285,6 +287,7 @@ namespace NewPCLink.Setting
                     switch (ulStatus)
                     {
                         case UploadStatus.Success:
+                            MainForm._DBObj.ModifRecordisUpload(record.RecNo);
                             break;
                         case UploadStatus.Fail:
                         case UploadStatus.NetworkError:
@@ -320,6 +323,7 @@ namespace NewPCLink.Setting
                 sMessage = MainForm.rm.GetString("H_NoData");
             }
             msg.Update(image, sMessage, false);
+            this.BeginInvoke((MethodInvoker)delegate { this.pb_uploadclick.Enabled = true; });
             
         }
 
