@@ -194,7 +194,11 @@ namespace NewPCLink.Statistics
         {
             setContent();
             setUI();
-            if (Controls.Contains(_BGChart)) Controls.Remove(_BGChart);
+            if (_BGChart != null)
+            {
+                Controls.Remove(_BGChart);
+                _BGChart.Dispose();
+            }
 
             setDailyFilters();
             getNowDateRange();
