@@ -170,7 +170,10 @@ namespace NewPCLink.Statistics
             // Removing the old chart first keeps repeated builds from stacking charts on the
             // panel.
             if (this.Controls.Contains(_BPSD))
+            {
                 this.Controls.Remove(_BPSD);
+                _BPSD.Dispose();
+            }
 
             _MPChartAppr = new MPSDDayApperence();
             _MPChartAppr.AxisFont = Public_Function.getReFont(new Font("Arial", 12));
@@ -259,6 +262,7 @@ namespace NewPCLink.Statistics
             _dgv.ColumnCount = 7;
             // Disabled so the table is display-only and cannot be edited or scrolled.
             _dgv.Enabled = false;
+            _dgv.SelectionChanged -= new EventHandler(_dgv_SelectionChanged);
             _dgv.SelectionChanged += new EventHandler(_dgv_SelectionChanged); 
             _dgv.RowTemplate.Height = t_height;
 
