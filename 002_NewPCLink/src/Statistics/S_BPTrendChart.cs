@@ -174,6 +174,7 @@ namespace NewPCLink.Statistics
 
             // Drops the chart from the previous build so only one chart control is ever shown.
             if (this.Controls.Contains(_BPChart)) this.Controls.Remove(_BPChart);
+            if (_BPChart != null) _BPChart.Dispose();
             getNowDateRange();
             // Target ranges are built before the records are loaded because GetBPRecords
             // classifies every reading against _TGList.
