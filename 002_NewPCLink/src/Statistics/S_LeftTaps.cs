@@ -79,6 +79,7 @@ namespace NewPCLink.Statistics
         /// </summary>
         internal void initUI() {
             string _ParasOrder = MainForm._sysDefine.ParasOrder;
+            foreach (S_LeftItem _oldItem in ItemsList) _oldItem.Dispose();
             ItemsList.Clear();
             _P1StartIdx = 0;
             _P1EndIdx = 0;
@@ -173,7 +174,7 @@ namespace NewPCLink.Statistics
                             _tapItem = new S_LeftItem(LeftTapEnum.UP);
                             ItemsList.Add(_tapItem);
                         } 
-                        _P1EndIdx = ItemsList.Count - 2;
+                        _P1EndIdx = ItemsList.Count - (_ParasOrder.Length > 21 ? 2 : 1);
                     }
                 }
             }
@@ -181,6 +182,7 @@ namespace NewPCLink.Statistics
             // page 1, which then ends there too.
             if (ItemsList != null) {
                 _P2EndIdx = ItemsList.Count - 1;
+                _FirstPara = ItemsList.Count > 1 ? ItemsList[1].ItemType : LeftTapEnum.BG;
                 if(ItemsList.Count < MaxParasCount + 1) _P1EndIdx = ItemsList.Count - 1;
                 for (int i = 0; i < ItemsList.Count; i++) {
                     ItemsList[i].reloadSize();
@@ -229,7 +231,7 @@ namespace NewPCLink.Statistics
             }
             // The height covers all shown tabs plus one more gap than there are tabs; nine
             // unscaled tabs give 10 × 6 + 9 × 51 = 519.
-            Size = new Size(Public_Function.getReSizeLength(thisWidth), (itemCounter + 1) * Public_Function.getReSizeLength(_loc) + itemCounter * ItemsList[0].ControlsHeight);
+            Size = new Size(Public_Function.getReSizeLength(thisWidth), (itemCounter + 1) * Public_Function.getReSizeLength(_loc) + itemCounter * (itemCounter > 0 ? ItemsList[0].ControlsHeight : 0));
             Invalidate();
         }
 
