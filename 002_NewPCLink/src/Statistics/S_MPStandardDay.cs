@@ -233,7 +233,10 @@ namespace NewPCLink.Statistics
 
 
             if (this.Controls.Contains(_MPSD))
+            {
                 this.Controls.Remove(_MPSD);
+                _MPSD.Dispose();
+            }
                 
             _MPChartAppr = new MPSDDayApperence();
             _MPChartAppr.AxisFont = Public_Function.getReFont(new Font("Arial", 12));                   //圖表InitializeComponent
@@ -319,6 +322,7 @@ namespace NewPCLink.Statistics
             _dgv.Location = new Point(_MPSD.Location.X + sXBlank, _MPSD.Location.Y + _MPSD.Size.Height);
             _dgv.ColumnCount = 13;
             _dgv.Enabled = false;
+            _dgv.SelectionChanged -= new EventHandler(_dgv_SelectionChanged);
             _dgv.SelectionChanged += new EventHandler(_dgv_SelectionChanged);
             _dgv.RowTemplate.Height = TitleHeight;
             #endregion
