@@ -214,6 +214,8 @@ namespace NewPCLink.Statistics
             bool rtnFetchData = true;
             if (this.Controls.Contains(_MPChart))
                 this.Controls.Remove(_MPChart);
+            if (_MPChart != null)
+                _MPChart.Dispose();
             getNowDateRange();
             setMPTargetRange();
             //設定目前所要顯示的藍圖類型
