@@ -307,7 +307,10 @@ namespace NewPCLink.Statistics
             // The old chart is removed before the new one is created, so only one chart stays in
             // Controls.
             if (Controls.Contains(_SD))
+            {
                 Controls.Remove(_SD);
+                _SD.Dispose();
+            }
             _MPChartAppr = new MPSDDayApperence();
             _MPChartAppr.AxisFont = General.Public_Function.getReFont(new Font("Arial", 12));
             _MPChartAppr.chartWidth = General.Public_Function.getReSizeLength(1500);
@@ -386,6 +389,7 @@ namespace NewPCLink.Statistics
             // Disabling the grid and clearing each selection keep it display-only with no
             // highlighted cell.
             _dgv.Enabled = false;
+            _dgv.SelectionChanged -= _dgv_SelectionChanged;
             _dgv.SelectionChanged += _dgv_SelectionChanged;
             _dgv.RowTemplate.Height = _THH;
 
