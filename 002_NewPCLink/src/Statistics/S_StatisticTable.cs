@@ -243,14 +243,14 @@ namespace NewPCLink.Statistics
 
 
             dgv_BG.Visible = _showParaList[0];
-            dgv_MP.Visible = _showParaList[2];
+            dgv_MP.Visible = _showParaList[1];
 
             if (_showParaList[0])
             {
                 dgv_BG.Location = Public_Function.getReLocation(new Point(_LeftPos, statisticsY));
                 dgv_BG.Size = Public_Function.getReSize(new Size(_H_dataGridViewWidth, _H_dataGridViewHeight));
 
-                pb_BackGround_BG.Location = Public_Function.getReLocation(new Point(dgv_BG.Location.X - 2, dgv_BG.Location.Y - 2));
+                pb_BackGround_BG.Location = new Point(dgv_BG.Location.X - Public_Function.getReSizeLength(2), dgv_BG.Location.Y - Public_Function.getReSizeLength(2));
                 pb_BackGround_BG.Size = new Size(dgv_BG.Size.Width, dgv_BG.Size.Height);
             }
 
@@ -259,7 +259,7 @@ namespace NewPCLink.Statistics
                 dgv_MP.Location = Public_Function.getReLocation(new Point(_LeftPos, statisticsY));
                 dgv_MP.Size = Public_Function.getReSize(new Size(_H_dataGridViewWidth, _H_dataGridViewHeight));
 
-                pb_BackGround_MP.Location = Public_Function.getReLocation(new Point(dgv_MP.Location.X - 2, dgv_MP.Location.Y - 2));
+                pb_BackGround_MP.Location = new Point(dgv_MP.Location.X - Public_Function.getReSizeLength(2), dgv_MP.Location.Y - Public_Function.getReSizeLength(2));
                 pb_BackGround_MP.Size = new Size(dgv_MP.Size.Width, dgv_MP.Size.Height);
             }
             if (_showParaList[2])
@@ -415,7 +415,7 @@ namespace NewPCLink.Statistics
                         else columnWidth = width - columnWidth_index;
 
                         mdgv.dataGridView1.Columns[i].Width = columnWidth;
-                        mdgv.dataGridView1.Columns[0].CellTemplate.Style.Padding = OtherColumnPadding;
+                        mdgv.dataGridView1.Columns[i].CellTemplate.Style.Padding = OtherColumnPadding;
 
                     }
                     break;
@@ -426,7 +426,7 @@ namespace NewPCLink.Statistics
                         else columnWidth = width - columnWidth_index;
 
                         mdgv.dataGridView1.Columns[i].Width = columnWidth;
-                        mdgv.dataGridView1.Columns[0].CellTemplate.Style.Padding = OtherColumnPadding;
+                        mdgv.dataGridView1.Columns[i].CellTemplate.Style.Padding = OtherColumnPadding;
                     }
                     break;
             }
@@ -621,7 +621,7 @@ namespace NewPCLink.Statistics
                             dgv_Other.dataGridView1.Rows[row_i].DefaultCellStyle = header;
                         else dgv_Other.dataGridView1.Rows[row_i].DefaultCellStyle = row;
 
-                        if (row_i == _O2Table.Para2RowCount - 1)
+                        if (row_i == _IrtTable.Para1RowCount - 1)
                         {
                             dgv_Other.dataGridView1.Rows[row_i].Height = _lastRowHeight;
                         }
@@ -658,7 +658,8 @@ namespace NewPCLink.Statistics
             graph.AddLine(Rec.Left - lineWidth, Rec.Top + offSet, Rec.Left - lineWidth, Rec.Bottom - offSet);
             graph.AddArc(Rec.Left - lineWidth, Rec.Top - lineWidth, offSet, offSet, 180, 90);
             graph.CloseAllFigures();
-            e.Graphics.FillPath(new SolidBrush(SoftwareDefined.color_SFGray), graph);
+            using (SolidBrush brush = new SolidBrush(SoftwareDefined.color_SFGray)) e.Graphics.FillPath(brush, graph);
+            graph.Dispose();
         }
 
         private void pb_Page_Click(object sender, EventArgs e)
