@@ -314,7 +314,7 @@ namespace NewPCLink.Statistics
                     // starts 2 units up and to the left and takes the grid's size.
                     dgv_BG.Location = General.Public_Function.getReLocation(new Point(_LeftPos, Margin));
                     dgv_BG.Size = General.Public_Function.getReSize(new Size(_H_dataGridViewWidth, _H_dataGridViewHeight));
-                    pb_BackGround_BG.Location = General.Public_Function.getReLocation(new Point(dgv_BG.Location.X - 2, dgv_BG.Location.Y - 2));
+                    pb_BackGround_BG.Location = new Point(dgv_BG.Location.X - General.Public_Function.getReSizeLength(2), dgv_BG.Location.Y - General.Public_Function.getReSizeLength(2));
                     pb_BackGround_BG.Size = new Size(dgv_BG.Size.Width, dgv_BG.Size.Height);
                     break;
                 case QueryTableEnum.MP:
@@ -323,7 +323,7 @@ namespace NewPCLink.Statistics
                     dgv_Other.Visible = false;
                     dgv_MP.Location = General.Public_Function.getReLocation(new Point(_LeftPos, Margin));
                     dgv_MP.Size = General.Public_Function.getReSize(new Size(_H_dataGridViewWidth, _H_dataGridViewHeight));
-                    pb_BackGround_MP.Location = General.Public_Function.getReLocation(new Point(dgv_MP.Location.X - 2, dgv_MP.Location.Y - 2));
+                    pb_BackGround_MP.Location = new Point(dgv_MP.Location.X - General.Public_Function.getReSizeLength(2), dgv_MP.Location.Y - General.Public_Function.getReSizeLength(2));
                     pb_BackGround_MP.Size = new Size(dgv_MP.Size.Width, dgv_MP.Size.Height);
                     break;
                 case QueryTableEnum.BP:
@@ -486,7 +486,7 @@ namespace NewPCLink.Statistics
                         if (i < mdgv.dataGridView1.ColumnCount - 1) tempWidth += bakColumnWidth;
                         else bakColumnWidth = bakdgvWidth - tempWidth;
                         mdgv.dataGridView1.Columns[i].Width = bakColumnWidth;
-                        mdgv.dataGridView1.Columns[0].CellTemplate.Style.Padding = mPadding2;
+                        mdgv.dataGridView1.Columns[i].CellTemplate.Style.Padding = mPadding2;
                     }
                     break;
                 default:
@@ -495,7 +495,7 @@ namespace NewPCLink.Statistics
                         if (i < mdgv.dataGridView1.ColumnCount - 1) tempWidth += bakColumnWidth;
                         else bakColumnWidth = bakdgvWidth - tempWidth;
                         mdgv.dataGridView1.Columns[i].Width = bakColumnWidth;
-                        mdgv.dataGridView1.Columns[0].CellTemplate.Style.Padding = mPadding2;
+                        mdgv.dataGridView1.Columns[i].CellTemplate.Style.Padding = mPadding2;
                     }
                     break;
             }
@@ -723,7 +723,8 @@ namespace NewPCLink.Statistics
             gp.AddLine(r.Left - locateOffset, r.Top + TopLeft, r.Left - locateOffset, r.Bottom - TopLeft);
             gp.AddArc(r.Left - locateOffset, r.Top - locateOffset, TopLeft, TopLeft, 180, 90);
             gp.CloseAllFigures();
-            e.Graphics.FillPath(new SolidBrush(General.SoftwareDefined.color_SFGray), gp);
+            using (SolidBrush brush = new SolidBrush(General.SoftwareDefined.color_SFGray)) e.Graphics.FillPath(brush, gp);
+            gp.Dispose();
         }
 
 
