@@ -93,6 +93,7 @@ namespace NewPCLink.Statistics
 
         private void changeImg()
         {
+            Image oldImg = pb_Img.Image;
             switch (_tap)
             {
                 case TapEnum.TapL:
@@ -109,6 +110,8 @@ namespace NewPCLink.Statistics
                         pb_Img.Image = Properties.Resources.S_TapR;
                     break;
             }
+            if (oldImg != null && oldImg != pb_Img.Image)
+                oldImg.Dispose();
         }
 
         private void label1_MouseEnter(object sender, EventArgs e)
