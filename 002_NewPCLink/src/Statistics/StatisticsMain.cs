@@ -356,6 +356,7 @@ namespace NewPCLink.Statistics
                     {
                         loadControls();
                     }
+                    form_L_Filter.Dispose();
                     break;
                 case LeftTapEnum.UP:
                     _LeftTaps.setUI(1);
