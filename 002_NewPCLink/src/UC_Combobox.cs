@@ -21,8 +21,11 @@ namespace NewPCLink
             this.lb_Show.Font = textFont;//设置字体
             this.pictureBox1.BackColor = BackColor;//设置背景色
             this.lb_Show.ForeColor = TextColor;//设置数据显示文字颜色
-            SizeF sf = this.lb_Show.CreateGraphics().MeasureString(lb_Show.Text, lb_Show.Font);
-            dataGridView1.RowTemplate.Height = (int)sf.Height + 10;
+            using (Graphics g = this.lb_Show.CreateGraphics())
+            {
+                SizeF sf = g.MeasureString(lb_Show.Text, lb_Show.Font);
+                dataGridView1.RowTemplate.Height = (int)sf.Height + 10;
+            }
         }
         //设置Items的UI
         public void setItmesUI(System.Drawing.Font font, System.Drawing.Color unSelectTextColor,  System.Drawing.Color unSelectColor, System.Drawing.Color SelectTextColor, System.Drawing.Color SeletColor)
@@ -90,7 +93,8 @@ namespace NewPCLink
             dataGridView1.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;//列头禁止改变大小
             dataGridView1.ColumnHeadersHeight = 25;//列头的大小
             dataGridView1.ColumnHeadersVisible = false;
-            dataGridView1.Columns.AddRange(new DataGridViewColumn[] { column_1, column_2 });//加入列
+            if (dataGridView1.Columns.Count == 0)
+                dataGridView1.Columns.AddRange(new DataGridViewColumn[] { column_1, column_2 });//加入列
             dataGridView1.DefaultCellStyle = style;//普通单元格样式
             dataGridView1.EnableHeadersVisualStyles = false;//不需要主题样式设置
             dataGridView1.MultiSelect = false;//禁止多选
@@ -138,7 +142,8 @@ namespace NewPCLink
             column_2.SortMode = DataGridViewColumnSortMode.NotSortable;
             column_2.Visible = false;
 
-            dataGridView1.Columns.AddRange(new DataGridViewColumn[] { column_1, column_2 });//加入列
+            if (dataGridView1.Columns.Count == 0)
+                dataGridView1.Columns.AddRange(new DataGridViewColumn[] { column_1, column_2 });//加入列
 
             //建立ComboBox
             this.BackColor = Color.Transparent;
