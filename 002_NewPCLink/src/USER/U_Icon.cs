@@ -56,6 +56,7 @@ namespace NewPCLink.USER
         private string sImageFilePath = "";
         private bool bFileOpen = false;
         private bool bReSize = false;
+        private Point lastLocation;
         Form f = new Form();
         private IContainer components = null;
         public U_Icon(string _sImageFilePath, bool bOpen,Image img)
@@ -139,17 +140,21 @@ namespace NewPCLink.USER
 
         private void LoadImage(string sImageFilePath)
         {
+            Bitmap oldBmp = myBmp;
             if (File.Exists(sImageFilePath))
             {
                 System.IO.FileStream fs = null;
                 fs = new System.IO.FileStream(sImageFilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
 
-                Bitmap bmp = new Bitmap(Image.FromStream(fs));
+                Bitmap bmp;
+                using (fs)
+                using (Image src = Image.FromStream(fs))
+                    bmp = new Bitmap(src);
                 bmp = Public_Function.ConvertColor(bmp, Color.FromArgb(255, 255, 253), Color.FromArgb(255, 255, 255));
 
                 Bitmap bmp2 = new Bitmap(panel1.Size.Width, panel1.Size.Height);
-                Graphics g = Graphics.FromImage(bmp2);
-                g.DrawImage(bmp, Convert.ToSingle((panel1.Size.Width - bmp.Size.Width) / (decimal)2), Convert.ToSingle((panel1.Size.Height - bmp.Size.Height) / (decimal)2));
+                using (Graphics g = Graphics.FromImage(bmp2))
+                    g.DrawImage(bmp, Convert.ToSingle((panel1.Size.Width - bmp.Size.Width) / (decimal)2), Convert.ToSingle((panel1.Size.Height - bmp.Size.Height) / (decimal)2));
 
                 sFileFormat = Path.GetExtension(sImageFilePath);
 
@@ -160,11 +165,13 @@ namespace NewPCLink.USER
                 if (bmp.Height > bmp2.Height || bmp.Width > bmp2.Width)
                 {
                     myBmp = bmp;
+                    bmp2.Dispose();
                     pb_User.Location = new Point((panel1.Size.Width - bmp.Size.Width) / 2, (panel1.Size.Height - bmp.Size.Height) / 2);
                 }
                 else
                 {
                     myBmp = bmp2;
+                    bmp.Dispose();
                     pb_User.Location = new Point(0, 0);
                 }
                 
@@ -176,8 +183,9 @@ namespace NewPCLink.USER
                     Bitmap bmp = Bitmap_Resize(new Bitmap(nowImage), 1);
 
                     Bitmap bmp2 = new Bitmap(panel1.Size.Width, panel1.Size.Height);
-                    Graphics g = Graphics.FromImage(bmp2);
-                    g.DrawImage(bmp, Convert.ToSingle((panel1.Size.Width - bmp.Size.Width) / (decimal)2), Convert.ToSingle((panel1.Size.Height - bmp.Size.Height) / (decimal)2));
+                    using (Graphics g = Graphics.FromImage(bmp2))
+                        g.DrawImage(bmp, Convert.ToSingle((panel1.Size.Width - bmp.Size.Width) / (decimal)2), Convert.ToSingle((panel1.Size.Height - bmp.Size.Height) / (decimal)2));
+                    bmp.Dispose();
                     
                     bmp2 = Public_Function.ConvertColor(bmp2,Color.FromArgb(255, 255, 253), Color.FromArgb(255, 255, 255));
 
@@ -194,6 +202,7 @@ namespace NewPCLink.USER
             else
             {
                 pb_User.Image = myBmp;
+                if (oldBmp != null && oldBmp != myBmp) oldBmp.Dispose();
                 pb_User.Size = myBmp.Size;
                 pb_User.SizeMode = PictureBoxSizeMode.Zoom;
 
@@ -256,14 +265,13 @@ namespace NewPCLink.USER
             base.OnMove(e);
             if (OwnedForms.Length != 0)
             {
-                // 窗口相對于屏幕的原點
-                Point p = this.PointToScreen(new Point(0, 0));
-                // 子窗體相對于主窗體的坐標偏差
-                int X = p.X - OwnedForms[0].Location.X;
-                int Y = p.Y - OwnedForms[0].Location.Y;
+                // 主窗體本次移動的坐標偏差
+                int X = Location.X - lastLocation.X;
+                int Y = Location.Y - lastLocation.Y;
                 foreach (Form f in OwnedForms)
                     f.Location = new Point(f.Location.X + X, f.Location.Y + Y);
             }
+            lastLocation = Location;
         }
 
         private void CreateForm(double opacity, Point location, Size size)    //创建遮罩窗体并设置参数
@@ -413,9 +421,13 @@ namespace NewPCLink.USER
 
             dcscreen.ReleaseHdc(dc1);
             g.ReleaseHdc(dc2);
+            g.Dispose();
+            dcscreen.Dispose();
             
             Image img =ClipToCircle(bmp, new PointF(Convert.ToSingle(panel1.Size.Width / (decimal)2), Convert.ToSingle(panel1.Size.Height / (decimal)2)), Convert.ToSingle(CircleSize / (decimal)2), cTransparencyKey);
             Image img2 = ClipToSquare(img, new RectangleF(Convert.ToSingle((img.Size.Width - CircleSize) / (decimal)2), Convert.ToSingle((img.Size.Height - CircleSize) / (decimal)2), CircleSize, CircleSize));
+            bmp.Dispose();
+            img.Dispose();
             Reply(U_Icon_status.Change, img2, sFileFormat);
 
             Close();
