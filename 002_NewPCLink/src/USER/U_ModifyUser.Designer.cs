@@ -101,7 +101,7 @@ namespace NewPCLink.USER
             // 
             this.pb_synctime.BackgroundImage = global::NewPCLink.Properties.Resources.U_off;
             this.pb_synctime.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
-            this.pb_synctime.Location = new System.Drawing.Point(1036, 538);
+            this.pb_synctime.Location = new System.Drawing.Point(1036, 599);
             this.pb_synctime.Name = "pb_synctime";
             this.pb_synctime.Size = new System.Drawing.Size(79, 43);
             this.pb_synctime.TabIndex = 3;
