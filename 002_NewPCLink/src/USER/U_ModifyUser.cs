@@ -107,12 +107,14 @@ namespace NewPCLink.USER
             if (stUserProfile.userIcon == 1)
             {
                 // 開啟icon
+                FileStream fs = null;
                 try
                 {
                     string _ImgUrl1 = Application.StartupPath + "\\TeldalorData\\" + stUserProfile.UserNo + stUserProfile.sIconFormat; ;
-                    FileStream fs = null;
                     fs = new FileStream(_ImgUrl1, FileMode.Open, FileAccess.Read);
-                    imgICon = Image.FromStream(fs);
+                    using (Image _tmp = Image.FromStream(fs))
+                        imgICon = new Bitmap(_tmp);
+                    sIconFormat = stUserProfile.sIconFormat;
                     pb_Avatar.BackgroundImage = Public_Function.ScaleImage(imgICon, pb_Avatar.Size);
                     bOpen = false;
 
@@ -120,12 +122,15 @@ namespace NewPCLink.USER
                 }
                 catch (System.Exception e)
                 {
+                    if (fs != null)
+                        fs.Close();
                     pb_Avatar.BackgroundImage = (Image)Properties.Resources.U_Avatar;
                     bOpen = true;
                 }
             }
             else
             {
+                imgICon = null;
                 pb_Avatar.BackgroundImage = (Image)Properties.Resources.U_Avatar;
                 bOpen = true;
             }
