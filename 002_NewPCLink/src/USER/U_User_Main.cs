@@ -68,6 +68,7 @@ namespace NewPCLink.USER
                     {
                         _UC_AddNewUser.ClosePage -= new U_AddNewUser.close_AddNewUser_Page_Event(Close_AddNewUser);
                         _UC_AddNewUser.AddNewUser_Success -= new U_AddNewUser.AddNewUser_Success_Event(AddNewUser_Success);
+                        _UC_AddNewUser.Dispose();
                     }
                     _UC_AddNewUser = new U_AddNewUser();
                     _UC_AddNewUser.ClosePage += new U_AddNewUser.close_AddNewUser_Page_Event(Close_AddNewUser);
@@ -81,6 +82,7 @@ namespace NewPCLink.USER
                     if (_UC_AddNewUser != null) {
                         _UC_AddNewUser.ClosePage -= new U_AddNewUser.close_AddNewUser_Page_Event(Close_AddNewUser);
                         _UC_AddNewUser.AddNewUser_Success -= new U_AddNewUser.AddNewUser_Success_Event(AddNewUser_Success);
+                        _UC_AddNewUser.Dispose();
                     }
                     _UC_AddNewUser = new U_AddNewUser();
                     _UC_AddNewUser.ClosePage += new U_AddNewUser.close_AddNewUser_Page_Event(Close_AddNewUser);
