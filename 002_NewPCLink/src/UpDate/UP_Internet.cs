@@ -30,6 +30,8 @@ namespace NewPCLink.UpDate
         private int iProgress = 0;
         private int iLan_TimeOut = 30000;    //自動連網回復時間 = 30s
         private System.Timers.Timer Lan_Timer;
+        private bool bDisconnected = false;
+        private bool bDownloading = false;
 
         public UP_Internet()
         {
@@ -97,9 +99,14 @@ namespace NewPCLink.UpDate
                     sURL = sURL + sTemp[0];
                     sFilepath = sFilepath + "\\" + sTemp[0];
                     if (File.Exists(sFilepath)) File.Delete(sFilepath);
+                    bDisconnected = false;
                     webclient.DownloadFileAsync(new Uri(sURL), sFilepath);
-                    Lan_Timer.Interval = iLan_TimeOut;
-                    Lan_Timer.Start();
+                    lock (Lan_Timer)
+                    {
+                        bDownloading = true;
+                        Lan_Timer.Interval = iLan_TimeOut;
+                        Lan_Timer.Start();
+                    }
                 }
                 return true;
             }
@@ -161,13 +168,17 @@ namespace NewPCLink.UpDate
         /// <param name="e"></param>
         private void Completed(object sender, AsyncCompletedEventArgs e)
         {
-            Lan_Timer.Stop();
+            lock (Lan_Timer)
+            {
+                bDownloading = false;
+                Lan_Timer.Stop();
+            }
 
-            if (e.Error != null)
+            if (e.Error != null || e.Cancelled)
             {
                 //開始還原
                 recovery();
-                if (DownloadCompleted != null) DownloadCompleted(Status.Download_Failure);
+                if (!bDisconnected && DownloadCompleted != null) DownloadCompleted(Status.Download_Failure);
             }
             else
             {
@@ -183,12 +194,17 @@ namespace NewPCLink.UpDate
                         {
                             if (!unZip(sDownload_File))
                             {
+                                recovery();
                                 if (DownloadCompleted != null) DownloadCompleted(Status.Unzipfailed);
                             }
                             else
                             {
                                 if (download_list.Count > 0)
-                                    download(sURL, sFilePath);
+                                {
+                                    if (download(sURL, sFilePath)) return;
+                                    recovery();
+                                    if (DownloadCompleted != null) DownloadCompleted(Status.Download_Failure);
+                                }
                                 else
                                 {
                                     if (DownloadCompleted != null) DownloadCompleted(Status.Success);
@@ -204,7 +220,11 @@ namespace NewPCLink.UpDate
                     else
                     {
                         if (download_list.Count > 0)
-                            download(sURL, sFilePath);
+                        {
+                            if (download(sURL, sFilePath)) return;
+                            recovery();
+                            if (DownloadCompleted != null) DownloadCompleted(Status.Download_Failure);
+                        }
                         else
                         {
                             if (DownloadCompleted != null) DownloadCompleted(Status.Success);
@@ -328,11 +348,18 @@ namespace NewPCLink.UpDate
 
             if (is_google | is_hinet )
             {
-                Lan_Timer.Interval = iLan_TimeOut;
-                Lan_Timer.Start();
+                lock (Lan_Timer)
+                {
+                    if (bDownloading)
+                    {
+                        Lan_Timer.Interval = iLan_TimeOut;
+                        Lan_Timer.Start();
+                    }
+                }
             }
             else
             {
+                bDisconnected = true;
                 if (DownloadCompleted != null) DownloadCompleted(UP_Internet.Status.Disconnection);
                 webclient.CancelAsync();
             }
