@@ -325,6 +325,7 @@ namespace NewMSChart
             Int16 size = Convert.ToInt16(Math.Round(21 * mRation, 0, MidpointRounding.AwayFromZero));
             Size newSize = new Size(size, size);
             _medIcon.Image = new Bitmap(mOriImage, newSize);
+            mOriImage.Dispose();
         }
         /// <summary>
         /// Replots readings for a new tag selection from the records already bucketed; the data is
@@ -403,6 +404,7 @@ namespace NewMSChart
 
 
                     _CarbSeries.ChartArea = _sCarbsName;
+                    _CarbSeries.Points.Clear();
                     showColumn(DailyTypeEnum.Carb);
                 }
                 if (_newShowDaily.bExercise)
@@ -412,6 +414,7 @@ namespace NewMSChart
                         _Chart.Series.Add(_ExerciseSeries);
                     
                     _ExerciseSeries.ChartArea = _sExerciseName;
+                    _ExerciseSeries.Points.Clear();
                     showColumn(DailyTypeEnum.Exercise);
                 }
             }
@@ -435,6 +438,7 @@ namespace NewMSChart
             System.IO.MemoryStream mImageStrem = new System.IO.MemoryStream();
 
             _Chart.SaveImage(mImageStrem, ChartImageFormat.Png);
+            mImageStrem.Position = 0;
 
             // Loaded back so its pixel size is known for the rescale.
             Image mImage = Image.FromStream(mImageStrem);
@@ -448,6 +452,8 @@ namespace NewMSChart
 
             System.IO.MemoryStream mImageStreamSized = new System.IO.MemoryStream();
             bmp.Save(mImageStreamSized, System.Drawing.Imaging.ImageFormat.Png);
+            bmp.Dispose();
+            mImage.Dispose();
 
             // The stream's position is left after the written bytes, so a reader has to seek back
             // to the start first.
@@ -735,8 +741,8 @@ namespace NewMSChart
 
             _title_Carbs.Position.Auto = false;
 
-            // setTitle_Dynamic changes only X and Y, so each title's height stays at the
-            // _DailyColumnHeight in effect at this call.
+            // setTitle_Dynamic later sets each title's height to the current _DailyColumnHeight
+            // along with X and Y.
             _title_Carbs.Position.Height = _DailyColumnHeight;
             _title_Carbs.Position.Width = 10;
             _title_Carbs.Position.X = 0;
@@ -861,7 +867,8 @@ namespace NewMSChart
         /// </summary>
         private void setChartAreaMP_Fix()
         {
-            _Chart.ChartAreas.Add(_caMP);
+            if (!_Chart.ChartAreas.Contains(_caMP))
+                _Chart.ChartAreas.Add(_caMP);
 
             _caMP.BorderColor = _chartAppr.ChartBorderlineColor;
             _caMP.BackColor = _chartAppr.ChartBackGroundColor;
@@ -1064,6 +1071,7 @@ namespace NewMSChart
                 if (_newShowDaily.bCarbs)
                 {
 
+                    _title_Carbs.Position.Height = _DailyColumnHeight;
                     _title_Carbs.Position.X = 0;
                     // Placed two percent below the area's top edge.
                     _title_Carbs.Position.Y = _AxisY_Carb + 2;
@@ -1076,6 +1084,7 @@ namespace NewMSChart
 
                 if (_newShowDaily.bExercise)
                 {
+                    _title_Exercise.Position.Height = _DailyColumnHeight;
                     _title_Exercise.Position.X = 0;
                     _title_Exercise.Position.Y = _AxisY_Exercise + 2;
 
@@ -1629,6 +1638,8 @@ namespace NewMSChart
 
             int iPointX = 0;
             int iPointXInterval = 0;
+
+            _Chart.ChartAreas[0].AxisX2.CustomLabels.Clear();
 
             if (_DataList != null && _DataList.Count > 0)
             {
