@@ -331,6 +331,7 @@ namespace NewMSChart
             _NoData = true;
             _RecList = mRecList;
             convertDataToShowList();
+            createLegend();
             showChart();
         }
 
@@ -344,6 +345,7 @@ namespace NewMSChart
             // For example, 600×400 gives scale 1.333… and height 533.33, which rounds to 533.
             MemoryStream ms = new MemoryStream();
             _Chart.SaveImage(ms, ChartImageFormat.Png);
+            ms.Position = 0;
             Image img = Image.FromStream(ms);
             ImageFormat imgFt = img.RawFormat;
 
@@ -356,6 +358,8 @@ namespace NewMSChart
             // After Save the stream's position is at its end, so readers must rewind before
             // reading.
             b.Save(ms2, ImageFormat.Png);
+            b.Dispose();
+            img.Dispose();
 
             return ms2;
         }
@@ -493,6 +497,9 @@ namespace NewMSChart
             DataPoint dataPoint;
             double SBP, DBP, HR;
             string sTime;
+            _Low.Points.Clear();
+            _InRange.Points.Clear();
+            _High.Points.Clear();
             // Adds six zero-height points per series at X 0, so the area shows no columns.
             if (_NoData)
             {
