@@ -94,6 +94,8 @@ namespace NewMSChart
         private Chart _Chart;
         private ChartApperance _chartAppr;
         private List<BPRecords> _DataList;
+        private float[] _rawSBP;
+        private float[] _rawDBP;
         /// <summary>
         /// One bucket per date interval starting at _FromDate, each holding the readings and
         /// medicine entries that fall inside it; only createDateIntervalList replaces it with empty
@@ -176,7 +178,7 @@ namespace NewMSChart
         }
 
         /// <summary>
-        /// The unit text is appended to each medicine tooltip by showMedicine.
+        /// The content heads and the unit text ends each medicine tooltip built by showMedicine.
         /// </summary>
         public void MedicineInfo(string sContent, string sUnit)
         {
@@ -224,6 +226,7 @@ namespace NewMSChart
             short mSize = System.Convert.ToInt16(Math.Round(new decimal(21) * mRation, 0, MidpointRounding.AwayFromZero));
             Size mIconSize = new Size(mSize, mSize);
             _medIcon.Image = new Bitmap(ori, mIconSize);
+            ori.Dispose();
         }
 
         /// <summary>
@@ -234,7 +237,11 @@ namespace NewMSChart
         public void setBPData(List<BPRecords> myData)
         {
             if (myData != null)
+            {
                 _DataList = myData;
+                _rawSBP = myData.Select(r => r.mSBPvalue).ToArray();
+                _rawDBP = myData.Select(r => r.mDBPvalue).ToArray();
+            }
             calculateChartY_Max_Rank();
             processBPData();
             // With targets, each named panel gets its band; without them only the first chart
@@ -308,16 +315,19 @@ namespace NewMSChart
         {   
             MemoryStream msTemp = new MemoryStream();
             _Chart.SaveImage(msTemp, ChartImageFormat.Png);
+            msTemp.Position = 0;
             Image imgToResize = Image.FromStream(msTemp);
             //用TargetWidth算出比例值
             float TargetWidth = 800;
             float ratio = TargetWidth / imgToResize.Width;
             float TargetHeight = ratio * imgToResize.Height;
             Bitmap b = new Bitmap(imgToResize, Convert.ToInt32(TargetWidth), Convert.ToInt32(TargetHeight));
+            imgToResize.Dispose();
             System.IO.MemoryStream ms2 = new MemoryStream();
             // Save leaves the stream's position after the written bytes, so a caller must rewind
             // it before reading.
             b.Save(ms2, System.Drawing.Imaging.ImageFormat.Png);
+            b.Dispose();
             return ms2;
         }
 
@@ -451,11 +461,11 @@ namespace NewMSChart
                     // 轉換單位
                     float fSBPvalue;
                     float fDBPvalue;
-                    if (UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.SBP, _BPUnit, _DataList[iCount].mSBPvalue, out fSBPvalue))
+                    if (UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.SBP, _BPUnit, _rawSBP[iCount], out fSBPvalue))
                         _DataList[iCount].mSBPvalue = fSBPvalue;
                     else
                         _DataList[iCount].mSBPvalue = 0;
-                    if (UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.DBP, _BPUnit, _DataList[iCount].mDBPvalue, out fDBPvalue))
+                    if (UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.DBP, _BPUnit, _rawDBP[iCount], out fDBPvalue))
                         _DataList[iCount].mDBPvalue = fDBPvalue;
                     else
                         _DataList[iCount].mDBPvalue = 0;
@@ -471,8 +481,10 @@ namespace NewMSChart
 
                 // Each reading goes into the first interval where start <= date < next start. The
                 // last interval catches everything that no earlier interval matched, including
-                // dates before _FromDate or past the range. Buckets are not emptied here, so
-                // readings add to any already present.
+                // dates before _FromDate or past the range. Buckets are emptied first, so a
+                // repeated call does not duplicate readings.
+                for (int i = 0; i < _DateIntervalList.Count; i++)
+                    _DateIntervalList[i].recList.Clear();
                 for (int iRec = 0; iRec < _DataList.Count; iRec++)
                 {
                     for (int i = 0; i < _DateIntervalList.Count; i++)
@@ -533,6 +545,10 @@ namespace NewMSChart
         private void showPoint()
         {
             DataPoint dataPoints, dataPoints2, dataPoints3;
+            _SBPSeries.Points.Clear();
+            _DBPSeries.Points.Clear();
+            _HRSeries.Points.Clear();
+            _Chart.ChartAreas[0].AxisX2.CustomLabels.Clear();
             int iNumAxis = 0;
             int iBaseAxis = 0;
             if (_DataList != null && _DataList.Count > 0)
@@ -660,7 +676,7 @@ namespace NewMSChart
                     // rank. For example, 150 and 20 give about 136.7, inside the top band of the
                     // systolic panel.
                     dataPoints = new DataPoint(iNumAxis, AxisY_SBP_Maximum - (AxisY_SBP_Rank / 3 * 2));
-                    dataPoints.ToolTip = _sMedicineName + Environment.NewLine + showDate + " " + showTime + Environment.NewLine + _DateIntervalList[i].medicineList[j].mValue.ToString() + " " + _sMedicineUnit;
+                    dataPoints.ToolTip = _sMedicine + Environment.NewLine + showDate + " " + showTime + Environment.NewLine + _DateIntervalList[i].medicineList[j].mValue.ToString() + " " + _sMedicineUnit;
                     _MedicineSeries.Points.Add(dataPoints);
                 }
             }
@@ -685,7 +701,8 @@ namespace NewMSChart
         /// </summary>
         private void setChartAreaBP_Fix()
         {
-            _Chart.ChartAreas.Add(_caSBP);
+            if (_Chart.ChartAreas.FindByName(_sSBPName) == null)
+                _Chart.ChartAreas.Add(_caSBP);
             _caSBP.BorderColor = _chartAppr.ChartBorderlineColor;
             _caSBP.BackColor = _chartAppr.ChartBackGroundColor;
             _caSBP.BorderDashStyle = ChartDashStyle.Solid;
@@ -729,7 +746,8 @@ namespace NewMSChart
             _caSBP.AxisX2.LineColor = _chartAppr.ChartBorderlineColor;
 
 
-            _Chart.ChartAreas.Add(_caDBP);
+            if (_Chart.ChartAreas.FindByName(_sDBPName) == null)
+                _Chart.ChartAreas.Add(_caDBP);
             // Aligning with the systolic area keeps the plot regions of all three panels lined up
             // on the same x range.
             _caDBP.AlignWithChartArea = _sSBPName;
@@ -769,7 +787,8 @@ namespace NewMSChart
             _caDBP.AxisX2.MajorTickMark.TickMarkStyle = TickMarkStyle.None;
             _caDBP.AxisX2.LineColor = _chartAppr.ChartBorderlineColor;
 
-            _Chart.ChartAreas.Add(_caHR);
+            if (_Chart.ChartAreas.FindByName(_sHRName) == null)
+                _Chart.ChartAreas.Add(_caHR);
             _caHR.AlignWithChartArea = _sSBPName;
             _caHR.Position.Auto = false;
             _caHR.Position.X = 8;
@@ -848,10 +867,9 @@ namespace NewMSChart
             {
                 for (int i = 0; i < _DataList.Count; i++)
                 {
-                    // This compares the values as stored, before processBPData converts them in
-                    // place.
-                    if (_DataList[i].mSBPvalue > _maxSBP) _maxSBP = _DataList[i].mSBPvalue;
-                    if (_DataList[i].mDBPvalue > _maxDBP) _maxDBP = _DataList[i].mDBPvalue;
+                    // This compares the raw values kept by setBPData, not the converted ones.
+                    if (_rawSBP[i] > _maxSBP) _maxSBP = _rawSBP[i];
+                    if (_rawDBP[i] > _maxDBP) _maxDBP = _rawDBP[i];
                     if (_DataList[i].mHRvalue > _maxHR) _maxHR = _DataList[i].mHRvalue;
                 }
                 if (!UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.SBP, _BPUnit, _maxSBP, out fSBPMeterShowMax)) fSBPMeterShowMax = 0;
