@@ -371,8 +371,11 @@ namespace NewMSChart
                 _RecList = mRecList;
                 convertDataToShowList();
             }
-            // Existing series points are left in place; only changeFilterTag clears them before
-            // redrawing.
+            // Points from an earlier call are removed before redrawing.
+            _MP_Low.Points.Clear();
+            _MP_InRange.Points.Clear();
+            _MP_High.Points.Clear();
+            createLegend();
             showChart();
         }
         #endregion
@@ -385,6 +388,7 @@ namespace NewMSChart
         {
             MemoryStream ms = new MemoryStream();
             _Chart.SaveImage(ms, ChartImageFormat.Png);
+            ms.Position = 0;
 
             System.Drawing.Image image1 = System.Drawing.Image.FromStream(ms);
             System.Drawing.Imaging.ImageFormat format = image1.RawFormat;
@@ -396,6 +400,8 @@ namespace NewMSChart
             MemoryStream ret = new MemoryStream();
 
             bmp.Save(ret, System.Drawing.Imaging.ImageFormat.Png);
+            bmp.Dispose();
+            image1.Dispose();
             return ret;
         }
         public byte[] getChartByteArray()
