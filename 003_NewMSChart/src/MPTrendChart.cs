@@ -271,7 +271,7 @@ namespace NewMSChart
             // createDateIntervalList steps, and MaxIntervalCount, which every later position uses.
             decideAxisXInterval();
             createDateIntervalList();
-            // setChartAreaMP_Fix adds _caMP to the emptied chart, making it ChartAreas[0], which
+            // setChartAreaMP_Fix adds _caMP to the emptied chart once, making it ChartAreas[0], which
             // setMPData and showPoint address by index.
             setChartAreaMP_Fix();
             setChartAreaDaily_Fix();
@@ -289,6 +289,7 @@ namespace NewMSChart
             // The size always comes from 21 times the ratio, but the pixels are resampled from
             // whatever image the icon currently holds.
             _medIcon.Image = new Bitmap(sourceImage, NewSize);
+            sourceImage.Dispose();
         }
         /// <summary>
         /// 帶入MPRecords
@@ -375,11 +376,12 @@ namespace NewMSChart
                 {
                     // Column series are added to the chart only when first shown, after
                     // setChartArea_Dynamic has put the named area into the chart; showColumn
-                    // appends without clearing, so each pass here adds a full set of points to
-                    // those already in the series.
+                    // appends, so the series is cleared first and each pass rebuilds its
+                    // points.
                     if (!_Chart.Series.Contains(_CarbSeries))
                         _Chart.Series.Add(_CarbSeries);
                     _CarbSeries.ChartArea = _sCarbsName;
+                    _CarbSeries.Points.Clear();
                     showColumn(DailyTypeEnum.Carb);
                 }                    
                 if (_newShowDaily.bExercise)
@@ -387,6 +389,7 @@ namespace NewMSChart
                     if (!_Chart.Series.Contains(_ExerciseSeries))
                         _Chart.Series.Add(_ExerciseSeries);
                     _ExerciseSeries.ChartArea = _sExerciseName;
+                    _ExerciseSeries.Points.Clear();
                     showColumn(DailyTypeEnum.Exercise);
                 }
             }
@@ -462,7 +465,7 @@ namespace NewMSChart
             //設定固定的位置，在後來都不要變更
             _title_Carbs.Position.Auto = false;
             // Takes _DailyColumnHeight as CalculateChartAreaHeight last left it, which is 0 when
-            // no panel was shown; setTitle_Dynamic never changes the height afterwards.
+            // no panel was shown; setTitle_Dynamic sets it again when the panel is shown.
             _title_Carbs.Position.Height = _DailyColumnHeight;
             _title_Carbs.Position.Width = 10;
             _title_Carbs.Position.X = 0;
@@ -501,6 +504,7 @@ namespace NewMSChart
             System.IO.MemoryStream MStream = new System.IO.MemoryStream();
             //這邊可能會遇到錯誤因為System.ArgumentException 的字串不在FormatImage的選項內，這會發生在某些情況
             _Chart.SaveImage(MStream, ChartImageFormat.Png);
+            MStream.Position = 0;
             Image im = Image.FromStream(MStream);
             ImageFormat strF = im.RawFormat;
             float t = 800;//圖表圖檔寬度為800
@@ -508,6 +512,8 @@ namespace NewMSChart
             Bitmap bm = new Bitmap(im, Convert.ToInt32(t), Convert.ToInt32(r));
             System.IO.MemoryStream MStream_NewSize = new System.IO.MemoryStream();
             bm.Save(MStream_NewSize, ImageFormat.Png);
+            bm.Dispose();
+            im.Dispose();
             // The stream is returned with its Position at the end, where Save left it, so a reader
             // has to seek to 0 first.
             return MStream_NewSize;
@@ -835,8 +841,10 @@ namespace NewMSChart
             DataPoint mPoint;
             int x, intservalIndex = 0;
 
-            // Points are appended to _MPSeries without clearing it first, and date labels are
-            // added to the top axis on every call.
+            // _MPSeries and the top axis date labels are cleared first, so every call rebuilds
+            // them.
+            _MPSeries.Points.Clear();
+            _caMP.AxisX2.CustomLabels.Clear();
             if (_DataList != null && _DataList.Count>0)
             {
                 DateTime t1, t2;
@@ -1048,7 +1056,8 @@ namespace NewMSChart
             // Position values are percentages of the chart: the MP area starts 8 from the left and
             // 5 from the top and is 87 wide, while its height comes later from
             // setChartAreaMP_Dynamic.
-            _Chart.ChartAreas.Add(_caMP);
+            if (!_Chart.ChartAreas.Contains(_caMP))
+                _Chart.ChartAreas.Add(_caMP);
             _caMP.BorderColor = _chartAppr.ChartBorderlineColor;
             _caMP.BackColor = _chartAppr.ChartBackGroundColor;
             _caMP.BorderDashStyle = ChartDashStyle.Solid;
@@ -1256,6 +1265,7 @@ namespace NewMSChart
                 if(_newShowDaily.bCarbs)
                 {
                     _title_Carbs.TextOrientation = TextOrientation.Horizontal;
+                    _title_Carbs.Position.Height = _DailyColumnHeight;
                     _title_Carbs.Position.X = 0;
                     _title_Carbs.Position.Y = _AxisY_Carb + 2;
                     if (!_Chart.Titles.Contains(_title_Carbs))
@@ -1268,6 +1278,7 @@ namespace NewMSChart
                 if(_newShowDaily.bExercise)
                 {
                     _title_Exercise.TextOrientation = TextOrientation.Horizontal;
+                    _title_Exercise.Position.Height = _DailyColumnHeight;
                     _title_Exercise.Position.X = 0;
                     _title_Exercise.Position.Y = _AxisY_Exercise + 2;
                     if (!_Chart.Titles.Contains(_title_Exercise))
