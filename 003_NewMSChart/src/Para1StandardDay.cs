@@ -252,7 +252,7 @@ namespace NewMSChart
             legend.ItemColumnSpacing = 5;
 
             legend.Alignment = StringAlignment.Center;
-            legend.DockedToChartArea = "BP";
+            legend.DockedToChartArea = "Para1";
             legend.IsDockedInsideChartArea = false;
             legend.Name = "Legend1";
             legend.Font = _chartAppr.AxisFont;
@@ -347,6 +347,10 @@ namespace NewMSChart
             // chart.
             _NoData = true;
            _RecList = mRecList;
+           _Low.Points.Clear();
+           _InRange.Points.Clear();
+           _High.Points.Clear();
+           createLegend();
            convertDataToShowList();
            showChart();
         }
@@ -355,6 +359,7 @@ namespace NewMSChart
             MemoryStream tmpStream = new MemoryStream();
 
             _Chart.SaveImage(tmpStream, ChartImageFormat.Png);
+            tmpStream.Position = 0;
 
             Image img = Image.FromStream(tmpStream);
 
@@ -366,10 +371,12 @@ namespace NewMSChart
             float oHeight = (oWidth / img.Width) * img.Height;
             
             Bitmap resizeImg = new Bitmap(img, System.Convert.ToInt32(oWidth), System.Convert.ToInt32(oHeight));
+            img.Dispose();
             MemoryStream retStream = new MemoryStream();
             // The returned stream's position is left after the written PNG, so a reader must seek
             // back to 0 first.
             resizeImg.Save(retStream,ImageFormat.Png);
+            resizeImg.Dispose();
            
             return retStream;
         }
