@@ -193,6 +193,7 @@ namespace NewMSChart
             processPara1Data();
             if (processTargetRange())//有目標值 
                 ShowTargetRange();
+            _Para1Series.Points.Clear();
             showPoint();
             
             setChartArea_Dynamic();
@@ -290,6 +291,7 @@ namespace NewMSChart
             MemoryStream MStream = new MemoryStream();
 
             _Chart.SaveImage(MStream, ChartImageFormat.Png);
+            MStream.Position = 0;
 
             Image imgc = Image.FromStream(MStream);
             ImageFormat currentFormat = imgc.RawFormat;
@@ -305,6 +307,10 @@ namespace NewMSChart
             // After Save, the returned stream's position is at the end of the data, so a reader
             // must seek back to zero first.
             img.Save(MStreamReturn, ImageFormat.Png);
+
+            img.Dispose();
+            imgc.Dispose();
+            MStream.Dispose();
 
             return MStreamReturn;
         }
@@ -470,6 +476,9 @@ namespace NewMSChart
                         _DataList[a].Para1ShowValue = (AxisY_Para1_Maximum + (AxisY_Para1_Rank / 4));
                 }
 
+                for (int k = 0; k < _DateIntervalList.Count; k++)
+                    _DateIntervalList[k].recList.Clear();
+
                 for (int i = 0; i < _DataList.Count; i++)
                 {
                     for (int j = 0; j < _DateIntervalList.Count; j++)
@@ -537,6 +546,7 @@ namespace NewMSChart
             DataPoint point;
             int X = 0;
             int I = 0;
+            _Chart.ChartAreas[0].AxisX2.CustomLabels.Clear();
             // With no data, only the interval labels and an invisible point are added, so the axes
             // still show their full range.
             if (_DataList != null && _DataList.Count > 0)
@@ -687,7 +697,7 @@ namespace NewMSChart
                     // All markers sit on one row two-thirds of a rank below the scale maximum.
                     // With 38 and 2 that is 38 − 4/3 ≈ 36.67.
                     point = new DataPoint(X, AxisY_Para1_Maximum - (AxisY_Para1_Rank / 3 * 2));
-                    point.ToolTip = _sMedicineName + Environment.NewLine + sDate + " " + sTime + Environment.NewLine + _DateIntervalList[i].medicineList[j].mValue.ToString() + " " + _sMedicineUnit;
+                    point.ToolTip = _sMedicine + Environment.NewLine + sDate + " " + sTime + Environment.NewLine + _DateIntervalList[i].medicineList[j].mValue.ToString() + " " + _sMedicineUnit;
 
 
                     _MedicineSeries.Points.Add(point);
@@ -696,12 +706,13 @@ namespace NewMSChart
         }
 
         /// <summary>
-        /// Runs on every setDatePeriod and adds the area to the chart. The X maximum it sets comes
+        /// Runs on every setDatePeriod and adds the area to the chart if it is not there yet. The X maximum it sets comes
         /// before processPara1Data has computed it, so setChartArea_Dynamic sets it again.
         /// </summary>
         private void setChartArea_Fix()
         {
-            _Chart.ChartAreas.Add(_caPara1);
+            if (!_Chart.ChartAreas.Contains(_caPara1))
+                _Chart.ChartAreas.Add(_caPara1);
 
             _caPara1.BorderColor = _chartAppr.ChartBorderlineColor;
             _caPara1.BackColor = _chartAppr.ChartBackGroundColor;
