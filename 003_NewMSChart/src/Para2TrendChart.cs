@@ -161,7 +161,7 @@ namespace NewMSChart
         public void SetTarget(List<Para2TargetRangeStructure> mTG)
         {
             // The list is stored as given. The next setData draws strips from it; a null or empty
-            // list makes setData clear the first chart area's strips instead.
+            // list makes setData clear both chart areas' strips instead.
             _TG = mTG;
         }
 
@@ -199,7 +199,10 @@ namespace NewMSChart
             if (_TG!=null && _TG.Count > 0)
                 ShowTargetRange();
             else
+            {
                 _Chart.ChartAreas[0].AxisY.StripLines.Clear();
+                _caPara2.AxisY.StripLines.Clear();
+            }
             showPoint();
             setChartArea_Dynamic();
         }
@@ -256,6 +259,7 @@ namespace NewMSChart
             // the ratio is not truncated by integer division.
             MemoryStream _mm1 = new MemoryStream();
             _Chart.SaveImage(_mm1, ChartImageFormat.Png);
+            _mm1.Position = 0;
             Image sim1 = Image.FromStream(_mm1);
             System.Drawing.Imaging.ImageFormat format = sim1.RawFormat;
 
@@ -264,6 +268,8 @@ namespace NewMSChart
             Bitmap bmp = new Bitmap(sim1, Convert.ToInt32(imageWidth), Convert.ToInt32(imageHeight));
             MemoryStream _newmm = new MemoryStream();
             bmp.Save(_newmm, ImageFormat.Png);
+            bmp.Dispose();
+            sim1.Dispose();
 
             return _newmm;
         }
@@ -401,6 +407,9 @@ namespace NewMSChart
                         _DataList[i].Para2ShowValue = AxisY_Para2_Maximum + AxisY_Para2_Rank / 4;
                 }
 
+                for (int j = 0; j < _DateIntervalList.Count; j++)
+                    _DateIntervalList[j].recList.Clear();
+
                 //將資料依據時間區間分類
                 for (int i = 0; i < _DataList.Count; i++)
                 {
@@ -448,6 +457,10 @@ namespace NewMSChart
             float _pointValue;
             string _sDate;
             string _sTime;
+
+            _Para1Series.Points.Clear();
+            _Para2Series.Points.Clear();
+            _Chart.ChartAreas[0].AxisX2.CustomLabels.Clear();
 
             // With data, each bucket's points stay inside its own run of MaxIntervalCount slots.
             // Every bucket gets a top-axis label spanning those slots, whether or not it holds
@@ -550,7 +563,8 @@ namespace NewMSChart
             // wide, the upper one at _ChartStartY and the lower one at _AxisY_Para2. The
             // AxisX_Maximum used here comes from the last setData (0 at first), and
             // setChartArea_Dynamic sets it again.
-            _Chart.ChartAreas.Add(_caPara1);
+            if (!_Chart.ChartAreas.Contains(_caPara1))
+                _Chart.ChartAreas.Add(_caPara1);
             _caPara1.BorderColor = _chartAppr.ChartBorderlineColor;
             _caPara1.BackColor = _chartAppr.ChartBackGroundColor;
             _caPara1.BorderDashStyle = ChartDashStyle.Solid;
@@ -591,7 +605,8 @@ namespace NewMSChart
             _caPara1.AxisX2.MajorTickMark.TickMarkStyle = TickMarkStyle.None;
             _caPara1.AxisX2.LineColor = _chartAppr.ChartBorderlineColor;
 
-            _Chart.ChartAreas.Add(_caPara2);
+            if (!_Chart.ChartAreas.Contains(_caPara2))
+                _Chart.ChartAreas.Add(_caPara2);
             // Aligning to the upper area keeps both inner plot areas in line, so a given X slot
             // falls at the same horizontal place in both charts.
             _caPara2.AlignWithChartArea = _sPara1Name;
