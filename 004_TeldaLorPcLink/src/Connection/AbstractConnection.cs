@@ -180,6 +180,7 @@ namespace TeldaLor.PcLink.Connection
             }
             catch (Exception ex)
             {
+                log.Debug(ex.Message);
                 return null;
             }
         }
@@ -334,7 +335,7 @@ namespace TeldaLor.PcLink.Connection
             HidDeviceMgr mgr = new HidDeviceMgr(); 
             HidDeviceInfo[] deviceList =mgr.GetDeviceList();
 
-            HIDConnectWay hidWay = new HIDConnectWay();
+            HIDConnectWay hidWay = HIDConnectWay.NoDefine;
             meterVID = 0;
             meterPID = 0;
             int DeiviceIndex = 0;
