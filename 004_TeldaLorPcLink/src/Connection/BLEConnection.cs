@@ -274,8 +274,8 @@ namespace TeldaLor.PcLink.Connection
                     if (this.serialPort.BytesToRead > 0)
                     {
                         recBuffChars = new char[this.serialPort.BytesToRead];
-                        this.serialPort.Read(recBuffChars, 0, this.serialPort.BytesToRead);
-                        rxATCmd.Append(recBuffChars);
+                        int readCount = this.serialPort.Read(recBuffChars, 0, recBuffChars.Length);
+                        rxATCmd.Append(recBuffChars, 0, readCount);
                     }
 
                     if ((DateTime.Now - dtStart).TotalMilliseconds > timeoutInMS)
@@ -320,8 +320,8 @@ namespace TeldaLor.PcLink.Connection
                     if (this.serialPort.BytesToRead > 0)
                     {
                         recBuffChars = new char[this.serialPort.BytesToRead];
-                        this.serialPort.Read(recBuffChars, 0, this.serialPort.BytesToRead);
-                        rxATCmd.Append(recBuffChars);
+                        int readCount = this.serialPort.Read(recBuffChars, 0, recBuffChars.Length);
+                        rxATCmd.Append(recBuffChars, 0, readCount);
 
                         #region Debug
                         this.logMsg += "Length: " + rxATCmd.Length + "\r\n";
@@ -617,10 +617,9 @@ namespace TeldaLor.PcLink.Connection
                 tmplogMsg = tmplogMsg + this.logMsg;
                 if (this.IsSendAndReceiveCorrectRxATCmd("ATWDN2 " + s2, correctRxATCmdValue, this.TimeoutForATWDN))
                 {
-                    
+                    success = true;
                 }
                 tmplogMsg = tmplogMsg + this.logMsg;
-                success = true;
             }
             this.logMsg = tmplogMsg;
 
