@@ -118,6 +118,11 @@ namespace TeldaLor.PcLink.Connection
                 log.Debug(ex.Message);
                 isGetComPort = false;
             }
+            finally
+            {
+                if (keyCom != null)
+                    keyCom.Close();
+            }
 
             return isGetComPort;
         }
@@ -237,26 +242,27 @@ namespace TeldaLor.PcLink.Connection
         private static string QuerySerialPortName(string hardwareVendorName)
         {
             string escapedVendorName = hardwareVendorName.Trim().Replace(@"\", @"\\").Replace("'", @"\'");
-            ManagementObjectSearcher deviceSearcher = new ManagementObjectSearcher(
+            using (ManagementObjectSearcher deviceSearcher = new ManagementObjectSearcher(
                 @"root\CIMV2", @"SELECT * FROM Win32_PnPEntity  " +
                 @"WHERE Caption LIKE '%" + escapedVendorName + @"%'    " +
-                @"AND Caption LIKE '%(COM%'");
-            ManagementObjectCollection deviceCollection = deviceSearcher.Get();
-
-            if (deviceCollection.Count > 1)
+                @"AND Caption LIKE '%(COM%'"))
+            using (ManagementObjectCollection deviceCollection = deviceSearcher.Get())
             {
-                throw new ManySerialPortFoundException("found " + deviceCollection.Count +
-                    " matched serial ports");
-            }
-            else if (deviceCollection.Count == 1)
-            {
-                log.Debug("found [" + hardwareVendorName + "] rs232 device");
-                foreach (ManagementObject device in deviceSearcher.Get())
+                if (deviceCollection.Count > 1)
                 {
-                    string deviceCaption = device["Caption"].ToString().Trim();
-                    log.Debug("deviceCaption : " + deviceCaption);
-                    int comPortIndex = deviceCaption.IndexOf("(COM");
-                    return deviceCaption.Substring(comPortIndex).Replace("(", "").Replace(")", "");
+                    throw new ManySerialPortFoundException("found " + deviceCollection.Count +
+                        " matched serial ports");
+                }
+                else if (deviceCollection.Count == 1)
+                {
+                    log.Debug("found [" + hardwareVendorName + "] rs232 device");
+                    foreach (ManagementObject device in deviceCollection)
+                    {
+                        string deviceCaption = device["Caption"].ToString().Trim();
+                        log.Debug("deviceCaption : " + deviceCaption);
+                        int comPortIndex = deviceCaption.IndexOf("(COM");
+                        return deviceCaption.Substring(comPortIndex).Replace("(", "").Replace(")", "");
+                    }
                 }
             }
 
