@@ -93,6 +93,8 @@ namespace TeldaLor.PcLink.Connection
             }
             catch (Exception ex)
             {
+                if (serialPort != null && serialPort.IsOpen)
+                    serialPort.Close();
                 throw new CreateConnectionException(ex.Message);
             }
         }
