@@ -263,13 +263,13 @@ namespace TeldaLor.PcLink.Connection
 
                 if (macAddress != null && isAssignMac == true)
                 {
-                    Console.WriteLine(DateTime.Now.ToString("HH:MM:ss") + "starting connectBTDongle");
+                    Console.WriteLine(DateTime.Now.ToString("HH:mm:ss") + "starting connectBTDongle");
                     if (initHIDCable(idx))
                     {
                         if (AT() && ATS318() && ATD(macAddress))
                             isBTDongleConnected = true;
                     }
-                    Console.WriteLine(DateTime.Now.ToString("HH:MM:ss") + "starting connectBTDongle DONE");
+                    Console.WriteLine(DateTime.Now.ToString("HH:mm:ss") + "starting connectBTDongle DONE");
                 }
 
                 return isBTDongleConnected;
@@ -307,7 +307,8 @@ namespace TeldaLor.PcLink.Connection
             if (!ret)
             {
                 this.DisconnectMeter();
-                this.baudRate = 0;
+                if (connectWay == HIDConnectionType.UART)
+                    this.baudRate = 0;
             }
             return ret;
         }
@@ -447,7 +448,11 @@ namespace TeldaLor.PcLink.Connection
                             macAddress = macs[j];
                             isAssignMac = true;//only read once
 
-                            if (ConnectBTDongle(i) && ConnectWithMeter()) ret = true;
+                            if (ConnectBTDongle(i) && ConnectWithMeter())
+                            {
+                                ret = true;
+                                break;
+                            }
                             else DisconnectMeter();
                         }
                     }
@@ -587,24 +592,25 @@ namespace TeldaLor.PcLink.Connection
             {
                 if (isBTDongleConnected && connectWay == HIDConnectionType.BTDongle)
                 {
-                    Console.WriteLine(DateTime.Now.ToString("HH:MM:ss") + "change at mode");
+                    Console.WriteLine(DateTime.Now.ToString("HH:mm:ss") + "change at mode");
                     ChangeToATMode();
-                    Console.WriteLine(DateTime.Now.ToString("HH:MM:ss") + "ATH");
+                    Console.WriteLine(DateTime.Now.ToString("HH:mm:ss") + "ATH");
                     ATH();
-                    Console.WriteLine(DateTime.Now.ToString("HH:MM:ss") + "clear io buffer");
+                    Console.WriteLine(DateTime.Now.ToString("HH:mm:ss") + "clear io buffer");
                     ClearIOBuffer();
                 }
-                Console.WriteLine(DateTime.Now.ToString("HH:MM:ss") + "HidUart Close");
+                Console.WriteLine(DateTime.Now.ToString("HH:mm:ss") + "HidUart Close");
                 int e = HidUart_Close(hidDevice);
                 if (e == HID_UART_SUCCESS)
                 {
-                    Console.WriteLine(DateTime.Now.ToString("HH:MM:ss") + "set hid device to zero");
+                    Console.WriteLine(DateTime.Now.ToString("HH:mm:ss") + "set hid device to zero");
                     hidDevice = IntPtr.Zero;
                 }
                 else
                     log.Error("CloseConnectionFail");
-                Console.WriteLine(DateTime.Now.ToString("HH:MM:ss") + "disconnect end");
+                Console.WriteLine(DateTime.Now.ToString("HH:mm:ss") + "disconnect end");
             }
+            isBTDongleConnected = false;
         }
 
         [Obsolete("not support this method", true)]
@@ -673,10 +679,20 @@ namespace TeldaLor.PcLink.Connection
             byte[] retBuf = new byte[rxCmdLength];
             UInt32 bufSize = (uint)retBuf.Length;
             uint rtrnBufSize = 0;
+            uint totalRead = 0;
+            byte[] chunk = new byte[rxCmdLength];
             DateTime startDt = DateTime.Now;
             while (true)
             {
-                if (HidUart_Read(hidDevice, retBuf, bufSize, ref rtrnBufSize) == HID_UART_SUCCESS &&  bufSize <= rtrnBufSize )
+                rtrnBufSize = 0;
+                int status = HidUart_Read(hidDevice, chunk, bufSize - totalRead, ref rtrnBufSize);
+                if (status == HID_UART_SUCCESS || status == HID_UART_READ_TIMED_OUT)
+                {
+                    uint got = Math.Min(rtrnBufSize, bufSize - totalRead);
+                    Array.Copy(chunk, 0, retBuf, (int)totalRead, (int)got);
+                    totalRead += got;
+                }
+                if (totalRead >= bufSize)
                     break;
 
                 if ((DateTime.Now - startDt).TotalMilliseconds > rxTimeoutInMS)
@@ -886,7 +902,7 @@ namespace TeldaLor.PcLink.Connection
             try
             {
                 byte[] rxAT;                
-                Console.WriteLine(DateTime.Now.ToString("HH:MM:ss")+"SendAndReceiveATCmd::txATCmd:" + txATCmd.ToString()+"  stopValue:"+stopValueForRxATCmd);
+                Console.WriteLine(DateTime.Now.ToString("HH:mm:ss")+"SendAndReceiveATCmd::txATCmd:" + txATCmd.ToString()+"  stopValue:"+stopValueForRxATCmd);
                 byte[] txAT = Encoding.Default.GetBytes(txATCmd);
                 Send(txAT);
                 while (true)
@@ -895,11 +911,11 @@ namespace TeldaLor.PcLink.Connection
                     if (rxAT != null)
                     {
                         ret.Append(Encoding.Default.GetString(rxAT));
-                        Console.WriteLine(DateTime.Now.ToString("HH:MM:ss")+"receive data" + ret.ToString());
+                        Console.WriteLine(DateTime.Now.ToString("HH:mm:ss")+"receive data" + ret.ToString());
                         if (ret.ToString().Contains(stopValueForRxATCmd))
                         {
                             log.Debug("rxATCmd : " + ret.ToString());
-                            Console.WriteLine(DateTime.Now.ToString("HH:MM:ss") + "receive correct word");
+                            Console.WriteLine(DateTime.Now.ToString("HH:mm:ss") + "receive correct word");
                             return ret.ToString();
                         }
                     }
@@ -921,15 +937,15 @@ namespace TeldaLor.PcLink.Connection
         {
             try
             {
-                Console.WriteLine(DateTime.Now.ToString("HH:MM:ss")+" library starting close ");
+                Console.WriteLine(DateTime.Now.ToString("HH:mm:ss")+" library starting close ");
                 if (IsConnectionOpened())
                 {                 
-                    Console.WriteLine(DateTime.Now.ToString("HH:MM:ss") + " library hiddevice" + hidDevice.ToString());
+                    Console.WriteLine(DateTime.Now.ToString("HH:mm:ss") + " library hiddevice" + hidDevice.ToString());
 
                     int e = HidUart_Close(hidDevice);
                     if (e == HID_UART_SUCCESS)
                     {
-                        Console.WriteLine(DateTime.Now.ToString("HH:MM:ss") + " library close set hiddevice to zero");
+                        Console.WriteLine(DateTime.Now.ToString("HH:mm:ss") + " library close set hiddevice to zero");
                         hidDevice = IntPtr.Zero;
                     }
                     else
@@ -938,7 +954,7 @@ namespace TeldaLor.PcLink.Connection
             }
             catch (Exception e)
             {                
-                Console.WriteLine(DateTime.Now.ToString("HH:MM:ss") + " library close catch :: "+ e.Message);
+                Console.WriteLine(DateTime.Now.ToString("HH:mm:ss") + " library close catch :: "+ e.Message);
                 throw e;
             }
         }
