@@ -64,13 +64,14 @@ namespace Hid_private
 
         public static Microsoft.Win32.SafeHandles.SafeFileHandle Open(string devicePath, uint accessMode)
         {
-            pHandle = CreateFile(devicePath, accessMode,
+            IntPtr handle = CreateFile(devicePath, accessMode,
                                  0x03 /*file share read|write*/,
                                  IntPtr.Zero,
                                  3 /*open existing*/,
                                  0 /*normal*/,
                                  IntPtr.Zero);
-            Microsoft.Win32.SafeHandles.SafeFileHandle hFile = new Microsoft.Win32.SafeHandles.SafeFileHandle(pHandle, true);
+            pHandle = handle;
+            Microsoft.Win32.SafeHandles.SafeFileHandle hFile = new Microsoft.Win32.SafeHandles.SafeFileHandle(handle, true);
             return hFile;
         }
 
@@ -202,6 +203,7 @@ namespace Hid_private
                         if (0 < cnt) Marshal.Copy(g_data.DangerousGetHandle(), data, 0, cnt);
                         tData.userMethod(data);
                     }
+                    else break;
                 }
             }
             catch { }
