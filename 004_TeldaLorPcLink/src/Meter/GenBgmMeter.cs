@@ -268,7 +268,7 @@ namespace TeldaLor.PcLink.Meter
             {
                 recIndexA = recIndex;
             }
-            userNo = MeterUserNo.CurrentUser;
+            if (IsSingleUserMeter()) userNo = MeterUserNo.CurrentUser;
 
             SpecRangeStruct OneSpec;
             byte[] rx = connection.SendAndReceive(new byte[] { 0x51, 0x25, (byte)recIndexA, (byte)recIndexB, 0x00, (byte)userNo, 0xA3 }, 8);
@@ -512,8 +512,8 @@ namespace TeldaLor.PcLink.Meter
             {
                 tx[0] = 0x51;
                 tx[1] = 0x31;
-                tx[2] = Convert.ToByte((mBGflag[2] & 0xFE) + (byte)sysFlag.BGUnit);
-                tx[3] = Convert.ToByte((tx[2] & 0xF7) + ((byte)sysFlag.TimeExpression << 3));
+                tx[2] = Convert.ToByte((mBGflag[2] & 0xF6) + (byte)sysFlag.BGUnit + ((byte)sysFlag.TimeExpression << 3));
+                tx[3] = mBGflag[3];
                 tx[4] = mBGflag[4];
                 tx[5] = mBGflag[5];
                 tx[6] = 0xA3;
@@ -656,6 +656,7 @@ namespace TeldaLor.PcLink.Meter
             byte[] tx1 = new byte[7];
             byte cmd = 0;
             byte cmd1 = 1;
+            int iSaveTmp = connection.RxTimeoutInMs;
 
             #region 各型血糖狀態值對應的指令與查詢指令
             try
@@ -731,7 +732,7 @@ namespace TeldaLor.PcLink.Meter
                         if (SwitchMode(ModuleModeEnum.BGM))     // 切換到血糖模式
                         {
 
-                            int iSaveTmp = connection.RxTimeoutInMs;
+                            iSaveTmp = connection.RxTimeoutInMs;
                             connection.RxTimeoutInMs = 1200;    // 降至1.2秒timeout (但實測會增至約1.8秒)
                             rx = connection.SendAndReceive(tx, 8);
                             if (rx != null && rx.Length == 8)
@@ -790,7 +791,10 @@ namespace TeldaLor.PcLink.Meter
             {
                 // 2012/6/30 ADD 若過程中Timeout表示該型血糖不支援
                 if (d.ProjectNo == "4261")
+                {
+                    connection.RxTimeoutInMs = iSaveTmp;
                     SwitchMode(ModuleModeEnum.MCU);
+                }
 
                 throw e;
             }
