@@ -73,6 +73,8 @@ namespace TeldaLor.PcLink.Meter
             catch (Exception e)
             {
                 Console.WriteLine(e.Message);
+                if (defaultMeterType == MeterType.NotDefined)
+                    throw;
             }
 
             //1.判斷是否為VET機型
@@ -94,6 +96,9 @@ namespace TeldaLor.PcLink.Meter
                         case 0x0333: //Td4257Vet-WF
                             meterType = MeterType.Td4257Vet;
                             break;
+                        default:
+                            meterType = (MeterType)Enum.Parse(typeof(MeterType), meterTypeName);
+                            break;
                     }
                 }
                 else
@@ -110,6 +115,11 @@ namespace TeldaLor.PcLink.Meter
                     throw ex;
                 }
                 return GetConnectedMeter(connection, defaultMeterType);
+            }
+            finally
+            {
+                isConnect = false;
+                meterTypeName = String.Empty;
             }
         }
 
