@@ -361,7 +361,7 @@ namespace TeldaLor.PcLink.Meter.Record
             }
             else
             {
-                byte[] recvBytes = connection.SendAndReceive(new byte[] { 0x51, 0x29, 0x00, 0x00, 0x00, 0x00, 0xA3 }, 8);
+                byte[] recvBytes = connection.SendAndReceiveNoChecksum(new byte[] { 0x51, 0x29, 0x00, 0x00, 0x00, 0x00, 0xA3 }, 7, 1);
                 int day = recvBytes[2] & 0x1F;
                 int month = ((recvBytes[2] >> 0x5) + ((recvBytes[3] & 0x1) << 0x3));
                 int year = (recvBytes[3] >> 1) + 2000;
