@@ -90,7 +90,7 @@ namespace TeldaLor.PcLink.Meter.Record
 
                 _bloodPara = ((rx25Andrx26DataBytes[7] & 0x3C) >> 2);
                 _testType = (rx25Andrx26DataBytes[6] & 0x03);
-                _vetType = (((rx25Andrx26DataBytes[7] & 0x03) * 4) + (rx25Andrx26DataBytes[6] & 0xC0) >> 6);
+                _vetType = (((rx25Andrx26DataBytes[7] & 0x03) * 4) + ((rx25Andrx26DataBytes[6] & 0xC0) >> 6));
 
                 measureDateTime = new DateTime(Year, Month, Day, mm, hr, 0);
 
