@@ -398,9 +398,9 @@ namespace TeldaLor.PcLink.Meter
             byte[] readSysDataBytes;
             string hex="";
 
-            if ((aesKey.Length > 32 && AESType == AESEnum.AES128) || 
-                (aesKey.Length > 64 && AESType == AESEnum.AES256))
-                throw new Exception("Exceed the length limit");
+            if ((aesKey.Length != 32 && AESType == AESEnum.AES128) || 
+                (aesKey.Length != 64 && AESType == AESEnum.AES256))
+                throw new Exception("Invalid key length");
                 
             try
             {
@@ -724,7 +724,7 @@ namespace TeldaLor.PcLink.Meter
             byte[] writeSysDataBytes;
             byte[] readSysDataBytes;
 
-            if (gateWayType.Length > 8 || gatewayID.Length > 32)
+            if (gateWayType.Length > 8 || gatewayID.Length > 16)
                 throw new Exception("Exceed the length limit");
             
             byte[] tmpGateWayTypeBytes = MeterCmdUtil.ConvertStringToByte(gateWayType);
