@@ -192,7 +192,7 @@ namespace TeldaLor.PcLink.Meter
                 cmdBuff[3] = 0x00;
                 for (int i = 1; i < 17; i++)
                 {
-                    tmp = aesKey.Substring((i - 1) * 2, 2);
+                    tmp = aesKey.PadRight(32, '0').Substring((i - 1) * 2, 2);
                     cmdBuff[3 + i] = Convert.ToByte(tmp, 16);
                 }
                 cmdBuff[20] = 0xA3;
@@ -438,7 +438,7 @@ namespace TeldaLor.PcLink.Meter
                 cmdBuff[132] = 0xA3;
                 response = connection.SendAndReceive(cmdBuff, 21 + 112 + 1);
 
-                if (response != null && response.Length < 134)
+                if (response == null || response.Length < 134)
                     return false;
                 cmdBuff[0] = 0x51;
                 cmdBuff[1] = 0x17;
