@@ -238,16 +238,16 @@ namespace TeldaLor.PcLink.Meter
 
             byte[] buffer = new byte[4];
 
-            if (recIndex < MaxRecord)
+            if (TotalIdx < MaxRecord)
             {
                 baseAddr = MemoryBase + (TotalIdx - recIndex - 1) * 4;
             }
             else if (TotalIdx == MaxRecord)
             {
                 if (recIndex < NewestIdx)
-                    baseAddr = MemoryBase + (TotalIdx - recIndex - 1) * 4;
+                    baseAddr = MemoryBase + (NewestIdx - recIndex - 1) * 4;
                 else
-                    baseAddr = MemoryBase + ((MaxRecord + NewestIdx) - recIndex - 2) * 4;
+                    baseAddr = MemoryBase + ((MaxRecord + NewestIdx) - recIndex - 1) * 4;
             }
 
             for (int i = 0; i < 2; i++)
@@ -385,7 +385,7 @@ namespace TeldaLor.PcLink.Meter
             byte addr = 0xCA;
             for (int i = 0; i < 4; i++)
             {
-                addr = Convert.ToByte(addr + 2 * i);
+                addr = Convert.ToByte(0xCA + 2 * i);
 
                 byte[] buffer2;
                 if (IsHasCheckSum)
