@@ -271,16 +271,16 @@ namespace TeldaLor.PcLink.Meter
             byte[] buf = new byte[8];
 
             //Max storages is 448. If Addr > MaxRecord, the record is over saved.
-            if (recIndex < MaxRecord)
+            if (TotalIdx < MaxRecord)
             {
                 Idx = MemoryBase + ((TotalIdx - recIndex - 1) * MemoryOffset);
             }
             else if (TotalIdx == MaxRecord)
             {
                 if (recIndex < NewestIdx)
-                    Idx = MemoryBase + ((TotalIdx - recIndex - 1) * MemoryOffset);
+                    Idx = MemoryBase + ((NewestIdx - recIndex - 1) * MemoryOffset);
                 else
-                    Idx = MemoryBase + ((MaxRecord + NewestIdx - recIndex - 2) * MemoryOffset);
+                    Idx = MemoryBase + ((MaxRecord + NewestIdx - recIndex - 1) * MemoryOffset);
             }
 
             byte[] data;
@@ -422,7 +422,7 @@ namespace TeldaLor.PcLink.Meter
             byte[] data;
             for (int i = 0; i < 4; i++)
             {
-                Idx = Convert.ToByte(Idx + (2 * i));
+                Idx = Convert.ToByte(0xCA + (2 * i));
                 if (IsHasCheckSum)
                     data = base.GetMemoryData(Idx, 0x00);
                 else
