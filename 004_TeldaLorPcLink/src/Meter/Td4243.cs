@@ -60,7 +60,7 @@ namespace TeldaLor.PcLink.Meter
 
 
         private int NewestIdx = 0;
-        private static int TotalIdx = 0;
+        private int TotalIdx = 0;
         /// <summary>
         /// Get total storage counts
         /// </summary>
@@ -114,16 +114,16 @@ namespace TeldaLor.PcLink.Meter
             byte[] buf = new byte[8];
 
             //Max storages is 448. If Addr > MaxRecord, the record is over saved.
-            if (recIndex < MaxRecord)
+            if (TotalIdx < MaxRecord)
             {
                 Idx = MemoryBase + ((TotalIdx - recIndex - 1) * MemoryOffset);
             }
             else if (TotalIdx == MaxRecord)
             {
                 if (recIndex < NewestIdx)
-                    Idx = MemoryBase + ((TotalIdx - recIndex - 1) * MemoryOffset);
+                    Idx = MemoryBase + ((NewestIdx - recIndex - 1) * MemoryOffset);
                 else
-                    Idx = MemoryBase + ((MaxRecord + NewestIdx - recIndex - 2) * MemoryOffset);
+                    Idx = MemoryBase + ((MaxRecord + NewestIdx - recIndex - 1) * MemoryOffset);
             }
 
             byte[] data;
@@ -168,8 +168,7 @@ namespace TeldaLor.PcLink.Meter
             byte[] data;
             for (int i = 0; i < 4; i++)
             {
-                Idx = Convert.ToByte(Idx + (2 * i));
-                data = GetMemoryData(Idx, 0x00);
+                data = GetMemoryData(Convert.ToByte(Idx + (2 * i)), 0x00);
                 buffer.Append(String.Format("{0:x2}", data[1]));
                 buffer.Append(String.Format("{0:x2}", data[0]));
             }
