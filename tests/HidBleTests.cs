@@ -210,6 +210,12 @@ namespace PcLink.Tests
                 Assert.Equal(new[] { "0 95  ", "0 260  ", "1 128 84 76", "1 142 91 81", "1 131 86 77" },
                     Rows("SELECT MeterType, Para1Value, Para2Value, Para3Value FROM MRecords WHERE UserNo = @user ORDER BY RecNo", userNo));
                 Assert.Equal(1, HomeRecords(form));
+                // a chosen user with no records on the meter: nothing to store
+                using (SimMeter.Ble(td3400.Replace(@"""user"": 1", @"""user"": 2"), "TD3400 BPM", "0011223344DD", "FFE0"))
+                    Assert.Equal(new[] { MainForm.rm.GetString("H_Choose_BT") + ": TD3400 BPM",
+                        MainForm.rm.GetString("H_Choose_User") + ": " + MainForm.rm.GetString("F_User") + " 1, " + MainForm.rm.GetString("F_User") + " 2",
+                        MainForm.rm.GetString("H_NoData") }, Download(form));
+                Assert.Equal(5, Rows("SELECT RecNo FROM MRecords WHERE UserNo = @user", userNo).Length);
             });
         }
 
