@@ -148,13 +148,16 @@ namespace PcLink.Tests
                     Assert.Equal(new double[] { 30 }, Ys(chart, "ExerciseSeries").Where(v => v > 0));
                     Assert.Equal(new double[] { 6 }, Ys(chart, "InjectionSeries"));
                     Assert.Single(chart.Series["MedicineSeries"].Points);
+                    Assert.All(new[] { "_title_Carbs", "_title_Exercise" }.Select(t => (Title)Get(Get(Get(Get(form, "_StatisticsMain"), "_BGTrendChart"), "_BGChart"), t)), t => Assert.True(chart.Titles.Contains(t) && t.Position.Height > 0));
 
                     // the after-meal and general tags off: their readings go, and their targets from the band
                     object bg = Get(Get(form, "_StatisticsMain"), "_BGTrendChart");
+                    int labels = chart.ChartAreas[0].AxisX2.CustomLabels.Count;
                     TestApp.Call(Get(bg, "_PC"), "pb_Img_Click", null, EventArgs.Empty);
                     TestApp.Call(Get(bg, "_Gen"), "pb_Img_Click", null, EventArgs.Empty);
                     Assert.Equal(new double[] { 95, 65, 110, 120 }, Ys(chart, "BGSeries"));
                     Assert.Equal(new double[] { 70, 140 }, Band(chart, 0));
+                    Assert.Equal(labels, chart.ChartAreas[0].AxisX2.CustomLabels.Count);
                     TestApp.Call(form, "F_pb_Close_Click", null, EventArgs.Empty);
                 });
                 Settings.Default.Reload();
