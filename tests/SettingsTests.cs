@@ -140,6 +140,20 @@ namespace PcLink.Tests
                 Assert.Equal("9.5", hi.getValue());
                 Assert.Equal(new[] { "96.4", "100.4" }, new[] { tb(Range2.Ear, 1).getValue(), tb(Range2.Ear, 2).getValue() });
                 Assert.Equal(new[] { "50", "80" }, new[] { tb(Range2.BodyWeight, 1).getValue(), tb(Range2.BodyWeight, 2).getValue() });
+
+                // mmHg picked but not saved: leaving the page and coming back shows kPa again, and a later save keeps kPa
+                Pick((UC_Combobox2)rows(Range2.Systolic)[0].Controls[3], "5");
+                Assert.Equal("120", tb(Range2.Systolic, 2).getValue());
+                ST_Main st = (ST_Main)Get(form, "_SettingMain");
+                Call(st, "_TabDisplay_TabChange", true);
+                Call(st, "_TabTarget_TabChange", true);
+                Assert.Equal(new[] { "6", "16" }, new[] { ((UC_Combobox2)rows(Range2.Systolic)[0].Controls[3]).UC_NowValue.sValue, tb(Range2.Systolic, 2).getValue() });
+                tb(Range2.PulseRate, 1).setValue("60");
+                Reply();
+                Click(page, "pb_Ok_Click", "pb_Ok");
+                Assert.Equal("Success", said);
+                Assert.Equal(6, Settings.Default.BP_Unit);
+                Assert.Equal("6|16|120|12|90|60", Scalar("select BP_Unit || '|' || Sys_Hi_1 || '|' || Sys_Hi || '|' || Dia_Hi_1 || '|' || Dia_Hi || '|' || PR_Lo from UserProfile"));
             });
         }
 
@@ -284,6 +298,19 @@ namespace PcLink.Tests
                 double x = ago / 5.0 + 1;
                 double dose = 60 / 10.0 + (180 - 110) / 50.0 - 2 * (1 - 0.001852 * x * x + 0.001852 * x);
                 Assert.Equal(Math.Round(dose, 1).ToString(), ((Label)Get(page, "l_NeedDose")).Text);
+
+                // the dose picked at 100 minutes ago (after the peak): IOB = 2 x (0.001323 n^2 - 0.054233 n + 0.55556), n = (minutes ago - 75) / 5
+                DateTime earlier = DateTime.Now.AddMinutes(-100);
+                Call(page, "selecttime", earlier);
+                Click(page, "pb_Calculate_Click");
+                ago = (DateTime.Now.Hour * 60 + DateTime.Now.Minute - earlier.Hour * 60 - earlier.Minute + 1440) % 1440;
+                double n = (ago - 75) / 5.0;
+                dose = 60 / 10.0 + (180 - 110) / 50.0 - 2 * (0.001323 * n * n - 0.054233 * n + 0.55556);
+                Assert.Equal(Math.Round(dose, 1).ToString(), ((Label)Get(page, "l_NeedDose")).Text);
+                // 240 minutes ago the insulin is used up (the curve ends at 180)
+                Call(page, "selecttime", DateTime.Now.AddMinutes(-240));
+                Click(page, "pb_Calculate_Click");
+                Assert.Equal("7.4", ((Label)Get(page, "l_NeedDose")).Text);
             });
             Assert.Equal(2L, Scalar("select count(*) from MRecords"));
         }
