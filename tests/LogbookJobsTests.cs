@@ -291,6 +291,26 @@ namespace PcLink.Tests
         }
 
         [Fact]
+        public void DiaryEntryAtHalfPastTwelveAmIsStoredAtHourZero()
+        {
+            int user = Seed();
+            TestDb.Sql("update SoftwareSetting set TimeFormat = '1'");
+            OnLogbook((form, main) =>
+            {
+                Click(Page(main), "pb_AddData_Click");
+                L_NewLog_P_Item food = (L_NewLog_P_Item)Get(Get(main, "_L_NewLog_P"), "_FoodItem");
+                ((UC_MultipleTexbox)Get(food, "utb_Type")).setValue("45");
+                Answer<L_TimePicker>(f => { ((NumericUpDown)Get(f, "nud_Hour")).Value = 0; ((NumericUpDown)Get(f, "nud_Minute")).Value = 30; Click(f, "pb_Ok_Click"); });
+                Click(food, "pb_cb2_Click");
+                Assert.Equal(new[] { "12:30", MainForm.rm.GetString("H_AM") }, new[] { ((MaskedTextBox)Get(food, "maskedTimeTextBox1")).Text, ((MaskedTextBox)Get(food, "mtb_symbol")).Text });
+                Answer<G_MessageBox>(Ok);
+                Click(Get(main, "_L_NewLog_P"), "pb_OK_Click");
+                Assert.Equal("00:30:00", MainForm._DBObj.Query_DailyRecords_forLogBook(user, DateTime.Today, DateTime.Today).Rows.Cast<DataRow>()
+                    .Single(r => r["DailyType"].ToString() == "1")["mTime"].ToString());
+            });
+        }
+
+        [Fact]
         public void DiaryEntryIsEditedAndDeleted()
         {
             int user = Seed();
