@@ -193,6 +193,14 @@ namespace PcLink.Tests
                 Click(add, "pb_AddnewUser_Click");
                 Assert.Equal(MainForm.rm.GetString("U_User_repeat"), Error(p, "uC_tbName"));
                 Assert.Equal(1L, Scalar("select count(*) from UserProfile"));
+
+                // a day-first birthday where dates are month-first
+                Type(p, "uC_tbName", "Bob");
+                ((MaskedDateTextBox)Get(p, "mtb_Birthday")).Text = "25/12/1980";
+                Answer<G_Tick_MessageBox>(Ok);
+                Click(add, "pb_AddnewUser_Click");
+                Assert.Equal(MainForm.rm.GetString("U_IncorrectFormat"), Error(p, "uC_tbBirthday"));
+                Assert.Equal(1L, Scalar("select count(*) from UserProfile"));
             });
 
             Seed("A", "B", "C", "D", "E");
