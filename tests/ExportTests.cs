@@ -19,7 +19,7 @@ using eMeterType = TeldaLor.BLE_PcLink.Connection.BLEConnection.eMeterType;
 
 namespace PcLink.Tests
 {
-    // Jobs 26-28 (export to Excel, PDF report, e-mail): the logbook's print button opens L_Export, whose buttons
+    // Export to Excel, PDF report and e-mail: the logbook's print button opens L_Export, whose buttons
     // write the file to Downloads (the shell32 stand-in answers $XDG_DOWNLOAD_DIR) or hand it to the Outlook stand-in.
     public class ExportTests : IDisposable
     {
@@ -180,7 +180,7 @@ namespace PcLink.Tests
                     .Select(rgb => Enumerable.Range(0, rgb.Length / 3).Select(i => System.Drawing.Color.FromArgb(rgb[3 * i], rgb[3 * i + 1], rgb[3 * i + 2])).ToArray()).ToList();
         }
 
-        // Job 27 with the charts: the trend and standard-day images ticked, from the logbook's and from Statistics' print button.
+        // The PDF report with the charts: the trend and standard-day images ticked, from the logbook's and from Statistics' print button.
         [Fact]
         public void PdfReportHoldsTheTrendAndStandardDayChartImagesFromTheLogbookAndFromStatistics()
         {

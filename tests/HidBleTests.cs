@@ -17,7 +17,7 @@ using Xunit;
 
 namespace PcLink.Tests
 {
-    // Jobs of step 9: download from Home over the HID cable (stubs/HidUart, PCLINK_HID_METER) and from a paired
+    // Download from Home over the HID cable (stubs/HidUart, PCLINK_HID_METER) and from a paired
     // Bluetooth LE meter (stubs/WinRT, PCLINK_BLE_METER), the TD3400 among them, live SpO2 on H_SPO2Wave, and Bluetooth switched off (PCLINK_BLUETOOTH=off).
     // The meter is stubs/MeterSim/meter_sim.py, started by each test with --hid or --ble.
     public class HidBleTests

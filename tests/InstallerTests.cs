@@ -9,7 +9,7 @@ using Xunit;
 
 namespace PcLink.Tests
 {
-    // Job 42 (the installer's actions): Installer1 run as installutil runs it, with an InstallContext whose Parameters
+    // The installer's actions: Installer1 run as installutil runs it, with an InstallContext whose Parameters
     // hold the command line's /par1 and the program's "assemblypath", on a copy of the built program in a folder of its own.
     public class InstallerTests
     {

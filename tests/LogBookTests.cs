@@ -10,7 +10,7 @@ using Xunit;
 
 namespace PcLink.Tests
 {
-    // Job 27 (PDF report): L_Export fills L_DataSet, MyLink hands its tables to the report L_RV.rdlc.
+    // PDF report: L_Export fills L_DataSet, MyLink hands its tables to the report L_RV.rdlc.
     public class LogBookTests
     {
         // MyLink.Designer.cs: report data set name -> L_DataSet table (BindingSource.DataMember)

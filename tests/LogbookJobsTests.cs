@@ -16,7 +16,7 @@ using Settings = NewPCLink.Properties.Settings;
 
 namespace PcLink.Tests
 {
-    // Logbook jobs 20-25 and 29, run from the program's start on three weeks of glucose (mmol/L user, AC targets 70-130 mg/dL),
+    // Logbook pages, run from the program's start on three weeks of glucose (mmol/L user, AC targets 70-130 mg/dL),
     // three blood-pressure readings, a glucose reading of 20 minutes ago and one carbs entry.
     public class LogbookJobsTests
     {

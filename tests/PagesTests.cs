@@ -7,7 +7,7 @@ using Xunit;
 
 namespace PcLink.Tests
 {
-    // Statistics trend charts (jobs 31/33): how a stored MRecords row becomes a chart point.
+    // Statistics trend charts: how a stored MRecords row becomes a chart point.
     // The settings keep their defaults: BW_Unit kg, Irt_Unit Celsius.
     public class PagesTests
     {

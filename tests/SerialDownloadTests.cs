@@ -15,7 +15,7 @@ using Xunit;
 
 namespace PcLink.Tests
 {
-    // Jobs 6, 8-12 and 5 (download a meter's records over a serial port, from Home): the simulated meter
+    // Download a meter's records over a serial port, from Home: the simulated meter
     // stubs/MeterSim/meter_sim.py serves a pty linked as COM7 and announces it to the WMI stand-in (stubs/Management).
     // Mono's SerialPort opens the pty only with stubs/SerialPty's libfakemodem.so preloaded: run the tests with
     // LD_PRELOAD=<repo>/002_NewPCLink/bin/Debug/net48/libfakemodem.so.

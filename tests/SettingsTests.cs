@@ -17,7 +17,7 @@ using static PcLink.Tests.TestApp;
 
 namespace PcLink.Tests
 {
-    // Settings jobs (jobs.md F 35-39, 41), from the program's start with one user whose profile holds the schema's defaults.
+    // Settings pages, from the program's start with one user whose profile holds the schema's defaults.
     public class SettingsTests
     {
         static void Click(object o, string handler, string sender = null) { Call(o, handler, sender == null ? null : Get(o, sender), EventArgs.Empty); }

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace PcLink.Tests
 {
-    // Job 1 (start the app): Program.Main on a fresh database opens MainForm on the add-user page.
+    // Start the app: Program.Main on a fresh database opens MainForm on the add-user page.
     public class StartTests
     {
         [Fact]

@@ -16,7 +16,7 @@ using Settings = NewPCLink.Properties.Settings;
 
 namespace PcLink.Tests
 {
-    // Statistics jobs 30-34 on a week of glucose, ketone, BP, weight, SpO2 and temperature readings plus diary entries:
+    // Statistics pages on a week of glucose, ketone, BP, weight, SpO2 and temperature readings plus diary entries:
     // what the charts the page shows hold (stubs/DataVisualization), and the statistics table.
     public class StatisticsTests
     {

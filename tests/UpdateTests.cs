@@ -16,7 +16,7 @@ using eMeterType = TeldaLor.BLE_PcLink.Connection.BLEConnection.eMeterType;
 
 namespace PcLink.Tests
 {
-    // Jobs 2 (check for an update at the end of start-up) and 40 (upload readings from the Setting tele-health tab),
+    // Checking for an update at the end of start-up, and uploading readings from the Setting tele-health tab,
     // against the stand-ins stubs/UpdateServer and stubs/TeleHealth, started by the tests on free ports of this machine.
     public class UpdateTests
     {

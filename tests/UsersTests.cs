@@ -19,7 +19,7 @@ using static PcLink.Tests.TestApp;
 
 namespace PcLink.Tests
 {
-    // USER jobs and the main window (jobs.md A 3-4, C 15-19), from the program's start, with its own pages and dialogs.
+    // USER pages and the main window, from the program's start, with its own pages and dialogs.
     public class UsersTests
     {
         static void Click(object o, string handler) { Call(o, handler, null, EventArgs.Empty); }
