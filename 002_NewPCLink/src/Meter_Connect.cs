@@ -752,22 +752,22 @@ namespace NewPCLink
 
         private bool MsgRecords2DB(int UserNo, string ProjectNo, List<stMRecords> _stMRecord)
         {
-            string sHighXXX = ProjectNo.Substring(0, 2);
-            DateTime end, start;
+            string sProjectPrefix = ProjectNo.Substring(0, 2);
+            DateTime start, end;
 
-            if (sHighXXX != "41" && sHighXXX != "42")
+            if (sProjectPrefix != "41" && sProjectPrefix != "42")
             {
                 return true;
             }
 
 
-            end = DateTime.Now;
             start = DateTime.Now;
+            end = DateTime.Now;
             _stMRecord.Sort(delegate(stMRecords x, stMRecords y) { return -x.datetime.CompareTo(y.datetime); });
             if (_stMRecord.Count > 0)
             {
-                start = _stMRecord[0].datetime;
-                end = _stMRecord[_stMRecord.Count - 1].datetime;
+                end = _stMRecord[0].datetime;
+                start = _stMRecord[_stMRecord.Count - 1].datetime;
             }
             int count = 0;
             foreach (var tmp in _stMRecord)
@@ -779,8 +779,8 @@ namespace NewPCLink
             }
             if (count > 0)
             {
-                String s1 = end.Year.ToString("0000") + "." + end.Month.ToString("00") + "." + end.Day.ToString("00");
-                String s2 = start.Year.ToString("0000") + "." + start.Month.ToString("00") + "." + start.Day.ToString("00");
+                String s1 = start.Year.ToString("0000") + "." + start.Month.ToString("00") + "." + start.Day.ToString("00");
+                String s2 = end.Year.ToString("0000") + "." + end.Month.ToString("00") + "." + end.Day.ToString("00");
                 return MainForm._DBObj.MsgRecords_Insert(UserNo, count, s1, s2);
             }
             else

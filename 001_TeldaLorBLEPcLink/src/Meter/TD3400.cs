@@ -257,11 +257,11 @@ namespace TeldaLor.BLE_PcLink.Meter
 
             //---<If no more record of Userx,you may get this no record ack>---
             //---<No record ack = {D0 C2 03 D7 X1 01 CRC}---
-            byte[] test1 = CRC8(new byte[] { 0xD0, 0xC2, 0x03, 0xD7, (byte)iCurrentUser, 0x01 });
+            byte[] noRecordAck = CRC8(new byte[] { 0xD0, 0xC2, 0x03, 0xD7, (byte)iCurrentUser, 0x01 });
             byte[] SepcReadMeasureRecord = CRC8(new byte[] { 0xBE, 0xB0, 0x03, 0xD7, (byte)iCurrentUser, 0x01 });
 
             byte[] rxAck = connection.SendAndReceive(SepcReadMeasureRecord, 16);
-            if (Equality(rxAck, test1)) { return null; }
+            if (Equality(rxAck, noRecordAck)) { return null; }
             else
             {
                 return new BloodPressure(rxAck, (TD3400UserNo)iCurrentUser);
@@ -271,11 +271,11 @@ namespace TeldaLor.BLE_PcLink.Meter
         public AbstractRecord GetNextRecord(TD3400UserNo userNo)
         {
             byte[] SepcReadNextMeasureRecord = new byte[] { 0xBE, 0xB0, 0x02, 0x00, 0x00 };
-            byte[] test1 = CRC8(new byte[] { 0xD0, 0xC2, 0x03, 0xD7, (byte)userNo, 0x01 });
+            byte[] noRecordAck = CRC8(new byte[] { 0xD0, 0xC2, 0x03, 0xD7, (byte)userNo, 0x01 });
             byte[] bCRC8 = CRC8(SepcReadNextMeasureRecord);
             byte[] rxAck = this.connection.SendAndReceive(bCRC8, 16);
 
-            if (Equality(rxAck, test1)) { return null; }
+            if (Equality(rxAck, noRecordAck)) { return null; }
             else
             {
                 return new BloodPressure(rxAck, userNo);

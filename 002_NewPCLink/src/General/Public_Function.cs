@@ -1803,7 +1803,7 @@ namespace NewPCLink.General
                 {
                     if (!System.Text.RegularExpressions.Regex.IsMatch(InputString, sCheckformat))
                     {
-                        //DEF#409 比對輸入值
+                        //比對輸入值
                         if (double.TryParse(InputString, System.Globalization.NumberStyles.Any, NumberFormatInfo.CurrentInfo, out myNum))
                             _Value = true;
                     }

@@ -158,7 +158,7 @@ namespace NewPCLink.General
 
             bool rslt = true;
             Para2TableShow item;
-            double dum;
+            double sd;
             double avg;
             double highest = 0;
             double lowest = lowestConstValue;
@@ -208,10 +208,10 @@ namespace NewPCLink.General
                     item.Avg = 0;
                     item.Highest = highest;
                     item.Lowest = lowest;
-                    rslt = Public_Function.getStandardDeviation2(item.rawData, out dum, out avg);
+                    rslt = Public_Function.getStandardDeviation2(item.rawData, out sd, out avg);
                     if (rslt == true)
                     {
-                        item.SD = dum;
+                        item.SD = sd;
                         item.Avg = avg;
                     }
                     else

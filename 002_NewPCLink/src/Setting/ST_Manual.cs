@@ -67,7 +67,7 @@ namespace NewPCLink.Setting
             string sLine = "";
             string[] strings = null;
             string[] column = null;
-            int asd = 0;
+            int columnCount = 0;
 
             bool FirstLine = true;
             while (null != (sLine = sr.ReadLine()))
@@ -76,8 +76,8 @@ namespace NewPCLink.Setting
                 {
                     column = sLine.Split(',');
                     FirstLine = false;
-                    asd = column.Length;
-                    for (int i = 0; i < asd; i++)
+                    columnCount = column.Length;
+                    for (int i = 0; i < columnCount; i++)
                     {
                         column[i] = column[i].Replace("\"", "");
                         DataColumn datacolumn = new DataColumn(column[i]);
@@ -88,7 +88,7 @@ namespace NewPCLink.Setting
                 {
                     strings = sLine.Split(',');
                     DataRow datarow = dt.NewRow();
-                    for (int i = 0; i < asd; i++)
+                    for (int i = 0; i < columnCount; i++)
                     {
                         try
                         {
