@@ -1,641 +1,333 @@
-using NewMSChart.DataDefine;
-using NewPCLink.Properties;
-using System;
-using System.Drawing;
-using System.Linq;
-using System.Windows.Forms;
-
 namespace NewPCLink.Setting
 {
-     public partial class ST_Bolus : UserControl
+    partial class ST_Bolus
     {
-         private Font f1 = General.SoftwareDefined.font_B_20;
-         private Font f2 = General.SoftwareDefined.font_L_16;
-         private Font f3 = General.SoftwareDefined.font_B_14;
-         int iPadding = 25;
         /// <summary>
-        /// 在製作new釐回前需要用到的東西
+        /// 設計工具所需的變數。
         /// </summary>
-        public ST_Bolus()
-        {
-            InitializeComponent();
-            this.DoubleBuffered = true;
-            Init();
-            Comment();
+        private System.ComponentModel.IContainer components = null;
 
-            saveUISize();
-        }
         /// <summary>
-        /// 元件預先處理
+        /// 清除任何使用中的資源。
         /// </summary>
-        void Init()//init
+        /// <param name="disposing">如果應該處置 Managed 資源則為 true，否則為 false。</param>
+        protected override void Dispose(bool disposing)
         {
-            DoubleBuffered = true;
-            //設定字體label
-            LabelType(l_Maximum, MainForm.rm.GetString("ST_Maximim"), General.SoftwareDefined.font_L_16, General.SoftwareDefined.color_black, 25, 25);
-            LabelType(l_Duration, MainForm.rm.GetString("ST_Duration"), General.SoftwareDefined.font_L_16, General.SoftwareDefined.color_black, 25, 85);
-            LabelType(l_ISF, MainForm.rm.GetString("ST_ISF"), General.SoftwareDefined.font_L_16, General.SoftwareDefined.color_black, 25, 145);
-            LabelType(l_Carbohydrate, MainForm.rm.GetString("ST_Carbohydrate"), General.SoftwareDefined.font_L_16, General.SoftwareDefined.color_black, 25, 205);
-            LabelType(l_Target, MainForm.rm.GetString("ST_TG"), General.SoftwareDefined.font_L_16, General.SoftwareDefined.color_black, 25, 265);
-            //設定輸入格子
-
-            utbType(utb_Maximum, General.SoftwareDefined.font_B_24, General.SoftwareDefined.color_SFGray, l_Maximum.Location.X + 350, 10);
-            utbType(utb_Duration, General.SoftwareDefined.font_B_24, General.SoftwareDefined.color_SFGray, utb_Maximum.Location.X, utb_Maximum.Location.Y + 60);
-            utbType(utb_ISF, General.SoftwareDefined.font_B_24, General.SoftwareDefined.color_SFGray, utb_Duration.Location.X, utb_Duration.Location.Y + 60);
-            utbType(utb_Carbotydrate, General.SoftwareDefined.font_B_24, General.SoftwareDefined.color_SFGray, utb_ISF.Location.X, utb_ISF.Location.Y + 60);
-            utbType(utb_Target, General.SoftwareDefined.font_B_24, General.SoftwareDefined.color_SFGray, utb_Carbotydrate.Location.X, utb_Carbotydrate.Location.Y + 60);
-            //設定尾部Label
-            LabelType(l_units, MainForm.rm.GetString("ST_Unit_s"), General.SoftwareDefined.font_L_16, General.SoftwareDefined.color_black, utb_Maximum.Location.X + utb_Maximum.Size.Width + 15, 25);
-            LabelType(l_hr, MainForm.rm.GetString("ST_hr"), General.SoftwareDefined.font_L_16, General.SoftwareDefined.color_black, utb_Duration.Location.X + utb_Duration.Size.Width + 15, 85);
-            LabelType(l_mgdlu, MainForm.rm.GetString("ST_mgdLU"), General.SoftwareDefined.font_L_16, General.SoftwareDefined.color_black, utb_ISF.Location.X + utb_ISF.Size.Width + 15, 145);
-            LabelType(l_gu, MainForm.rm.GetString("ST_gU"), General.SoftwareDefined.font_L_16, General.SoftwareDefined.color_black, utb_Carbotydrate.Location.X + utb_Carbotydrate.Size.Width + 15, 205);
-            //設定按鈕
-            pb_Bolus_click.Image = Resources.ST_bolus_button;
-            pb_Bolus_click.Size = new Size(pb_Bolus_click.Image.Size.Width, pb_Bolus_click.Image.Size.Height);
-            pb_Bolus_click.Location = new Point(utb_Target.Location.X,utb_Target.Location.Y+70);
-            pb_Bolus_click.BackColor = General.SoftwareDefined.color_white;
-            
-            
-            //設定備註文字格
-            rtb_Comment.Location = new Point(0, 0);
-            rtb_Comment.Dock = DockStyle.Fill;
-            pl_Comment.Padding = new Padding(iPadding);
-            p_Bolus.Location = new Point(Location.X+212 + ((Size.Width -p_Bolus.Size.Width - pb_Comment.Size.Width -50- 212) / 2), 82);
-            pl_Comment.BackColor = General.SoftwareDefined.color_SFGray;
-            pl_Comment.Location = new Point(p_Bolus.Location.X + p_Bolus.Size.Width+50, p_Bolus.Location.Y +p_Bolus.Size.Height- pb_Comment.Size.Height + 4);
-            pb_Comment.Location = new Point(pl_Comment.Location.X - 4, pl_Comment.Location.Y - 4);
-            //設定mg/dL ,mmol/L
-            l_mgdl.Location = new Point(utb_Target.Location.X + utb_Target.Size.Width + General.Public_Function.getReSizeLength( 15), General.Public_Function.getReSizeLength( 265));
-            l_mgdl.Font = General.SoftwareDefined.font_L_16;
-            //設定OK-Label
-            pb_click_ok.BackgroundImage = Resources.ST_ok_click;
-            pb_click_ok.Size = new Size(pb_click_ok.Size.Width, pb_click_ok.Size.Height);
-            pb_click_ok.Location = new Point(p_Bolus.Location.X+pb_Comment.Size.Width + (p_Bolus.Size.Width - pb_click_ok.Size.Width - pb_Comment.Size.Width) / 2, Size.Height - pb_click_ok.Size.Height);
-
-            foreach (Control cls in p_Bolus.Controls)
+            if (disposing && (components != null))
             {
-                if (cls is General.UC_MultipleTexbox)
-                {
-                    General.UC_MultipleTexbox now_utb = cls as General.UC_MultipleTexbox;
-                    now_utb.SetMaxLength(5);
-                }
+                components.Dispose();
             }
+            base.Dispose(disposing);
+        }
 
-            pb_Comment.Image = Resources.ST_BolusComment;
-        }
-        internal void unit_change()
-        {
-            DoubleBuffered = true;
-            l_mgdl.Text = General.Public_Function.getMPUnit(MPParaTypeEnum.Glucose);
-            l_mgdl.BackColor = General.SoftwareDefined.color_white;
-            Bolus_value();
-        }
-        public void Bolus_value()
-        {
-            DoubleBuffered = true;
-            _User_Profile = new stUserProfile();
-            if (_User_Profile != null)
-            {
-                _User_Profile = MainForm._DBObj.getUserProfile(Properties.Settings.Default.UserNo.ToString());
-                utb_Maximum.setValue(_User_Profile.B_MaxDose.ToString());
-                utb_Duration.setValue(_User_Profile.B_DIA.ToString());
-                utb_ISF.setValue(_User_Profile.B_ISF.ToString());
-                utb_Carbotydrate.setValue(_User_Profile.B_ICR.ToString());
-                if(Properties.Settings.Default.BG_Unit==0)//mg/dl
-                {
-                    utb_Target.setValue((_User_Profile.B_BGTarget/1000).ToString());
-                }
-                else
-                {
-                    utb_Target.setValue((Math.Floor((decimal)_User_Profile.B_BGTarget / 1000 / 18 * 10 )/10).ToString());//floor向下取真，並且取到小數第一位
-                }
-            }
-            else//把SQL空值改為 資料0
-            {
-                utb_Maximum.setValue("0");
-                utb_Duration.setValue("0");
-                utb_ISF.setValue("0");
-                utb_Carbotydrate.setValue("0");
-                utb_Target.setValue("0");
-            }
-            BlankCheck();
-            InitArr = new[] {utb_Maximum.getValue(),utb_Duration.getValue(),utb_ISF.getValue(),utb_Carbotydrate.getValue(),utb_Target.getValue() };
-        }
+        #region 元件設計工具產生的程式碼
+
         /// <summary>
-        /// 單一控制項指定研設定檔
+        /// 此為設計工具支援所需的方法 - 請勿使用程式碼編輯器修改
+        /// 這個方法的內容。
         /// </summary>
-        /// <param name="l">通用Label</param>
-        /// <param name="s">Label</param>
-        /// <param name="f">字體</param>
-        /// <param name="c">顏色</param>
-        void LabelType(Label l, string s, Font f, Color c,int _x,int _y)
+        private void InitializeComponent()
         {
-            l.Text = s;
-            l.Font = f;
-            l.ForeColor = c;
-            l.BackColor = General.SoftwareDefined.color_white;
-            l.Location = new Point(_x, _y);
-            
-        }
-        /// <summary>
-        /// 單一控制項指定研設定檔
-        /// </summary>
-        /// <param name="utb">UC_MultipleTexbox</param>
-        /// <param name="f">字體</param>
-        /// <param name="c">顏色</param>
-        void utbType(General.UC_MultipleTexbox utb,Font f,Color c,int _x,int _y)
-        {
-            // variables for display
-            Size s = TextRenderer.MeasureText("WWWWW", f);
+            this.rtb_Comment = new System.Windows.Forms.RichTextBox();
+            this.pb_click_ok = new System.Windows.Forms.PictureBox();
+            this.pb_Comment = new System.Windows.Forms.PictureBox();
+            this.p_Bolus = new System.Windows.Forms.Panel();
+            this.utb_Target = new NewPCLink.General.UC_MultipleTexbox();
+            this.utb_Carbotydrate = new NewPCLink.General.UC_MultipleTexbox();
+            this.utb_ISF = new NewPCLink.General.UC_MultipleTexbox();
+            this.utb_Duration = new NewPCLink.General.UC_MultipleTexbox();
+            this.utb_Maximum = new NewPCLink.General.UC_MultipleTexbox();
+            this.pb_Bolus_click = new System.Windows.Forms.PictureBox();
+            this.l_mgdl = new System.Windows.Forms.Label();
+            this.l_gu = new System.Windows.Forms.Label();
+            this.l_mgdlu = new System.Windows.Forms.Label();
+            this.l_hr = new System.Windows.Forms.Label();
+            this.l_units = new System.Windows.Forms.Label();
+            this.l_Target = new System.Windows.Forms.Label();
+            this.l_Carbohydrate = new System.Windows.Forms.Label();
+            this.l_ISF = new System.Windows.Forms.Label();
+            this.l_Duration = new System.Windows.Forms.Label();
+            this.l_Maximum = new System.Windows.Forms.Label();
+            this.pl_Comment = new System.Windows.Forms.Panel();
+            ((System.ComponentModel.ISupportInitialize)(this.pb_click_ok)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pb_Comment)).BeginInit();
+            this.p_Bolus.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pb_Bolus_click)).BeginInit();
+            this.pl_Comment.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // rtb_Comment
+            // 
+            this.rtb_Comment.BackColor = System.Drawing.SystemColors.Control;
+            this.rtb_Comment.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.rtb_Comment.CausesValidation = false;
+            this.rtb_Comment.Cursor = System.Windows.Forms.Cursors.IBeam;
+            this.rtb_Comment.Location = new System.Drawing.Point(782, 198);
+            this.rtb_Comment.Margin = new System.Windows.Forms.Padding(2);
+            this.rtb_Comment.Name = "rtb_Comment";
+            this.rtb_Comment.ReadOnly = true;
+            this.rtb_Comment.Size = new System.Drawing.Size(538, 249);
+            this.rtb_Comment.TabIndex = 5;
+            this.rtb_Comment.TabStop = false;
+            this.rtb_Comment.Text = "";
+            // 
+            // pb_click_ok
+            // 
+            this.pb_click_ok.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
+            this.pb_click_ok.Location = new System.Drawing.Point(458, 638);
+            this.pb_click_ok.Margin = new System.Windows.Forms.Padding(2);
+            this.pb_click_ok.Name = "pb_click_ok";
+            this.pb_click_ok.Size = new System.Drawing.Size(241, 99);
+            this.pb_click_ok.TabIndex = 27;
+            this.pb_click_ok.TabStop = false;
+            this.pb_click_ok.Click += new System.EventHandler(this.pb_Ok_Click);
+            // 
+            // pb_Comment
+            // 
+            this.pb_Comment.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
+            this.pb_Comment.Location = new System.Drawing.Point(766, 181);
+            this.pb_Comment.Margin = new System.Windows.Forms.Padding(2);
+            this.pb_Comment.Name = "pb_Comment";
+            this.pb_Comment.Size = new System.Drawing.Size(570, 286);
+            this.pb_Comment.TabIndex = 26;
+            this.pb_Comment.TabStop = false;
+            // 
+            // p_Bolus
+            // 
+            this.p_Bolus.BackgroundImage = global::NewPCLink.Properties.Resources.ST_BolusPanel;
+            this.p_Bolus.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+            this.p_Bolus.Controls.Add(this.utb_Target);
+            this.p_Bolus.Controls.Add(this.utb_Carbotydrate);
+            this.p_Bolus.Controls.Add(this.utb_ISF);
+            this.p_Bolus.Controls.Add(this.utb_Duration);
+            this.p_Bolus.Controls.Add(this.utb_Maximum);
+            this.p_Bolus.Controls.Add(this.pb_Bolus_click);
+            this.p_Bolus.Controls.Add(this.l_mgdl);
+            this.p_Bolus.Controls.Add(this.l_gu);
+            this.p_Bolus.Controls.Add(this.l_mgdlu);
+            this.p_Bolus.Controls.Add(this.l_hr);
+            this.p_Bolus.Controls.Add(this.l_units);
+            this.p_Bolus.Controls.Add(this.l_Target);
+            this.p_Bolus.Controls.Add(this.l_Carbohydrate);
+            this.p_Bolus.Controls.Add(this.l_ISF);
+            this.p_Bolus.Controls.Add(this.l_Duration);
+            this.p_Bolus.Controls.Add(this.l_Maximum);
+            this.p_Bolus.Location = new System.Drawing.Point(24, 62);
+            this.p_Bolus.Margin = new System.Windows.Forms.Padding(2);
+            this.p_Bolus.Name = "p_Bolus";
+            this.p_Bolus.Size = new System.Drawing.Size(649, 405);
+            this.p_Bolus.TabIndex = 0;
+            // 
+            // utb_Target
+            // 
+            this.utb_Target.Location = new System.Drawing.Point(224, 265);
+            this.utb_Target.Margin = new System.Windows.Forms.Padding(0);
+            this.utb_Target.Name = "utb_Target";
+            this.utb_Target.Size = new System.Drawing.Size(101, 33);
+            this.utb_Target.TabIndex = 35;
+            this.utb_Target.Leave += new System.EventHandler(this.utb_Target_Leave);
+            // 
+            // utb_Carbotydrate
+            // 
+            this.utb_Carbotydrate.AutoValidate = System.Windows.Forms.AutoValidate.EnableAllowFocusChange;
+            this.utb_Carbotydrate.Location = new System.Drawing.Point(224, 201);
+            this.utb_Carbotydrate.Margin = new System.Windows.Forms.Padding(0);
+            this.utb_Carbotydrate.Name = "utb_Carbotydrate";
+            this.utb_Carbotydrate.Size = new System.Drawing.Size(101, 33);
+            this.utb_Carbotydrate.TabIndex = 34;
+            this.utb_Carbotydrate.Leave += new System.EventHandler(this.utb_Carbotydrate_Leave);
+            // 
+            // utb_ISF
+            // 
+            this.utb_ISF.Location = new System.Drawing.Point(224, 143);
+            this.utb_ISF.Margin = new System.Windows.Forms.Padding(0);
+            this.utb_ISF.Name = "utb_ISF";
+            this.utb_ISF.Size = new System.Drawing.Size(101, 33);
+            this.utb_ISF.TabIndex = 33;
+            this.utb_ISF.Leave += new System.EventHandler(this.utb_ISF_Leave);
+            // 
+            // utb_Duration
+            // 
+            this.utb_Duration.Location = new System.Drawing.Point(219, 84);
+            this.utb_Duration.Margin = new System.Windows.Forms.Padding(0);
+            this.utb_Duration.Name = "utb_Duration";
+            this.utb_Duration.Size = new System.Drawing.Size(101, 33);
+            this.utb_Duration.TabIndex = 32;
+            this.utb_Duration.Leave += new System.EventHandler(this.utb_Duration_Leave);
+            // 
+            // utb_Maximum
+            // 
+            this.utb_Maximum.Location = new System.Drawing.Point(220, 30);
+            this.utb_Maximum.Margin = new System.Windows.Forms.Padding(0);
+            this.utb_Maximum.Name = "utb_Maximum";
+            this.utb_Maximum.Size = new System.Drawing.Size(133, 51);
+            this.utb_Maximum.TabIndex = 31;
+            this.utb_Maximum.Leave += new System.EventHandler(this.utb_Maximum_Leave);
+            // 
+            // pb_Bolus_click
+            // 
+            this.pb_Bolus_click.BackColor = System.Drawing.Color.Transparent;
+            this.pb_Bolus_click.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
+            this.pb_Bolus_click.Location = new System.Drawing.Point(230, 318);
+            this.pb_Bolus_click.Margin = new System.Windows.Forms.Padding(2);
+            this.pb_Bolus_click.Name = "pb_Bolus_click";
+            this.pb_Bolus_click.Size = new System.Drawing.Size(179, 58);
+            this.pb_Bolus_click.TabIndex = 25;
+            this.pb_Bolus_click.TabStop = false;
+            this.pb_Bolus_click.Click += new System.EventHandler(this.pb_Bolus_click_Click);
+            // 
+            // l_mgdl
+            // 
+            this.l_mgdl.AutoSize = true;
+            this.l_mgdl.BackColor = System.Drawing.Color.Transparent;
+            this.l_mgdl.Location = new System.Drawing.Point(388, 248);
+            this.l_mgdl.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+            this.l_mgdl.Name = "l_mgdl";
+            this.l_mgdl.Size = new System.Drawing.Size(39, 12);
+            this.l_mgdl.TabIndex = 24;
+            this.l_mgdl.Text = "label15";
+            // 
+            // l_gu
+            // 
+            this.l_gu.AutoSize = true;
+            this.l_gu.Location = new System.Drawing.Point(388, 201);
+            this.l_gu.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+            this.l_gu.Name = "l_gu";
+            this.l_gu.Size = new System.Drawing.Size(39, 12);
+            this.l_gu.TabIndex = 23;
+            this.l_gu.Text = "label14";
+            // 
+            // l_mgdlu
+            // 
+            this.l_mgdlu.AutoSize = true;
+            this.l_mgdlu.Location = new System.Drawing.Point(388, 150);
+            this.l_mgdlu.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+            this.l_mgdlu.Name = "l_mgdlu";
+            this.l_mgdlu.Size = new System.Drawing.Size(39, 12);
+            this.l_mgdlu.TabIndex = 22;
+            this.l_mgdlu.Text = "label13";
+            // 
+            // l_hr
+            // 
+            this.l_hr.AutoSize = true;
+            this.l_hr.Location = new System.Drawing.Point(388, 105);
+            this.l_hr.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+            this.l_hr.Name = "l_hr";
+            this.l_hr.Size = new System.Drawing.Size(39, 12);
+            this.l_hr.TabIndex = 21;
+            this.l_hr.Text = "label12";
+            // 
+            // l_units
+            // 
+            this.l_units.AutoSize = true;
+            this.l_units.Location = new System.Drawing.Point(393, 62);
+            this.l_units.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+            this.l_units.Name = "l_units";
+            this.l_units.Size = new System.Drawing.Size(39, 12);
+            this.l_units.TabIndex = 20;
+            this.l_units.Text = "label11";
+            // 
+            // l_Target
+            // 
+            this.l_Target.AutoSize = true;
+            this.l_Target.Location = new System.Drawing.Point(112, 236);
+            this.l_Target.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+            this.l_Target.Name = "l_Target";
+            this.l_Target.Size = new System.Drawing.Size(33, 12);
+            this.l_Target.TabIndex = 4;
+            this.l_Target.Text = "label5";
+            // 
+            // l_Carbohydrate
+            // 
+            this.l_Carbohydrate.AutoSize = true;
+            this.l_Carbohydrate.Location = new System.Drawing.Point(112, 188);
+            this.l_Carbohydrate.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+            this.l_Carbohydrate.Name = "l_Carbohydrate";
+            this.l_Carbohydrate.Size = new System.Drawing.Size(33, 12);
+            this.l_Carbohydrate.TabIndex = 3;
+            this.l_Carbohydrate.Text = "label4";
+            // 
+            // l_ISF
+            // 
+            this.l_ISF.AutoSize = true;
+            this.l_ISF.Location = new System.Drawing.Point(112, 150);
+            this.l_ISF.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+            this.l_ISF.Name = "l_ISF";
+            this.l_ISF.Size = new System.Drawing.Size(33, 12);
+            this.l_ISF.TabIndex = 2;
+            this.l_ISF.Text = "label3";
+            // 
+            // l_Duration
+            // 
+            this.l_Duration.AutoSize = true;
+            this.l_Duration.Location = new System.Drawing.Point(112, 102);
+            this.l_Duration.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+            this.l_Duration.Name = "l_Duration";
+            this.l_Duration.Size = new System.Drawing.Size(33, 12);
+            this.l_Duration.TabIndex = 1;
+            this.l_Duration.Text = "label2";
+            // 
+            // l_Maximum
+            // 
+            this.l_Maximum.AutoSize = true;
+            this.l_Maximum.Location = new System.Drawing.Point(112, 69);
+            this.l_Maximum.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+            this.l_Maximum.Name = "l_Maximum";
+            this.l_Maximum.Size = new System.Drawing.Size(33, 12);
+            this.l_Maximum.TabIndex = 0;
+            this.l_Maximum.Text = "label1";
+            // 
+            // pl_Comment
+            // 
+            this.pl_Comment.Controls.Add(this.rtb_Comment);
+            this.pl_Comment.Location = new System.Drawing.Point(782, 192);
+            this.pl_Comment.Name = "pl_Comment";
+            this.pl_Comment.Size = new System.Drawing.Size(538, 263);
+            this.pl_Comment.TabIndex = 0;
+            // 
+            // ST_Bolus
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+            this.Controls.Add(this.pl_Comment);
+            this.Controls.Add(this.pb_click_ok);
+            this.Controls.Add(this.pb_Comment);
+            this.Controls.Add(this.p_Bolus);
+            this.Margin = new System.Windows.Forms.Padding(0);
+            this.Name = "ST_Bolus";
+            this.Size = new System.Drawing.Size(1890, 729);
+            ((System.ComponentModel.ISupportInitialize)(this.pb_click_ok)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pb_Comment)).EndInit();
+            this.p_Bolus.ResumeLayout(false);
+            this.p_Bolus.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pb_Bolus_click)).EndInit();
+            this.pl_Comment.ResumeLayout(false);
+            this.ResumeLayout(false);
 
-            utb.Size = new System.Drawing.Size(s.Width-s.Width/5, s.Height+s.Height/4);
-            utb.SetFont(f,General.SoftwareDefined.color_black);
-            utb.SetBackColor(c);
-            utb.SetMaxLength(5);
-            utb.SetPadding(10, 5, 0, 0);
-            utb.Location = new System.Drawing.Point(_x, _y);
-            utb.setType(General.UC_MultipleTexbox.eImputType.NumericalAnddecimal);
-        }
-        /// <summary>
-        /// 通設定文字
-        /// </summary>
-        void setText()//setText
-        {
-            l_Maximum.Text = MainForm.rm.GetString("ST_Maximim");
-            l_Duration.Text = MainForm.rm.GetString("ST_Duration");
-            l_ISF.Text = MainForm.rm.GetString("ST_ISF");
-            l_Carbohydrate.Text = MainForm.rm.GetString("ST_Carbohydrate");
-            l_Target.Text = MainForm.rm.GetString("ST_TG");
-            l_units.Text = MainForm.rm.GetString("ST_Unit_s");
-            l_hr.Text =MainForm.rm.GetString("ST_hr");
-            l_mgdlu.Text = MainForm.rm.GetString("ST_mgdLU");
-            l_gu.Text = MainForm.rm.GetString("ST_gU");
-        } 
-        /// <summary>
-        /// 備註文字框設定
-        /// </summary>
-        void Comment()//comment
-        {     
-            rtb_Comment.BackColor = General.SoftwareDefined.color_SFGray;
-            string s1 = MainForm.rm.GetString("ST_CommentTitle");
-            string s2 = MainForm.rm.GetString("ST_CommentFirst")+" ";
-            string s3 = MainForm.rm.GetString("ST_CommentSecond") + " ";
-            string s4 = MainForm.rm.GetString("ST_CommentThird");
-            rtb_Comment.Text = $"{s1}\n\n{s2}{s3}{s4}";
-            rtb_Comment.Font = General.Public_Function.getReFont(f1) ;
-            rtb_Comment.ForeColor = General.SoftwareDefined.color_black;
-            rtb_Comment.SelectionStart = 0;
-            rtb_Comment.SelectionLength = s1.Length;
-            rtb_Comment.SelectionAlignment = HorizontalAlignment.Center;
-            rtb_Comment.SelectionFont = General.Public_Function.getReFont(f1);
-            rtb_Comment.SelectionStart = s1.Length;
-            rtb_Comment.SelectionLength = s2.Length + s3.Length + s4.Length + 2;
-            rtb_Comment.SelectionFont = General.Public_Function.getReFont(f2);
-        }
-        /// <summary>
-        /// 判斷是否要離開 若修改值已改變則詢問是否要儲存
-        /// </summary>
-        /// <returns></returns>
-        internal bool LeaveCheck()
-        {
-            LoadArr = new[] {utb_Maximum.getValue(),utb_Duration.getValue(),utb_ISF.getValue(),utb_Carbotydrate.getValue(),utb_Target.getValue() };
-            if (InitArr == null || LoadArr == null) return true;
-            bool b = InitArr.SequenceEqual(LoadArr);
-            if (!b)
-            {
-                DoubleBuffered = true;
-                General.G_Ask_MessageBox ask_MessageBox = new General.G_Ask_MessageBox(MainForm.rm.GetString("ST_LeaveCheck"));
-                ask_MessageBox.ShowDialog();
-                if (ask_MessageBox.DialogResult == DialogResult.OK)
-                {
-                    if (checkValue())
-                    {
-                        ValueCheck(false);
-                        InitArr = LoadArr;
-                        return true;
-                    }
-                    else
-                    {
-                        Warning(MainForm.rm.GetString("ST_FormatError"));
-                        InitArr = LoadArr;
-                        return false;
-                    }
-                }
-                else
-                {
-                    
-                    InitArr = LoadArr;
-                    return false;
-                }
-            }
-            else return true;
-        }
-        /// <summary>
-        /// 提示文字
-        /// </summary>
-        void Success()
-        {
-            DoubleBuffered = true;
-            General.G_Tick_MessageBox SuccessMessageBox = new General.G_Tick_MessageBox(MainForm.rm.GetString("ST_Success"),true,1,false);
-            SuccessMessageBox.ShowDialog();
-            SuccessMessageBox.Dispose();
-        }
-        /// <summary>
-        /// 警告 格式錯誤
-        /// </summary>
-        /// <param name="s"></param>
-        void Warning(string s)
-        {
-            Warning(s,ContentAlignment.TopCenter);
-        }
-        void Warning(string s,ContentAlignment _ContentAlignment)
-        {
-            DoubleBuffered = true;
-            General.G_Tick_MessageBox Warningmessage = new General.G_Tick_MessageBox(s, false, 1, false, _ContentAlignment);
-            Warningmessage.ShowDialog();
-            Warningmessage.Dispose();
-        }
-        /// <summary>
-        /// 按下ok鍵
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private void pb_Ok_Click(object sender, EventArgs e)
-        {
-            PictureBox pic_sender = (PictureBox)sender;
-            if (pic_sender == pb_click_ok)
-            {
-                if (checkValue())
-                {
-                    ValueCheck(false);
-                    InitArr = LoadArr = new[] { utb_Maximum.getValue(), utb_Duration.getValue(), utb_ISF.getValue(), utb_Carbotydrate.getValue(), utb_Target.getValue() };
-                }
-                else
-                    Warning(MainForm.rm.GetString("ST_OutOfRangeFore")+" "+MainForm.rm.GetString("ST_LeftParentheses")+"90-140"+MainForm.rm.GetString("ST_LeftParentheses")+General.Public_Function.getMPUnit(MPParaTypeEnum.Glucose)+MainForm.rm.GetString("ST_RightParentheses")+MainForm.rm.GetString("ST_RightParentheses")+MainForm.rm.GetString("ST_Period")+" "+MainForm.rm.GetString("ST_OutOfRangeBack")+MainForm.rm.GetString("ST_Period"));
-            }
-        }
-
-        private void pb_Bolus_click_Click(object sender, EventArgs e)
-        {
-            if (checkValue()) ValueCheck(true);
-            else Warning(MainForm.rm.GetString("ST_OutOfRangeFore")+" "+ MainForm.rm.GetString("ST_LeftParentheses")+"90-140" + MainForm.rm.GetString("ST_LeftParentheses") + General.Public_Function.getMPUnit(MPParaTypeEnum.Glucose) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period")+" "+ MainForm.rm.GetString("ST_OutOfRangeBack")+MainForm.rm.GetString("ST_Period"));
-        }
-
-        private bool checkValue()
-        {
-            string _strValue = "";
-            decimal i;
-            bool result = true;
-            foreach (Control cls in p_Bolus.Controls)
-            {
-                if (cls is General.UC_MultipleTexbox)
-                {
-                    General.UC_MultipleTexbox now_utb = cls as General.UC_MultipleTexbox;
-                    now_utb.SetError(false, "");
-                    _strValue = now_utb.getValue();
-                    if (!decimal.TryParse(_strValue, out i))
-                    {
-                        now_utb.SetError(true, MainForm.rm.GetString("ST_FormatError"));
-                        result = false;
-                    }
-
-                }
-            }
-            return result;
-        }
-        /// <summary>
-        /// 輸入空白檢查
-        /// </summary>
-        private void BlankCheck()
-        {
-            foreach (Control cls in p_Bolus.Controls)
-            {
-                if (cls is General.UC_MultipleTexbox)
-                {
-                    General.UC_MultipleTexbox now_utb = cls as General.UC_MultipleTexbox;
-                    if (now_utb.getValue() == string.Empty)
-                    {
-                        switch (now_utb.Name)
-                        {
-                            case "utb_Maximum":
-                                now_utb.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "0-25" + MainForm.rm.GetString("ST_LeftParentheses") + MainForm.rm.GetString("ST_Unit_s") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period")+" "+ MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
-                                break;
-                            case "utb_Duration":
-                                now_utb.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "0.5-6" + MainForm.rm.GetString("ST_LeftParentheses") + MainForm.rm.GetString("ST_hr") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
-                                break;
-                            case "utb_ISF":
-                                now_utb.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "20-100" + MainForm.rm.GetString("ST_LeftParentheses") + MainForm.rm.GetString("ST_mgdLU") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
-                                break;
-                            case "utb_Carbotydrate":
-                                now_utb.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "5-50" + MainForm.rm.GetString("ST_LeftParentheses") + MainForm.rm.GetString("ST_gU") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
-                                break;
-                            case "utb_Target":
-                                if (Settings.Default.BG_Unit != 1)
-                                    now_utb.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "90-140" + MainForm.rm.GetString("ST_LeftParentheses") + General.Public_Function.getMPUnit(MPParaTypeEnum.Glucose) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
-                                else
-                                    now_utb.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "5-7.7" + MainForm.rm.GetString("ST_LeftParentheses") + General.Public_Function.getMPUnit(MPParaTypeEnum.Glucose) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
-                                break;
-                        }
-
-                    }
-                    else {
-                        now_utb.SetError(false, null);
-                    }
-                    
-                }
-            }
-        }
-        private void utbDispose()
-        {
-            utb_Maximum.SetError(false,null);
-            utb_Carbotydrate.SetError(false, null);
-            utb_Duration.SetError(false, null);
-            utb_ISF.SetError(false, null);
-            utb_Target.SetError(false, null);
-        }
-        private void TargetCheck()
-        {
-            GC.Collect();
-            foreach (Control cls in p_Bolus.Controls)
-            {
-                if (cls is General.UC_MultipleTexbox)
-                {
-                    General.UC_MultipleTexbox now_utb = cls as General.UC_MultipleTexbox;
-                    if (now_utb.getValue() != string.Empty)
-                    {
-                        switch (now_utb.Name)
-                        {
-                            case "utb_Maximum":
-                                if (Convert.ToSingle(utb_Maximum.getValue()) < 0 || Convert.ToSingle(utb_Maximum.getValue()) > 25)
-                                    now_utb.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "0-25" + MainForm.rm.GetString("ST_LeftParentheses") + MainForm.rm.GetString("ST_Unit_s") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
-                                break;
-                            case "utb_Duration":
-                                if (Convert.ToSingle(utb_Duration.getValue()) < 0.5 || Convert.ToSingle(utb_Duration.getValue()) > 6)
-                                    now_utb.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "0.5-6" + MainForm.rm.GetString("ST_LeftParentheses") + MainForm.rm.GetString("ST_hr") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
-                                break;
-                            case "utb_ISF":
-                                if (Convert.ToSingle(utb_ISF.getValue()) < 20 || Convert.ToSingle(utb_ISF.getValue()) > 100)
-                                    now_utb.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "20-100" + MainForm.rm.GetString("ST_LeftParentheses") + MainForm.rm.GetString("ST_mgdLU") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
-                                break;
-                            case "utb_Carbotydrate":
-                                if (Convert.ToSingle(utb_Carbotydrate.getValue()) < 5 || Convert.ToSingle(utb_Carbotydrate.getValue()) > 50)
-                                    now_utb.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "5-50" + MainForm.rm.GetString("ST_LeftParentheses") + MainForm.rm.GetString("ST_gU") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
-                                break;
-                            case "utb_Target":
-                                if (Settings.Default.BG_Unit != 1)
-                                {
-                                    if (Convert.ToSingle(utb_Target.getValue()) < 90 || Convert.ToSingle(utb_Target.getValue()) > 140)
-                                        utb_Target.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "90-140" + MainForm.rm.GetString("ST_LeftParentheses") + General.Public_Function.getMPUnit(MPParaTypeEnum.Glucose) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
-                                }
-                                else
-                                {
-                                    if (Convert.ToSingle(utb_Target.getValue()) < 5 || Convert.ToSingle(utb_Target.getValue()) > 7.7)
-                                        now_utb.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "5-7.7" + MainForm.rm.GetString("ST_LeftParentheses") + General.Public_Function.getMPUnit(MPParaTypeEnum.Glucose) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
-                                }
-                                break;
-
-                        }
-
-                    }
-                    else {
-                        now_utb.SetError(false, null);
-                    }
-
-                }
-            }
-        }
-        /// <summary>
-        /// Ok是否選選到bolus
-        /// </summary>
-        /// <param name="bGoTo"> false 回主頁面   true 到Bolus 頁面</param>
-        void ValueCheck(bool bGoTo)
-        {
-            GC.Collect();
-            utbDispose();
-            if (utb_Maximum.getValue() == string.Empty || utb_Duration.getValue() == string.Empty || utb_ISF.getValue() == string.Empty || utb_Carbotydrate.getValue() == string.Empty || utb_Target.getValue() == string.Empty)
-            {
-                _Blank = true;
-                Warning(MainForm.rm.GetString("ST_OutOfRangeFore")+MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"), ContentAlignment.TopLeft);
-                BlankCheck();           
-                TargetCheck();
-            }
-            else if (Settings.Default.BG_Unit != 1 &&(
-                Convert.ToSingle(utb_Maximum.getValue()) < 0 || Convert.ToSingle(utb_Maximum.getValue()) > 25|| 
-                Convert.ToSingle(utb_Duration.getValue()) < 0.5 || Convert.ToSingle(utb_Duration.getValue()) > 6|| 
-                Convert.ToSingle(utb_ISF.getValue()) < 20 || Convert.ToSingle(utb_ISF.getValue()) > 100|| 
-                Convert.ToSingle(utb_Carbotydrate.getValue()) < 5 || Convert.ToSingle(utb_Carbotydrate.getValue()) > 50|| 
-                Convert.ToSingle(utb_Target.getValue()) < 90 || Convert.ToSingle(utb_Target.getValue()) > 140 ))
-            {
-                _mgdlvalue = true;
-                Warning(MainForm.rm.GetString("ST_OutOfRangeFore") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"),ContentAlignment.TopLeft);
-                TargetCheck();
-            }
-            else if (Settings.Default.BG_Unit ==1 &&((Settings.Default.BG_Unit != 1 && Convert.ToSingle(utb_Maximum.getValue()) < 0 )|| 
-                Convert.ToSingle(utb_Maximum.getValue()) > 25|| 
-                Convert.ToSingle(utb_Duration.getValue()) < 0.5 || Convert.ToSingle(utb_Duration.getValue()) > 6|| 
-                Convert.ToSingle(utb_ISF.getValue()) < 20 || Convert.ToSingle(utb_ISF.getValue()) > 100|| 
-                Convert.ToSingle(utb_Carbotydrate.getValue()) < 5 || Convert.ToSingle(utb_Carbotydrate.getValue()) > 50|| 
-                Convert.ToSingle(utb_Target.getValue()) < 5 || Convert.ToSingle(utb_Target.getValue()) > 7.7 ))
-            {
-                _mmolvalue = true;
-                Warning(MainForm.rm.GetString("ST_OutOfRangeFore") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"), ContentAlignment.TopLeft);
-                TargetCheck();
-            }           
-            else
-            {
-                _B_MaxDose = Convert.ToSingle(utb_Maximum.getValue());
-                _B_DIA = Convert.ToSingle(utb_Duration.getValue());
-                _B_ISF = Convert.ToSingle(utb_ISF.getValue());
-                _B_ICR = Convert.ToSingle(utb_Carbotydrate.getValue());
-                if(Settings.Default.BG_Unit==0)
-                {
-                    _B_BGTarget = Convert.ToInt32((Convert.ToDouble(utb_Target.getValue()) )*1000);//只會存到小數點第一位，所以一律-乘1000
-                }
-                else
-                {
-                    _B_BGTarget = Convert.ToInt32((Convert.ToDouble(utb_Target.getValue()) ) * 1000*18);//只會存到小數點第一位，所以一律-乘1000再乘18
-                }              
-                MainForm._DBObj.setUserProfile_Bolus(Properties.Settings.Default.UserNo.ToString(), _B_MaxDose, _B_DIA, _B_ISF, _B_ICR, _B_BGTarget);
-                if (bGoTo)
-                {
-                    ToLogBolus();//有勾到關聯頁面
-                }
-                else {
-                    Success();
-                }
-            }
-        }
-        #region//Leave-檢查事件
-        private void utb_Maximum_Leave(object sender, EventArgs e)
-        {
-            if (!checkValue()) return;//出現異常就跳開(避免誤判氣泡問題)
-            if (utb_Maximum.getValue() != string.Empty)
-            {
-                if (Convert.ToSingle(utb_Maximum.getValue()) < 0 || Convert.ToSingle(utb_Maximum.getValue()) > 25)
-                    utb_Maximum.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "0-25" + MainForm.rm.GetString("ST_LeftParentheses") + MainForm.rm.GetString("ST_Unit_s") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
-                else
-                {
-                    utb_Maximum.SetError(false, null);
-                }
-            }
         }
 
-        private void utb_Duration_Leave(object sender, EventArgs e)
-        {
-            if (!checkValue()) return;//出現異常就跳開(避免誤判氣泡問題)
-            if (utb_Duration.getValue() != string.Empty)
-            {
-                if (Convert.ToSingle(utb_Duration.getValue()) < 0.5 || Convert.ToSingle(utb_Duration.getValue()) > 6)
-                    utb_Duration.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "0.5-6" + MainForm.rm.GetString("ST_LeftParentheses") + MainForm.rm.GetString("ST_hr") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
-                else
-                {
-                    utb_Duration.SetError(false, null);
-                }
-            }
-        }
-
-        private void utb_ISF_Leave(object sender, EventArgs e)
-        {
-            if (!checkValue()) return;//出現異常就跳開(避免誤判氣泡問題)
-            if (utb_ISF.getValue() != string.Empty)
-            {
-                if (Convert.ToSingle(utb_ISF.getValue()) < 20 || Convert.ToSingle(utb_ISF.getValue()) > 100)
-                    utb_ISF.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "20-100" + MainForm.rm.GetString("ST_LeftParentheses") + MainForm.rm.GetString("ST_mgdLU") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
-                else
-                {
-                    utb_ISF.SetError(false, null);
-                }
-            }
-        }
-
-        private void utb_Carbotydrate_Leave(object sender, EventArgs e)
-        {
-            if (!checkValue()) return;//出現異常就跳開(避免誤判氣泡問題)
-            if (utb_Carbotydrate.getValue() != string.Empty)
-            {
-                if (Convert.ToSingle(utb_Carbotydrate.getValue()) < 5 || Convert.ToSingle(utb_Carbotydrate.getValue()) > 50)
-                    utb_Carbotydrate.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "5-50" + MainForm.rm.GetString("ST_LeftParentheses") + MainForm.rm.GetString("ST_gU") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
-                else
-                {
-                    utb_Carbotydrate.SetError(false, null);
-                }
-            }
-        }
-        private void utb_Target_Leave(object sender, EventArgs e)
-        {
-            if (!checkValue()) return;//出現異常就跳開(避免誤判氣泡問題)
-            if (utb_Target.getValue() != string.Empty)
-            {
-                if (Settings.Default.BG_Unit != 1)
-                {
-                    if (Convert.ToSingle(utb_Target.getValue()) < 90 || Convert.ToSingle(utb_Target.getValue()) > 140)
-                        utb_Target.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "90-140" + MainForm.rm.GetString("ST_LeftParentheses") + General.Public_Function.getMPUnit(MPParaTypeEnum.Glucose) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
-                    else
-                    {
-                        utb_Target.SetError(false, null);
-                    }
-                }
-                else
-                {
-                    if (Convert.ToSingle(utb_Target.getValue()) < 5 || Convert.ToSingle(utb_Target.getValue()) > 7.7)
-                        utb_Target.SetError(true, MainForm.rm.GetString("ST_OutOfRangeFore") + " " + MainForm.rm.GetString("ST_LeftParentheses") + "5-7.7" + MainForm.rm.GetString("ST_LeftParentheses") + General.Public_Function.getMPUnit(MPParaTypeEnum.Glucose) + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_RightParentheses") + MainForm.rm.GetString("ST_Period") + " " + MainForm.rm.GetString("ST_OutOfRangeBack") + MainForm.rm.GetString("ST_Period"));
-                    else
-                    {
-                        utb_Target.SetError(false, null);
-                    }
-                }
-            }
-        }
         #endregion
-        /// <summary>
-        /// 紀錄元件原始大小與位置
-        /// </summary>
-        void saveUISize()
-        {
-            p_Bolus.Tag = new General.UI_info(p_Bolus);
-            pl_Comment.Tag = new General.UI_info(pl_Comment);
-            pb_Comment.Tag = new General.UI_info(pb_Comment);
-            pb_click_ok.Tag = new General.UI_info(pb_click_ok);
-            foreach (Control cls in Controls)
-            {
-                if (cls is PictureBox)
-                {
-                    ((PictureBox)cls).SizeMode = PictureBoxSizeMode.StretchImage;
-                    ((PictureBox)cls).BackgroundImageLayout = ImageLayout.Stretch;
-                }
-                General.UI_info info = new General.UI_info(cls);
-                cls.Tag = info;
-            }
-            foreach (Control cls in p_Bolus.Controls)
-            {
-                if (cls is PictureBox)
-                {
-                    ((PictureBox)cls).SizeMode = PictureBoxSizeMode.StretchImage;
-                    ((PictureBox)cls).BackgroundImageLayout = ImageLayout.Stretch;
-                }
-                General.UI_info info = new General.UI_info(cls);
-                cls.Tag = info;
-            }
-        }
-        /// <summary>
-        /// 依螢幕比例重新設定元件大小與位置
-        /// </summary>
-        internal void reloadSize()
-        {
-            setText();
-            p_Bolus.Size = General.Public_Function.getReSize(((General.UI_info)p_Bolus.Tag).getSize());
-            pl_Comment.Size = General.Public_Function.getReSize(((General.UI_info)pl_Comment.Tag).getSize());
-            pb_click_ok.Size = General.Public_Function.getReSize(((General.UI_info)pb_click_ok.Tag).getSize());
-            pb_Comment.Size = General.Public_Function.getReSize(((General.UI_info)pb_Comment.Tag).getSize());
-            foreach (Control cls in p_Bolus.Controls)
-            {
-                General.UI_info info = (General.UI_info)cls.Tag;
-                if (cls is General.UC_MultipleTexbox)
-                {
-                    ((General.UC_MultipleTexbox)cls).reloadSize();
-                }
-                if (cls is PictureBox)
-                {
-                    ((PictureBox)cls).SizeMode = PictureBoxSizeMode.StretchImage;
-                    ((PictureBox)cls).BackgroundImageLayout = ImageLayout.Stretch;
-                }
-                cls.Location = General.Public_Function.getReLocation(info.getLocalPoint());
-                cls.Size = General.Public_Function.getReSize(info.getSize());
-                cls.Font = General.Public_Function.getReFont(info.getFont());
-            }
-            pb_click_ok.Location = General.Public_Function.getReLocation(((General.UI_info)pb_click_ok.Tag).getLocalPoint());
-            pb_Comment.Location = General.Public_Function.getReLocation(((General.UI_info)pb_Comment.Tag).getLocalPoint());
-            pl_Comment.Location = General.Public_Function.getReLocation(((General.UI_info)pl_Comment.Tag).getLocalPoint());
-            pl_Comment.Padding = new Padding(General.Public_Function.getReSizeLength(iPadding));
-            p_Bolus.Location = General.Public_Function.getReLocation(((General.UI_info)p_Bolus.Tag).getLocalPoint());
-            Comment();
-            l_Maximum = Label_Multi_line(l_Maximum, utb_Maximum);
-            l_Duration = Label_Multi_line(l_Duration, utb_Duration);
-            l_ISF = Label_Multi_line(l_ISF, utb_ISF);
-            l_Carbohydrate = Label_Multi_line(l_Carbohydrate, utb_Carbotydrate);
-            l_Target = Label_Multi_line(l_Target, utb_Target);
-        }
-        /// <summary>
-        /// 文字過長時改為兩行顯示
-        /// </summary>
-        /// <param name="_Label">標題Label</param>
-        /// <param name="utb_Maximum">同列輸入格</param>
-        /// <returns></returns>
-        Label Label_Multi_line(Label _Label, General.UC_MultipleTexbox utb_Maximum)
-        {
-            SizeF textSize = General.Public_Function.getText_Length(_Label.Text, _Label.Font);
-            if (_Label.Location.X + (int)textSize.Width + 1 > utb_Maximum.Location.X)
-            {
-                _Label.AutoSize = false;
-                _Label.Location = new Point(_Label.Location.X, utb_Maximum.Location.Y);
-                _Label.Size = new Size(utb_Maximum.Location.X - _Label.Location.X - General.Public_Function.getReSizeLength(10), (int)textSize.Height * 2 + General.Public_Function.getReSizeLength(10));
-                return _Label;
-            }
-            else
-            {
-                _Label.AutoSize = true;
-                return _Label;
-            }
-        }
+
+        private System.Windows.Forms.Panel p_Bolus;
+        private System.Windows.Forms.Label l_mgdl;
+        private System.Windows.Forms.Label l_gu;
+        private System.Windows.Forms.Label l_mgdlu;
+        private System.Windows.Forms.Label l_hr;
+        private System.Windows.Forms.Label l_units;
+        private System.Windows.Forms.Label l_Target;
+        private System.Windows.Forms.Label l_Carbohydrate;
+        private System.Windows.Forms.Label l_ISF;
+        private System.Windows.Forms.Label l_Duration;
+        private System.Windows.Forms.Label l_Maximum;
+        private System.Windows.Forms.PictureBox pb_Bolus_click;
+        private System.Windows.Forms.PictureBox pb_Comment;
+        private System.Windows.Forms.PictureBox pb_click_ok;
+        private System.Windows.Forms.RichTextBox rtb_Comment;
+        private NewPCLink.General.UC_MultipleTexbox utb_Maximum;
+        private NewPCLink.General.UC_MultipleTexbox utb_Target;
+        private NewPCLink.General.UC_MultipleTexbox utb_Carbotydrate;
+        private NewPCLink.General.UC_MultipleTexbox utb_ISF;
+        private NewPCLink.General.UC_MultipleTexbox utb_Duration;
+        private System.Windows.Forms.Panel pl_Comment;
     }
 }
