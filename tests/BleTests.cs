@@ -14,7 +14,7 @@ using Xunit;
 
 namespace PcLink.Tests
 {
-    // 001 (BLE library) through the Windows Bluetooth stand-in (stubs/WinRT), with a meter simulated in the test.
+    // TeldaLorBLEPcLink (BLE library) through the Windows Bluetooth stand-in (stubs/WinRT), with a meter simulated in the test.
     public class BleTests
     {
         const string Bus = "00001524-1212-efde-1523-785feabcd123";
@@ -71,7 +71,7 @@ namespace PcLink.Tests
         [Fact]
         public void GlucoseRecordKeepsAmbientTemperatureAndExercise()
         {
-            // glucose 120 mg/dL at 2024-05-17 08:30, r3>>5 = 4 (Exercise in 001; 004 knows only 1 and 2), ambient 25 in r6
+            // glucose 120 mg/dL at 2024-05-17 08:30, r3>>5 = 4 (Exercise in TeldaLorBLEPcLink; TeldaLorPcLink knows only 1 and 2), ambient 25 in r6
             BloodGlucose bg = new BloodGlucose(new byte[] { 0xB1, 0x30, 0x1E, 0x88, 0x78, 0x00, 0x19, 0x00 });
             Assert.Equal(new DateTime(2024, 5, 17, 8, 30, 0), bg.MeasureDateTime);
             Assert.Equal(120, bg.Value);

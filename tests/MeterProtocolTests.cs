@@ -5,7 +5,7 @@ using Xunit;
 
 namespace PcLink.Tests
 {
-    // 004's frame and record rules (frames: 51 CMD D0 D1 D2 D3 A5 CS).
+    // TeldaLorPcLink's frame and record rules (frames: 51 CMD D0 D1 D2 D3 A5 CS).
     public class MeterProtocolTests
     {
         [Fact]

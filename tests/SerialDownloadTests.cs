@@ -18,7 +18,7 @@ namespace PcLink.Tests
     // Download a meter's records over a serial port, from Home: the simulated meter
     // stubs/MeterSim/meter_sim.py serves a pty linked as COM7 and announces it to the WMI stand-in (stubs/Management).
     // Mono's SerialPort opens the pty only with stubs/SerialPty's libfakemodem.so preloaded: run the tests with
-    // LD_PRELOAD=<repo>/002_NewPCLink/bin/Debug/net48/libfakemodem.so.
+    // LD_PRELOAD=<repo>/NewPCLink/bin/Debug/net48/libfakemodem.so.
     public class SerialDownloadTests
     {
         const BindingFlags Field = BindingFlags.NonPublic | BindingFlags.Instance;
@@ -177,7 +177,7 @@ namespace PcLink.Tests
             FreshUser();
             TestApp.Run(form =>
             {
-                using (new SimMeter("4216", Records))   // a glucose meter 004 knows, not in SupportMeter
+                using (new SimMeter("4216", Records))   // a glucose meter TeldaLorPcLink knows, not in SupportMeter
                     Assert.Equal(new[] { Text("H_Msg_MeterNoSupport") }, Download(form));
                 Assert.Equal(0, TestDb.Sql("SELECT * FROM MRecords").Rows.Count + TestDb.Sql("SELECT * FROM UserConnect").Rows.Count);
             });

@@ -21,7 +21,7 @@ namespace PcLink.Tests
     public class UpdateTests
     {
         const BindingFlags Field = BindingFlags.NonPublic | BindingFlags.Instance;
-        // the build's output, which holds the program as the build ships it (this project's build makes it as 002's does)
+        // the build's output, which holds the program as the build ships it (this project's build makes it as NewPCLink's does)
         static readonly string Output = Path.GetDirectoryName(typeof(UpdateTests).Assembly.Location);
         const string SiteUrl = "http://updates.example/download/pclink/MyLink/";
         static readonly ResourceManager Texts = new ResourceManager("NewPCLink.LocalResource.Teldalor", typeof(MainForm).Assembly);

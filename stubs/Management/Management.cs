@@ -1,6 +1,6 @@
-// Stand-in for System.Management (WMI), which Mono does not implement. 004 ConnectionParamUtil asks WMI for the COM
+// Stand-in for System.Management (WMI), which Mono does not implement. TeldaLorPcLink ConnectionParamUtil asks WMI for the COM
 // port of the meter's serial adapter: SELECT * FROM Win32_PnPEntity WHERE Caption LIKE '%...%' AND Caption LIKE '%(COM%'.
-// It holds only the members 004 calls, and knows only Win32_PnPEntity and its Caption. The devices are the lines of
+// It holds only the members TeldaLorPcLink calls, and knows only Win32_PnPEntity and its Caption. The devices are the lines of
 // the file named by the environment variable PCLINK_PNP_DEVICES, one caption a line, such as
 // "Silicon Labs CP210x USB to UART Bridge (COM7)"; the simulated meter (stubs/MeterSim/meter_sim.py --pnp FILE)
 // writes its line there. With the variable unset or the file absent, no device is present.

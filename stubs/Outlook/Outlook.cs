@@ -1,5 +1,5 @@
 // Stand-in for Microsoft.Office.Interop.Outlook (the Outlook host program reached through COM), which can't be had
-// here. It holds only the members 002_NewPCLink calls (LogBook/L_Export.cs): Application.CreateItem(olMailItem),
+// here. It holds only the members NewPCLink calls (LogBook/L_Export.cs): Application.CreateItem(olMailItem),
 // MailItem.To, MailItem.Attachments.Add and MailItem.Display.
 // Display keeps the mail where a run can read it, as one text file per mail in the folder named by the environment
 // variable OUTLOOK_OUTBOX (else <temp>/Outlook):

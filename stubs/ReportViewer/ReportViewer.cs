@@ -1,5 +1,5 @@
 // Stand-in for Microsoft.Reporting.WinForms (the ReportViewer control and its LocalReport), which no package serves
-// for net48 here. It holds only the members 002_NewPCLink calls (LogBook/MyLink.cs, MyLink.Designer.cs).
+// for net48 here. It holds only the members NewPCLink calls (LogBook/MyLink.cs, MyLink.Designer.cs).
 //
 // LocalReport.Render("PDF", ...) lays out the report definition (RDLC, read from the embedded resource that
 // ReportEmbeddedResource names, in the assembly that named it) with the data sources handed in, and writes the PDF

@@ -1,7 +1,7 @@
 // Stand-in for the Windows Runtime Bluetooth LE API (Windows.Devices.Bluetooth, .Bluetooth.Advertisement,
 // .Bluetooth.GenericAttributeProfile, Windows.Devices.Enumeration, Windows.Devices.Radios, Windows.Storage.Streams,
 // Windows.Security.Cryptography, Windows.Foundation), which neither Mono nor NuGet give on net48.
-// It holds only the members 001_TeldaLorBLEPcLink calls; async calls return Task<T>.
+// It holds only the members TeldaLorBLEPcLink calls; async calls return Task<T>.
 //
 // It stands for a Windows machine whose Bluetooth radio is on (off when PCLINK_BLUETOOTH=off) and on which one meter is paired. The meter is a
 // simulated meter, a TCP server at the "host:port" given by the environment variable PCLINK_BLE_METER. With the

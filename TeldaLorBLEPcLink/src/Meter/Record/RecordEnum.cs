@@ -80,7 +80,7 @@ namespace TeldaLor.BLE_PcLink.Meter.Record
         Exercise = 4,
         BedTime = 5,
         /// <summary>
-        /// HCT measured automatically with a glucose test (002 joins it to the glucose record of the same time)
+        /// HCT measured automatically with a glucose test (NewPCLink joins it to the glucose record of the same time)
         /// </summary>
         HctAuto = 6,
     }
