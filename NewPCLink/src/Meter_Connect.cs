@@ -319,8 +319,7 @@ namespace NewPCLink
                 {
                     bool isSet = false;
                     int COM_number = 0;
-                    List<string> COM_Info = new List<string>();
-                    COM_Info = getTeldalor_COM_Port_List();
+                    List<string> COM_Info = getTeldalor_COM_Port_List();
                     foreach (string tmp1 in COM_Info)
                     {
                         string AfterConvert = Regex.Replace(tmp1, "[^0-9]", "");
@@ -531,8 +530,7 @@ namespace NewPCLink
 
             if (iUserNumCount > 1)
             {
-                List<int> L_MappingUsers = new List<int>();
-                L_MappingUsers =  General.Public_Function.iMeterMappingUsers(connecting_Meter_info._stMeterMapping.Users);
+                List<int> L_MappingUsers = General.Public_Function.iMeterMappingUsers(connecting_Meter_info._stMeterMapping.Users);
 
 
                 L_MeterUserNo =  this.showChooseUser(iUserNumCount, L_MappingUsers);

@@ -302,8 +302,7 @@ namespace NewPCLink.Setting
 		private void RecordLoad()
 		{
 			this.setDispose();
-			Daily daily = new Daily();
-			daily = MainForm._DBObj.get_insulin(Settings.Default.UserNo);
+			Daily daily = MainForm._DBObj.get_insulin(Settings.Default.UserNo);
 			if (daily != null && daily.mDate != null)
 			{
 				string[] array = daily.mDate.Split(new char[]
@@ -345,8 +344,7 @@ namespace NewPCLink.Setting
 				this._dateTime = DateTime.Now;
 				this.utb__Time.setValue(Public_Function.getTimeTrans(this._dateTime));
 			}
-			stMRecords lastRecord = new stMRecords();
-			lastRecord = MainForm._DBObj.getLastRecord(Settings.Default.UserNo.ToString());
+			stMRecords lastRecord = MainForm._DBObj.getLastRecord(Settings.Default.UserNo.ToString());
 			if (lastRecord != null)
 			{
 				if (Convert.ToDateTime(lastRecord.mDate).Date == DateTime.Now.Date && Convert.ToDateTime(lastRecord.mTime).Hour * 60 + Convert.ToDateTime(lastRecord.mTime).Minute < DateTime.Now.Hour * 60 + DateTime.Now.Minute && DateTime.Now.Hour * 60 + DateTime.Now.Minute - Convert.ToDateTime(lastRecord.mTime).Hour * 60 - Convert.ToDateTime(lastRecord.mTime).Minute < 60)

@@ -95,8 +95,7 @@ namespace NewPCLink.Setting
         private void LoadCloudURL()
         {
             cloudURL_List.Clear();
-            DataTable dt = new DataTable();
-            dt = MainForm._DBObj.QueryCloudURL();
+            DataTable dt = MainForm._DBObj.QueryCloudURL();
             if (dt != null && dt.Rows.Count > 0)
             {
                 for (int i = 0; i < dt.Rows.Count; i++)

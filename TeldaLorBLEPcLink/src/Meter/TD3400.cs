@@ -220,8 +220,7 @@ namespace TeldaLor.BLE_PcLink.Meter
         public int GetRecordAmountTD3400(TD3400UserNo userNo)
         {
             int iTotalAmount = 0;
-            TD3400MeterInformation _TD3400information = new TD3400MeterInformation();
-            _TD3400information = this.TD3400Information();
+            TD3400MeterInformation _TD3400information = this.TD3400Information();
 
             switch (userNo)
             {
@@ -248,8 +247,7 @@ namespace TeldaLor.BLE_PcLink.Meter
             int iCurrentUser = 0;
             if (userNo == TD3400UserNo.CurrentUser)
             {
-                TD3400MeterInformation _TD3400information = new TD3400MeterInformation();
-                _TD3400information = this.TD3400Information();
+                TD3400MeterInformation _TD3400information = this.TD3400Information();
                 iCurrentUser = _TD3400information.iCurrentUser;
             }
             else
@@ -306,8 +304,7 @@ namespace TeldaLor.BLE_PcLink.Meter
             int iCurrentUser = 0;
             if (userNo == TD3400UserNo.CurrentUser)
             {
-                TD3400MeterInformation _TD3400information = new TD3400MeterInformation();
-                _TD3400information = this.TD3400Information();
+                TD3400MeterInformation _TD3400information = this.TD3400Information();
                 iCurrentUser = _TD3400information.iCurrentUser;
             }
             else
