@@ -285,7 +285,7 @@ namespace NewPCLink
                     SiliconLabHIDConnection SiLabConn = new SiliconLabHIDConnection(MeterVID, MeterPID);
                     if (SiLabConn.QueryDeviceAmount() > 0)
                     {
-                        HID_List.Add(((ushort)MeterVID).ToString("X").ToUpper() + "," + ((ushort)MeterPID).ToString("X").ToUpper());
+                        HID_List.Add(MeterVID.ToString("X").ToUpper() + "," + MeterPID.ToString("X").ToUpper());
                         isSet = true;
                     }
                     SiLabConn.DisconnectMeter();
@@ -293,7 +293,7 @@ namespace NewPCLink
                     SiliconLabHIDConnection STConn = new SiliconLabHIDConnection(MeterVID_ST, MeterPID_ST);
                     if (STConn.QueryDeviceAmount() > 0)
                     {
-                        HID_List.Add(((ushort)MeterVID_ST).ToString("X").ToUpper() + "," + ((ushort)MeterPID_ST).ToString("X").ToUpper());
+                        HID_List.Add(MeterVID_ST.ToString("X").ToUpper() + "," + MeterPID_ST.ToString("X").ToUpper());
                         isSet = true;
                     }
                     STConn.DisconnectMeter();
@@ -2064,7 +2064,7 @@ namespace NewPCLink
             HID_List = tmp;
             foreach (string Value in HID_List)
             {
-                if (Value.ToUpper() == ((ushort)MeterVID).ToString("X").ToUpper() + "," + ((ushort)MeterPID).ToString("X").ToUpper())
+                if (Value.ToUpper() == MeterVID.ToString("X").ToUpper() + "," + MeterPID.ToString("X").ToUpper())
                 {
                     if (ConnectMeter_HID_SiliconLab(ref ProjectNo, ref SubModel))
                     {
@@ -2073,7 +2073,7 @@ namespace NewPCLink
                     }
                 }
 
-                if (Value.ToUpper() == ((ushort)MeterVID_ST).ToString("X").ToUpper() + "," + ((ushort)MeterPID_ST).ToString("X").ToUpper())
+                if (Value.ToUpper() == MeterVID_ST.ToString("X").ToUpper() + "," + MeterPID_ST.ToString("X").ToUpper())
                 {
                     if (ConnectMeter_HID_ST(ref ProjectNo, ref SubModel))
                     {

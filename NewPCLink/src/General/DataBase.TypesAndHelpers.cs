@@ -72,7 +72,7 @@ namespace NewPCLink.General
 
             MsgDefine  Msg_Define = new MsgDefine();
             Msg_Define.MsgNo = Convert.ToInt32(dt.Rows[0]["MsgNo"].ToString());
-            Msg_Define.Msg = (string)dt.Rows[0]["Msg"].ToString();
+            Msg_Define.Msg = dt.Rows[0]["Msg"].ToString();
             Msg_Define.reserveDay = Convert.ToInt32(dt.Rows[0]["reserveDay"].ToString());
             return Msg_Define;
         }
@@ -170,7 +170,7 @@ namespace NewPCLink.General
                 _strSQL = "SELECT * FROM ReferenceValue where LangNo = @lang";
                 using (SQLiteCommand aCommand = new SQLiteCommand(_strSQL, SQL_Connection))
                 {
-                    aCommand.Parameters.AddWithValue("@lang", (object)Lang);
+                    aCommand.Parameters.AddWithValue("@lang", Lang);
                     using (SQLiteDataAdapter adptr = new SQLiteDataAdapter(aCommand))
                     {
                         adptr.Fill(dt);

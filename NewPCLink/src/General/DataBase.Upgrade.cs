@@ -579,7 +579,7 @@ namespace NewPCLink.General
             if (transaction != null && transaction.Connection == null)
                 throw new ArgumentException("transaction.Connection == null");
 
-            using (SQLiteCommand cmd = (SQLiteCommand)transaction.Connection.CreateCommand())
+            using (SQLiteCommand cmd = transaction.Connection.CreateCommand())
             {
                 cmd.CommandText = commandText;
                 AttachParameters(cmd, cmd.CommandText, paramList);

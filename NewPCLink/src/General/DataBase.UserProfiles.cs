@@ -127,9 +127,9 @@ namespace NewPCLink.General
                     item.KTUnit = (NewMSChart.Define.UnitEnum)(byte)Convert.ToInt32(dr["KTUnit"].ToString(), 16);
                     item.CHOLUnit = (NewMSChart.Define.UnitEnum)(byte)Convert.ToInt32(dr["CHOLUnit"].ToString(), 16);
                     item.UAUnit = (NewMSChart.Define.UnitEnum)(byte)Convert.ToInt32(dr["UAUnit"].ToString(), 16);
-                    item.LACUnit = (NewMSChart.Define.UnitEnum)NewMSChart.Define.UnitEnum.mgdL;
+                    item.LACUnit = NewMSChart.Define.UnitEnum.mgdL;
                     item.HbUnit = (NewMSChart.Define.UnitEnum)(byte)Convert.ToInt32(dr["HbUnit"].ToString(), 16);
-                    item.HCTUnit = (NewMSChart.Define.UnitEnum)NewMSChart.Define.UnitEnum.percent;
+                    item.HCTUnit = NewMSChart.Define.UnitEnum.percent;
                     item.TGUnit = (NewMSChart.Define.UnitEnum)(byte)Convert.ToInt32(dr["TGUnit"].ToString(), 16);
                     item.BP_Unit = (NewMSChart.Define.UnitEnum)(byte)Convert.ToInt32(dr["BP_Unit"].ToString(), 16);
                     item.IRT_Unit = (NewMSChart.Define.UnitEnum)(byte)Convert.ToInt32(dr["IRT_Unit"].ToString(), 16);

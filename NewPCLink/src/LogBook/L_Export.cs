@@ -922,9 +922,9 @@ namespace NewPCLink.LogBook
                             float fS_P = 0;
                             float vPulse = 0;
 
-                            UnitConversion.BP_MeterValueToOthers((BPParaTypeEnum)(byte)BPParaTypeEnum.SBP, Public_Function.ParameterUnit2UnitEnum_NonMP(id.iParameterType), (float)float.Parse(id.RowValue.ToString()), out fD_P);
-                            UnitConversion.BP_MeterValueToOthers((BPParaTypeEnum)(byte)BPParaTypeEnum.DBP, Public_Function.ParameterUnit2UnitEnum_NonMP(id.iParameterType2), (float)float.Parse(id.RowValue2.ToString()), out fS_P);
-                            UnitConversion.BP_MeterValueToOthers((BPParaTypeEnum)(byte)BPParaTypeEnum.HR, Public_Function.ParameterUnit2UnitEnum_NonMP(id.iParameterType3), (float)float.Parse(id.RowValue3.ToString()), out vPulse);
+                            UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.SBP, Public_Function.ParameterUnit2UnitEnum_NonMP(id.iParameterType), (float)float.Parse(id.RowValue.ToString()), out fD_P);
+                            UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.DBP, Public_Function.ParameterUnit2UnitEnum_NonMP(id.iParameterType2), (float)float.Parse(id.RowValue2.ToString()), out fS_P);
+                            UnitConversion.BP_MeterValueToOthers(BPParaTypeEnum.HR, Public_Function.ParameterUnit2UnitEnum_NonMP(id.iParameterType3), (float)float.Parse(id.RowValue3.ToString()), out vPulse);
                             value = fD_P.ToString() + "/" + fS_P.ToString() + "\r\n" + vPulse.ToString() + "";
                             value1 = fD_P.ToString();
                             value2 = fS_P.ToString();

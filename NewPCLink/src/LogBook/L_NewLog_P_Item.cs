@@ -215,7 +215,7 @@ namespace NewPCLink.LogBook
                 return null;
             else
             {
-                _edit_data.DailyValue = (float)Convert.ToSingle(utb_Type.getValue());
+                _edit_data.DailyValue = Convert.ToSingle(utb_Type.getValue());
 
                 _edit_data.dateTime = mtb_Date.DateValue.Value;
 
@@ -514,7 +514,7 @@ namespace NewPCLink.LogBook
         private void pb_cb2_Click(object sender, EventArgs e)
         {
             if (_edit_data != null)
-                _L_TimePicker = new L_TimePicker((DateTime)(_edit_data.dateTime));
+                _L_TimePicker = new L_TimePicker(_edit_data.dateTime);
             else
                 _L_TimePicker = new L_TimePicker(_time);
 
@@ -621,7 +621,7 @@ namespace NewPCLink.LogBook
 
                     if (utb_Type.getValue() != string.Empty && (utb_Type.getValue() != "," || utb_Type.getValue() != "."))
                     {
-                        _daily.mValue = (float)Convert.ToSingle(utb_Type.getValue());
+                        _daily.mValue = Convert.ToSingle(utb_Type.getValue());
                     }
 
                     if (Type == ItemEnum.InjectionItem)

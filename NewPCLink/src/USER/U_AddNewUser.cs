@@ -414,7 +414,7 @@ namespace NewPCLink.USER
             get
             {
                 CreateParams cp = base.CreateParams;
-                cp.Style &= ~(int)0x02000000; // WS_CLIPCHILDREN
+                cp.Style &= ~0x02000000; // WS_CLIPCHILDREN
                 return cp;
             }
         }

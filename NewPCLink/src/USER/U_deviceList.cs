@@ -136,7 +136,7 @@ namespace NewPCLink.USER
             {
                 for (int x = 0; x < list.Count; x++)
                 {
-                    string[] sRow = (string[])list[x];
+                    string[] sRow = list[x];
                     string sTemp = "";
                     if (sRow[2] == "" && sRow[3] == "")
                     {
@@ -261,7 +261,7 @@ namespace NewPCLink.USER
 
                 if ((e.PaintParts & DataGridViewPaintParts.ContentForeground) != 0)
                 {
-                    string[] sRow = (string[])_list[e.RowIndex];
+                    string[] sRow = _list[e.RowIndex];
                     DeviceName = sRow[0].Length;
                     string sText = e.Value.ToString();
                     string sMissNo = sText.Substring(0, DeviceName);

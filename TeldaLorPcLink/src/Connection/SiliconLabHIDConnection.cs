@@ -643,7 +643,7 @@ namespace TeldaLor.PcLink.Connection
                 {
                     haveCallHidReadApi = true;
                     total_write++;
-                    Thread.Sleep((int)TxOneByteDelayInMs);
+                    Thread.Sleep(TxOneByteDelayInMs);
                 }
                 else
                 {

@@ -258,7 +258,7 @@ namespace TeldaLor.PcLink.Meter
             int total = GetVetRecordAmount();
             for (int i = 0; i < total; i++)
             {
-                recs.Add((AbstractRecord)GetVetRecord(i));
+                recs.Add(GetVetRecord(i));
             }
             return recs;
         }

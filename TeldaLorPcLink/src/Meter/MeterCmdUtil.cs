@@ -53,7 +53,7 @@ namespace TeldaLor.PcLink.Meter
                     chksum += (cmd[i] << 8);
                 }
             }
-            return (int)(chksum & 0xffff);
+            return chksum & 0xffff;
         }
 
         /// <summary>

@@ -155,9 +155,9 @@ namespace TeldaLor.PcLink.Meter
             }
             AbstractMeter meter = null;
             if (meterTypeName == String.Empty)
-                prefix = (String)meterType.ToString().Substring(2, 2);
+                prefix = meterType.ToString().Substring(2, 2);
             else
-                prefix = (String)meterTypeName.Substring(2, 2);
+                prefix = meterTypeName.Substring(2, 2);
 
             switch (meterType)
             {
