@@ -598,7 +598,7 @@ namespace NewPCLink
 
                             foreach (var record in Meter_Records)
                             {
-                                if (((int)record.MeterType==0) && record.MeterTag == "3" && NewPCLink.Properties.Settings.Default.ActiveQC==false)
+                                if (record.MeterType == eMeterType.MP && record.MeterTag == "3" && NewPCLink.Properties.Settings.Default.ActiveQC==false)
                                 { continue; }
 
 
@@ -770,7 +770,7 @@ namespace NewPCLink
             int count = 0;
             foreach (var tmp in _stMRecord)
             {
-                if ((int)tmp.MeterType == 0 && tmp.iPara1Type == 0 && tmp.ValueRange == "0" && tmp.MeterTag!="3" && Convert.ToInt32(tmp.Para1Value) > 240)
+                if (tmp.MeterType == eMeterType.MP && tmp.iPara1Type == 0 && tmp.ValueRange == "0" && tmp.MeterTag!="3" && Convert.ToInt32(tmp.Para1Value) > 240)
                 {
                     count++;
                 }

@@ -286,9 +286,9 @@ namespace NewPCLink.LogBook
 					this.uC_dataGridView1.dataGridView1.Columns[7].HeaderText = this.sNowParameterstring2;
 					foreach (L_Logbook.Log_Records item2 in tmp)
 					{
-						if (item2.MeterType != 0 || (byte)6 != (byte)item2.iParameterType)
+						if (item2.MeterType != eMeterType.MP || (byte)6 != (byte)item2.iParameterType)
 						{
-							if (item2.MeterType == 0 && !Public_Function.isShow(item2.iParameterType))
+							if (item2.MeterType == eMeterType.MP && !Public_Function.isShow(item2.iParameterType))
 							{
 								continue;
 							}
@@ -421,7 +421,7 @@ namespace NewPCLink.LogBook
 							this.uC_dataGridView1.dataGridView1.Rows[this.uC_dataGridView1.dataGridView1.Rows.Count - 1].Resizable = DataGridViewTriState.False;
 							this.uC_dataGridView1.dataGridView1.Rows[this.uC_dataGridView1.dataGridView1.Rows.Count - 1].Cells[5].Style.Font = Public_Function.getReFont(SoftwareDefined.font_B_18);
 							this.uC_dataGridView1.dataGridView1.Rows[this.uC_dataGridView1.dataGridView1.Rows.Count - 1].Cells[7].Style.Font = Public_Function.getReFont(SoftwareDefined.font_B_18);
-							if (item2.bIs_MRecord && (item2.ValueRange == "0" || item2.MeterType != 0))
+							if (item2.bIs_MRecord && (item2.ValueRange == "0" || item2.MeterType != eMeterType.MP))
 							{
 								this.uC_dataGridView1.dataGridView1.Rows[this.uC_dataGridView1.dataGridView1.Rows.Count - 1].Cells[5].Style.ForeColor = Public_Function.getVlue_Color(MainForm._User_Profile, item2.MeterType, item2.iParameterType, item2.RowValue, item2.RowValue2, item2.RowValue3, item2.MeterTag, bIsTwoColumn: false);
 								this.uC_dataGridView1.dataGridView1.Rows[this.uC_dataGridView1.dataGridView1.Rows.Count - 1].Cells[7].Style.ForeColor = Public_Function.getVlue_Color(MainForm._User_Profile, item2.MeterType, item2.iParameterType, item2.RowValue, item2.RowValue2, item2.RowValue3, item2.MeterTag, bIsTwoColumn: true);
