@@ -241,7 +241,8 @@ namespace PcLink.Tests
         public void EditedProfileAndDownloadOptionsAreStoredAndShownAgainAfterARestart()
         {
             Seed("Bob");
-            Sql("update UserProfile set Height=70, HeightUnit=1, Weight=180, WeightUnit=1, IsClearMeterRec=0, IsSyncTime=1");
+            Sql("update UserProfile set Height=70, HeightUnit=1, Weight=180, WeightUnit=1, IsClearMeterRec=0, IsSyncTime=1, IsExistUserPic=1, UserPicExName='.png'");
+            using (Bitmap b = new Bitmap(20, 20)) b.Save(Avatar(1));
             TestApp.Run(form =>
             {
                 Open(form, "F_pb_Modify_User");
@@ -254,6 +255,9 @@ namespace PcLink.Tests
                 Assert.Equal(MainForm.rm.GetString("ST_Success"), said);
             });
             Assert.Equal("1|0|175.0|1|1", Scalar("select IsClearMeterRec||'|'||IsSyncTime||'|'||Weight||'|'||WeightUnit||'|'||HeightUnit from UserProfile"));
+            // the avatar, left alone, is kept
+            Assert.Equal("1|.png", Scalar("select IsExistUserPic||'|'||UserPicExName from UserProfile"));
+            Assert.True(File.Exists(Avatar(1)));
 
             TestApp.Run(form =>
             {
@@ -264,6 +268,7 @@ namespace PcLink.Tests
                 Assert.Equal("175", Text(Profile(m), "uC_tbWeight"));
                 Assert.Equal("1", ((UC_Combobox2)Get(Profile(m), "uC_cbWeight")).UC_NowValue.sValue);
             });
+            File.Delete(Avatar(1));
         }
 
         [Fact]
