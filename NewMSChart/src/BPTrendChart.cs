@@ -701,7 +701,7 @@ namespace NewMSChart
         /// </summary>
         private void setChartAreaBP_Fix()
         {
-            if (_Chart.ChartAreas.FindByName(_sSBPName) == null)
+            if (!_Chart.ChartAreas.Contains(_caSBP))
                 _Chart.ChartAreas.Add(_caSBP);
             _caSBP.BorderColor = _chartAppr.ChartBorderlineColor;
             _caSBP.BackColor = _chartAppr.ChartBackGroundColor;
@@ -746,7 +746,7 @@ namespace NewMSChart
             _caSBP.AxisX2.LineColor = _chartAppr.ChartBorderlineColor;
 
 
-            if (_Chart.ChartAreas.FindByName(_sDBPName) == null)
+            if (!_Chart.ChartAreas.Contains(_caDBP))
                 _Chart.ChartAreas.Add(_caDBP);
             // Aligning with the systolic area keeps the plot regions of all three panels lined up
             // on the same x range.
@@ -787,7 +787,7 @@ namespace NewMSChart
             _caDBP.AxisX2.MajorTickMark.TickMarkStyle = TickMarkStyle.None;
             _caDBP.AxisX2.LineColor = _chartAppr.ChartBorderlineColor;
 
-            if (_Chart.ChartAreas.FindByName(_sHRName) == null)
+            if (!_Chart.ChartAreas.Contains(_caHR))
                 _Chart.ChartAreas.Add(_caHR);
             _caHR.AlignWithChartArea = _sSBPName;
             _caHR.Position.Auto = false;
