@@ -34,6 +34,8 @@ namespace NewPCLink.General
 
         private string[,] MP_Table;
         private List<MPTableShow> _DataList = new List<MPTableShow>();
+        // the measures in the order of their headings in columns 1 to 6
+        private static readonly MPParaTypeEnum[] MPColumns = { MPParaTypeEnum.Ketone, MPParaTypeEnum.CHOL, MPParaTypeEnum.TG, MPParaTypeEnum.UA, MPParaTypeEnum.Lactate, MPParaTypeEnum.Hb };
 
         public bool CalculateTableData()
         {
@@ -247,7 +249,9 @@ namespace NewPCLink.General
             {
                 for (int i = 0; i < _DataList.Count; i++)
                 {
-                    MP_Table[1, i + 1] = Math.Round(_DataList[i].Avg, 1, MidpointRounding.AwayFromZero).ToString();
+                    // each measure goes in the column under its heading
+                    int col = Array.IndexOf(MPColumns, _DataList[i].showType) + 1;
+                    MP_Table[1, col] = Math.Round(_DataList[i].Avg, 1, MidpointRounding.AwayFromZero).ToString();
 
                     switch (_DataList[i].pUnit)
                     {
@@ -255,45 +259,45 @@ namespace NewPCLink.General
                         case UnitEnum.uM:
                             if (_DataList[i].showType == MPParaTypeEnum.UA&& _DataList[i].pUnit==UnitEnum.mgdL)
                             {
-                                MP_Table[2, i + 1] = (Math.Round(_DataList[i].Highest * 10) / 10).ToString();
-                                MP_Table[3, i + 1] = (Math.Round(_DataList[i].Lowest * 10) / 10).ToString();
+                                MP_Table[2, col] = (Math.Round(_DataList[i].Highest * 10) / 10).ToString();
+                                MP_Table[3, col] = (Math.Round(_DataList[i].Lowest * 10) / 10).ToString();
                             }
                             else
                             {
-                                MP_Table[2, i + 1] = Math.Floor(_DataList[i].Highest).ToString();
-                                MP_Table[3, i + 1] = Math.Floor(_DataList[i].Lowest).ToString();
+                                MP_Table[2, col] = Math.Floor(_DataList[i].Highest).ToString();
+                                MP_Table[3, col] = Math.Floor(_DataList[i].Lowest).ToString();
                             }
                             
                             break;
 
                         case UnitEnum.mg_L:
-                            MP_Table[2, i + 1] = Math.Floor(_DataList[i].Highest).ToString();
-                            MP_Table[3, i + 1] = Math.Floor(_DataList[i].Lowest).ToString();
+                            MP_Table[2, col] = Math.Floor(_DataList[i].Highest).ToString();
+                            MP_Table[3, col] = Math.Floor(_DataList[i].Lowest).ToString();
                             break;
 
                         default:
                             if (_DataList[i].showType == MPParaTypeEnum.TG)
                             {
-                                MP_Table[2, i + 1] = (Math.Round(_DataList[i].Highest * 100) / 100).ToString();
-                                MP_Table[3, i + 1] = (Math.Round(_DataList[i].Lowest * 100) / 100).ToString();
+                                MP_Table[2, col] = (Math.Round(_DataList[i].Highest * 100) / 100).ToString();
+                                MP_Table[3, col] = (Math.Round(_DataList[i].Lowest * 100) / 100).ToString();
                             }
                             else
                             {
-                                MP_Table[2, i + 1] = (Math.Round(_DataList[i].Highest * 10) / 10).ToString();
-                                MP_Table[3, i + 1] = (Math.Round(_DataList[i].Lowest * 10) / 10).ToString();
+                                MP_Table[2, col] = (Math.Round(_DataList[i].Highest * 10) / 10).ToString();
+                                MP_Table[3, col] = (Math.Round(_DataList[i].Lowest * 10) / 10).ToString();
                             }
                             break;
                     }
 
                     if (_DataList[i].showType == MPParaTypeEnum.TG && _DataList[i].pUnit == UnitEnum.mmol)
-                        MP_Table[4, i + 1] = Math.Round(_DataList[i].SD, 2, MidpointRounding.AwayFromZero).ToString();
+                        MP_Table[4, col] = Math.Round(_DataList[i].SD, 2, MidpointRounding.AwayFromZero).ToString();
                     else
-                        MP_Table[4, i + 1] = Math.Round(_DataList[i].SD, 1, MidpointRounding.AwayFromZero).ToString();
+                        MP_Table[4, col] = Math.Round(_DataList[i].SD, 1, MidpointRounding.AwayFromZero).ToString();
 
-                    MP_Table[5, i + 1] = _DataList[i].Count.ToString("D");
-                    MP_Table[6, i + 1] = Public_Function.getTargetResult(_DataList[i].Count, _DataList[i].AboveTargetCount);
-                    MP_Table[7, i + 1] = Public_Function.getTargetResult(_DataList[i].Count, _DataList[i].InTargetCount);
-                    MP_Table[8, i + 1] = Public_Function.getTargetResult(_DataList[i].Count, _DataList[i].BelowTargetCount);
+                    MP_Table[5, col] = _DataList[i].Count.ToString("D");
+                    MP_Table[6, col] = Public_Function.getTargetResult(_DataList[i].Count, _DataList[i].AboveTargetCount);
+                    MP_Table[7, col] = Public_Function.getTargetResult(_DataList[i].Count, _DataList[i].InTargetCount);
+                    MP_Table[8, col] = Public_Function.getTargetResult(_DataList[i].Count, _DataList[i].BelowTargetCount);
                 }
             }
             catch (Exception)

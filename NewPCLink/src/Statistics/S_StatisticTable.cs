@@ -37,6 +37,7 @@ namespace NewPCLink.Statistics
 
         private List<bool> _showParaList = new List<bool>();
         private int _MPParasCount = 0;
+        private List<int> _MPColumns = new List<int> { 0 };//顯示的統計表欄位: 第 0 欄與各啟用項目的欄
         private int _FirstColumnWidth = 0;//第一欄寬度
         private int _lastRowHeight = 0;//最後一列高度
 
@@ -212,7 +213,7 @@ namespace NewPCLink.Statistics
 
             for (int i = 0; i < showMpParasList.Count; i++)
             {
-                if (showMpParasList[i]) _MPParasCount++;
+                if (showMpParasList[i]) { _MPParasCount++; _MPColumns.Add(i + 1); }
             }
 
             _showParaList.Clear();
@@ -353,7 +354,7 @@ namespace NewPCLink.Statistics
                     break;
                 case QueryTableEnum.MP:
                     columnWidth = Convert.ToInt16((width - _FirstColumnWidth) / _MPParasCount);
-                    mdgv.dataGridView1.ColumnCount = _MPTable.MPColumnCount;
+                    mdgv.dataGridView1.ColumnCount = _MPColumns.Count;
                     break;
                 case QueryTableEnum.BP:
                     columnWidth = Convert.ToInt16(width / 4);
@@ -503,7 +504,7 @@ namespace NewPCLink.Statistics
                         resultRow = new string[_MPParasCount + 1];
                         for (int col_i = 0; col_i < resultRow.Length; col_i++)
                         {
-                            resultRow[col_i] = resultSet[row_i, col_i];
+                            resultRow[col_i] = resultSet[row_i, _MPColumns[col_i]];
                         }
                         dgv_MP.dataGridView1.Rows.Add(resultRow);
 
@@ -730,6 +731,9 @@ namespace NewPCLink.Statistics
             pb_Page1 = new System.Windows.Forms.PictureBox();
             pb_Page2 = new System.Windows.Forms.PictureBox();
             uC_QueryPara = new NewPCLink.General.UC_Combobox2();
+            dgv_BG = new H_dataGridView();
+            dgv_MP = new H_dataGridView();
+            dgv_Other = new H_dataGridView();
             ((System.ComponentModel.ISupportInitialize)(pb_BackGround_BG)).BeginInit();
             p_Container.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(pb_BackGround_BP)).BeginInit();

@@ -57,6 +57,11 @@ namespace NewPCLink.Statistics
         /// </summary>
         private int _MPParasCount = 0;
         /// <summary>
+        /// The statistics table's columns that the grid shows: the label column 0, then the column
+        /// of each enabled measure.
+        /// </summary>
+        private List<int> _MPColumns = new List<int> { 0 };
+        /// <summary>
         /// Height given to the bottom row so that the whole rows exactly fill the grid height; it
         /// is computed in initmdgvUI and read by Query().
         /// </summary>
@@ -232,8 +237,9 @@ namespace NewPCLink.Statistics
                     break;
                 case QueryTableEnum.MP:
                     dgv_MP.Size = General.Public_Function.getReSize(new Size(_H_dataGridViewWidth, _H_dataGridViewHeight));
-                    // Tells the grid which measure column is active before it is styled and
-                    // filled.
+                    // Tells the grid which of its columns holds the active measure before it is
+                    // styled and filled.
+                    MPIndex = _MPColumns.IndexOf(MPIndex);
                     dgv_MP.dataGridView1.setMPIndex(MPIndex);
                     initmdgvUI(dgv_MP);
                     p_Container.Controls.Add(dgv_MP);
@@ -281,7 +287,7 @@ namespace NewPCLink.Statistics
 
             for (int i = 0; i < newCountList.Count; i++)
             {
-                if (newCountList[i]) _MPParasCount++;
+                if (newCountList[i]) { _MPParasCount++; _MPColumns.Add(i + 1); }
             }
         }
 
@@ -417,7 +423,7 @@ namespace NewPCLink.Statistics
                     // - 200) / 4 = 175. _MPParasCount must not be zero here.
                     bakColumnWidth = Convert.ToInt16((bakdgvWidth - columnDate) / _MPParasCount);
                     columnDate = bakColumnWidth;
-                    mdgv.dataGridView1.ColumnCount = _MPTable.MPColumnCount;
+                    mdgv.dataGridView1.ColumnCount = _MPColumns.Count;
                     break;
                 case QueryTableEnum.BP:
                     bakColumnWidth = Convert.ToInt16(bakdgvWidth / 4);
@@ -584,10 +590,10 @@ namespace NewPCLink.Statistics
                         result = _MPTable.GetResult();
                         for (int i = 0; i < _MPTable.MPRowCount; i++)
                         {
-                            // Copies only the date column plus one cell per enabled measure
-                            // (_MPParasCount + 1), so any wider result columns are not shown.
+                            // Copies the date column plus the column of each enabled measure
+                            // (_MPParasCount + 1 cells), so disabled measures are not shown.
                             temp = new string[_MPParasCount + 1];
-                            for (int j = 0; j < temp.Length; j++) temp[j] = result[i, j];
+                            for (int j = 0; j < temp.Length; j++) temp[j] = result[i, _MPColumns[j]];
                             dgv_MP.dataGridView1.Rows.Add(temp);
                             if (i == 0) dgv_MP.dataGridView1.Rows[i].DefaultCellStyle = header;
                             else dgv_MP.dataGridView1.Rows[i].DefaultCellStyle = row;
