@@ -30,7 +30,7 @@ namespace PcLink.Tests
         }
 
         // The user's saved period is three months, so picking "1 week" is a change the page acts on.
-        static void Seed()
+        static void Seed(Action<DataBase, int> more = null)
         {
             TestDb.Fresh();
             DataBase db = new DataBase();
@@ -66,6 +66,7 @@ namespace PcLink.Tests
             db.Insert_DailyRecord(new DataBase.Daily { UserNo = u, mDate = Day(4), mTime = "18:00:00", DailyType = "2", mValue = 30, ExerciseMode = "1", Notes = "" });
             db.Insert_DailyRecord(new DataBase.Daily { UserNo = u, mDate = Day(3), mTime = "07:00:00", DailyType = "3", mValue = 6, InjectType = "1", Notes = "" });
             db.Insert_DailyRecord(new DataBase.Daily { UserNo = u, mDate = Day(2), mTime = "08:00:00", DailyType = "4", mValue = 1, MedicationName = "Metformin", MedicationType = "0", Notes = "" });
+            if (more != null) more(db, u);
             db.Close();
         }
 
@@ -80,9 +81,9 @@ namespace PcLink.Tests
         }
 
         // Starts the program, opens its statistics page on the table (as the table button does) and picks a period in the combo.
-        static void OnStatistics(DatePeriedEnum period, Action<StatisticsMain> steps)
+        static void OnStatistics(DatePeriedEnum period, Action<StatisticsMain> steps, Action<DataBase, int> more = null)
         {
-            Seed();
+            Seed(more);
             TestApp.Run(form =>
             {
                 StatisticsMain page = (StatisticsMain)Get(form, "_StatisticsMain");
@@ -329,6 +330,36 @@ namespace PcLink.Tests
                     Settings.Default.BP_Unit = (byte)UnitEnum.mmHg;
                     Settings.Default.BW_Unit = (byte)UnitEnum.kg;
                 }
+            });
+        }
+
+        // A product that shows neither ketone nor hemoglobin: the grid has a column for each other measure, cholesterol the
+        // first, under its own heading and colour. A
+        // reading tagged for a column the table doesn't show (exercise, in Finnish) counts in no column, so not in All either.
+        [Fact]
+        public void TableShowsOnlyTheEnabledMeasuresAndCountsOnlyReadingsOfItsColumns()
+        {
+            OnStatistics(DatePeriedEnum.week1, page =>
+            {
+                string[][] mp = Shown(page, SoftwareDefined.LeftTapEnum.CHOL);
+                Assert.Equal(new[] { MainForm.rm.GetString("ST_Chole"), "200" }, new[] { mp[0][1], mp[1][1] });
+                Control container = (Control)Get(Get(page, "_StatisticTable"), "p_Container");
+                Assert.Equal(System.Drawing.Color.FromArgb(241, 90, 36), ((NewPCLink.HOME.H_dataGridView)container.Controls[0]).dataGridView1[1, 1].Style.ForeColor);
+
+                int lang = Settings.Default.LangNo;
+                Settings.Default.LangNo = 5;
+                try
+                {
+                    Assert.Equal(new[] { "124.3", "190", "65", "37.5", "7", "14%(1)", "71%(5)", "14%(1)" }, Column(Shown(page, SoftwareDefined.LeftTapEnum.BG), 1));
+                }
+                finally
+                {
+                    Settings.Default.LangNo = lang;
+                }
+            }, (db, u) =>
+            {
+                TestDb.Sql("UPDATE SysDefine SET IsShowKT = '0', IsShowHb = '0'");
+                Assert.True(db.MRecords_Insert(new List<stMRecords> { Rec(u, 2, "10:00:00", MeterType.MP, 9, "200"), Rec(u, 2, "18:00:00", MeterType.MP, 0, "250", "4") }, false));
             });
         }
     }

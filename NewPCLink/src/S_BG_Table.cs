@@ -27,8 +27,8 @@ namespace NewPCLink
 
             initResultTable();
             initList();
-            getAll();
-            bResult = calculate();
+            bResult = getAll();
+            bResult = bResult && calculate();
             bResult = bResult && ConvertToResultTable();
             return bResult;
         }
@@ -149,12 +149,13 @@ namespace NewPCLink
 
                         if (NewMSChart.General.UnitConversion.MP_MeterValueToOthers(NewMSChart.DataDefine.MPParaTypeEnum.Glucose, mUnit, value, out convertValue))
                         {
-                            _DataList[0].rawData.Add(convertValue);
-                            _DataList[0].meterData.Add(value);
+                            // a reading counts in All only with a column of its own, as All's figures add up the columns'
                             for (int j = 1; j < _DataList.Count; j++)
                             {
                                 if (Convert.ToByte(_DataList[j].showType) == Convert.ToByte(BGTag))
                                 {
+                                    _DataList[0].rawData.Add(convertValue);
+                                    _DataList[0].meterData.Add(value);
                                     _DataList[j].rawData.Add(convertValue);
                                     _DataList[j].meterData.Add(value);
                                     break;
