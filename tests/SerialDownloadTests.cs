@@ -244,6 +244,17 @@ namespace PcLink.Tests
                 }
                 Assert.Equal(3, TestDb.Sql("SELECT * FROM MRecords").Rows.Count);
             });
+
+            // a database that can't store a new record: the download fails and the meter keeps the record
+            TestDb.Sql("CREATE TRIGGER refuse BEFORE INSERT ON MRecords BEGIN SELECT RAISE(ABORT, 'disk full'); END");
+            TestApp.Run(form =>
+            {
+                using (SimMeter meter = new SimMeter("4279", @"[{""time"": ""2024-05-19 21:15"", ""value"": 150, ""tag"": 0}, " + Records.Substring(1), flags: 4))
+                {
+                    Assert.Equal(new[] { Text("H_Msg_DB_Save_fail"), Text("H_Fail") }.OrderBy(m => m), Download(form, m => m.Count >= 2).OrderBy(m => m));
+                    Assert.DoesNotContain("memory cleared", meter.Log);
+                }
+            });
         }
 
         /// <summary>Answers H_Form_TargetRange by choosing a side (pb_Meter2PC or pb_PC2Meter) and OK.</summary>

@@ -633,6 +633,7 @@ namespace NewPCLink
                             if (!bResult)
                             {
                                 DownloadProgress(H_Home.DownloadProgressType.Msg_DB_Save_fail, 0, 0);
+                                _cs = CMD_status.CMD_Fail;
                             }
                         }
                         MainForm._DBObj.setUserConnect(connecting_Meter_info._stUserConnect);
@@ -644,7 +645,7 @@ namespace NewPCLink
                                 DownloadProgress(H_Home.DownloadProgressType.Msg_NoSupport_del_record, 0, 0);
                             }
                         }
-                        else _cs = DeleteRecord();
+                        else if (_cs != CMD_status.CMD_Fail) _cs = DeleteRecord();
                         if (noData)
                         {
                             DownloadProgress(H_Home.DownloadProgressType.Msg_NoData, 0, 0);
