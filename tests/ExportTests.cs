@@ -138,6 +138,13 @@ namespace PcLink.Tests
         public void ExcelExportWritesProfileLogbookAndStatisticsToDownloads()
         {
             FreshUser();
+            // a reading above the meter's range, which the logbook shows as HI
+            DataBase db = new DataBase();
+            Assert.True(db.Open());
+            Assert.True(db.MRecords_Insert(new List<stMRecords> { new stMRecords { UserNo = db.FindUserNo("Anna"), mDate = DateTime.Today.AddDays(-2).ToString("yyyy.MM.dd"),
+                mTime = "20:00:00", MeterType = eMeterType.MP, iPara1Type = 0, Para1Value = "600", iPara2Type = -1, iPara3Type = -1, MeterTag = "0", OmitTag = "0",
+                DataFrom = "0", ValueRange = "2", Notes = "after dinner", SN = "0011223344556677" } }, false));
+            db.Close();
             // PDF then CSV: the format tab also ticks the user profile
             TestApp.Run(form =>
             {
@@ -152,7 +159,14 @@ namespace PcLink.Tests
                 // the reading and the carbs amount under Value1, each with its unit and note
                 Assert.Equal(new[] { "GLU", "123", "mg/dL" }, sheets["Logbook"].Single(r => r.Contains("before breakfast")).Skip(2).Take(3));
                 Assert.Equal(new[] { "45", "grams" }, sheets["Logbook"].Single(r => r.Contains("lunch")).Skip(3).Take(2));
+                Assert.Equal(MainForm.rm.GetString("H_hi"), sheets["Logbook"].Single(r => r.Contains("after dinner"))[3]);
                 Assert.Equal(new[] { "Count", "1" }, sheets["Statistics"][6].Take(2));
+
+                // exported again with the statistics unticked: the statistics sheet holds only its period line
+                File.Delete(file);
+                Click(Get(page, "_Statistics"), "Tab_Click");
+                ClickAndAnswer(page, "pb_Right_Click");
+                Assert.Single(Sheets(Directory.GetFiles(downloads, "MyLinkPlus_Export_*.xlsx").Single())["Statistics"]);
             });
         }
 

@@ -494,6 +494,11 @@ namespace NewPCLink.LogBook
                 {
                     StatisticsTables(ReportEnum.CSV);
                 }
+                else
+                {
+                    SDataList.Clear();
+                }
+
 
             }
             //ExportType_Report_PDF
@@ -901,9 +906,9 @@ namespace NewPCLink.LogBook
                         case eMeterType.MP:
                             if (!id.ValueRange.Equals("0"))
                             {
-                                value = MainForm.rm.GetString("H_hi");
+                                value = value1 = MainForm.rm.GetString("H_hi");
                                 if (id.ValueRange.Equals("1"))
-                                    value = MainForm.rm.GetString("H_lo");
+                                    value = value1 = MainForm.rm.GetString("H_lo");
                             }
                             else
                             {
