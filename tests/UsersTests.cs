@@ -144,7 +144,12 @@ namespace PcLink.Tests
                 U_AddNewUser add = (U_AddNewUser)Page(form).Controls[0];
                 U_basic_profile p = Profile(add);
                 Fill(p, "Bob", new DateTime(1975, 7, 4));
-                // a unit picked after the value converts it: 180 cm -> 70.9 inch, 80 kg -> 176.4 lb
+                // a unit picked after a value that is no number leaves it alone; after a number it converts it: 180 cm ->
+                // 70.9 inch, 80 kg -> 176.4 lb
+                Type(p, "uC_tbHeight", "17 5");
+                Pick((UC_Combobox2)Get(p, "uC_cbHeight"), "1");
+                Assert.Equal("17 5", Text(p, "uC_tbHeight"));
+                Pick((UC_Combobox2)Get(p, "uC_cbHeight"), "0");
                 Type(p, "uC_tbHeight", "180");
                 Pick((UC_Combobox2)Get(p, "uC_cbHeight"), "1");
                 Assert.Equal("70.9", Text(p, "uC_tbHeight"));

@@ -304,10 +304,10 @@ namespace NewPCLink.USER
         private void Select_Height(string select)
         {
             Height_UnitValue = Convert.ToInt32(select);
-            if (uC_tbHeight.getValue().Trim() != string.Empty)
+            decimal height;
+            if (decimal.TryParse(uC_tbHeight.getValue().Trim(), out height))
             {
 
-                decimal height = Convert.ToDecimal(uC_tbHeight.getValue().Trim());
                 switch ((HeightUnitEnum)Height_UnitValue)
                 {
                     case HeightUnitEnum.inch:
@@ -322,10 +322,10 @@ namespace NewPCLink.USER
         private void Select_Weight(string select)
         {
             Weight_UnitValue = Convert.ToInt32(select);
-            if (uC_tbWeight.getValue().Trim() != string.Empty)
+            decimal Weight;
+            if (decimal.TryParse(uC_tbWeight.getValue().Trim(), out Weight))
             {
 
-                decimal Weight = Convert.ToDecimal(uC_tbWeight.getValue().Trim());
                 switch ((WeightUnitEnum)Weight_UnitValue)
                 {
                     case WeightUnitEnum.pound:
