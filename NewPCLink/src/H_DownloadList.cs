@@ -456,7 +456,7 @@ namespace NewPCLink
                 if (uC_dataGridView1.dataGridView1.Rows.Count > iDG_show_max)
                 {
                     uC_ScrollBar1.Visible = true;
-                    uC_ScrollBar1.SliderHeight = uC_ScrollBar1.Height - (irh) * (uC_dataGridView1.dataGridView1.Rows.Count - iDG_show_max);
+                    uC_ScrollBar1.SliderHeight = uC_ScrollBar1.Height / (uC_dataGridView1.dataGridView1.Rows.Count - iDG_show_max);
                     int ismallchange = 100 / (uC_dataGridView1.dataGridView1.Rows.Count - iDG_show_max);
                     if (ismallchange <= 0)
                         ismallchange = 1;

@@ -1752,15 +1752,15 @@ namespace NewPCLink.General
                     {
                         return Convert.ToDouble(IValue);
                     }
-                    //kg =pound/0.45359
+                    //kg =pound*0.45359
                     else if (inport_unit == WeightUnitEnum.pound)
-                        return Convert.ToSingle(Convert.ToDouble(IValue) / 0.45359);
+                        return Convert.ToSingle(Convert.ToDouble(IValue) * 0.45359);
                 }
                 else if (export_unit == WeightUnitEnum.pound)
                 {
-                    //pound =kg* 0.45359
+                    //pound =kg/ 0.45359
                     if (inport_unit == WeightUnitEnum.kg)
-                        return Convert.ToSingle(Convert.ToDouble(IValue) * 0.45359);
+                        return Convert.ToSingle(Convert.ToDouble(IValue) / 0.45359);
                     //pound*1
                     else if (inport_unit == WeightUnitEnum.pound)
                         return Convert.ToDouble(IValue);
