@@ -334,8 +334,8 @@ namespace PcLink.Tests
         }
 
         // A product that shows neither ketone nor hemoglobin: the grid has a column for each other measure, cholesterol the
-        // first, under its own heading and colour. A
-        // reading tagged for a column the table doesn't show (exercise, in Finnish) counts in no column, so not in All either.
+        // first, under its own heading and colour. A reading tagged for a column the table doesn't show (exercise, in
+        // Finnish) counts in no column, so not in All either.
         [Fact]
         public void TableShowsOnlyTheEnabledMeasuresAndCountsOnlyReadingsOfItsColumns()
         {

@@ -499,7 +499,6 @@ namespace NewPCLink.LogBook
                     SDataList.Clear();
                 }
 
-
             }
             //ExportType_Report_PDF
             if (_PDF.Typecheck())

@@ -37,7 +37,7 @@ namespace NewPCLink.Statistics
 
         private List<bool> _showParaList = new List<bool>();
         private int _MPParasCount = 0;
-        private List<int> _MPColumns = new List<int> { 0 };//顯示的統計表欄位: 第 0 欄與各啟用項目的欄
+        private List<int> _MPColumns;//顯示的統計表欄位: 第 0 欄與各啟用項目的欄
         private int _FirstColumnWidth = 0;//第一欄寬度
         private int _lastRowHeight = 0;//最後一列高度
 
@@ -210,6 +210,7 @@ namespace NewPCLink.Statistics
             showMpParasList.Add(MainForm._sysDefine.ShowParas.IsShowHb);
 
             _MPParasCount = 0;
+            _MPColumns = new List<int> { 0 };
 
             for (int i = 0; i < showMpParasList.Count; i++)
             {

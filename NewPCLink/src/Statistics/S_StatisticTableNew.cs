@@ -60,7 +60,7 @@ namespace NewPCLink.Statistics
         /// The statistics table's columns that the grid shows: the label column 0, then the column
         /// of each enabled measure.
         /// </summary>
-        private List<int> _MPColumns = new List<int> { 0 };
+        private List<int> _MPColumns;
         /// <summary>
         /// Height given to the bottom row so that the whole rows exactly fill the grid height; it
         /// is computed in initmdgvUI and read by Query().
@@ -278,6 +278,7 @@ namespace NewPCLink.Statistics
         {
             List<bool> newCountList = new List<bool>();
             _MPParasCount = 0;
+            _MPColumns = new List<int> { 0 };
             newCountList.Add(MainForm._sysDefine.ShowParas.IsShowKET);
             newCountList.Add(MainForm._sysDefine.ShowParas.IsShowCHOL);
             newCountList.Add(MainForm._sysDefine.ShowParas.IsShowTG);
