@@ -168,6 +168,15 @@ namespace PcLink.Tests
                 Assert.Equal(4, records.Rows.Count);
                 Assert.Equal(new[] { "2024.05.19 150" }, records.Rows.Cast<DataRow>().Where(r => (string)r["LastImport"] == "1").Select(r => r[0] + " " + r[1]));
                 Assert.Equal(new[] { "150" }, Shown(list));
+
+                // 40 new records where 12 rows fit: the slider is a 28th of the bar, as after a resize
+                string forty = "[" + string.Join(", ", Enumerable.Range(0, 40).Select(i =>
+                    @"{""time"": """ + new DateTime(2024, 6, 9, 20, 0, 0).AddHours(-4 * i).ToString("yyyy-MM-dd HH:mm") + @""", ""value"": " + (100 + i) + @", ""tag"": 0}")) + "]";
+                using (new SimMeter("4279", forty, flags: 4))
+                    Assert.Equal(new[] { Text("H_ImportSuccess") }, Download(form));
+                H_ScrollBar bar = Get<H_ScrollBar>(list, "uC_ScrollBar1");
+                Assert.Equal(40, Shown(list).Count());
+                Assert.Equal(bar.Height / 28, bar.SliderHeight);
             });
         }
 
