@@ -149,6 +149,9 @@ namespace PcLink.Tests
                     Assert.Equal(new double[] { 30 }, Ys(chart, "ExerciseSeries").Where(v => v > 0));
                     Assert.Equal(new double[] { 6 }, Ys(chart, "InjectionSeries"));
                     Assert.Single(chart.Series["MedicineSeries"].Points);
+                    // the 06:50 reading and the 07:00 injection fall in the same four-hour slot
+                    Assert.Equal(chart.Series["InjectionSeries"].Points[0].XValue, chart.Series["BGSeries"].Points[4].XValue);
+                    string carbs = chart.Series["CarbsSeries"].Points.Single(p => p.YValues[0] > 0).ToolTip;
                     Assert.All(new[] { "_title_Carbs", "_title_Exercise" }.Select(t => (Title)Get(Get(Get(Get(form, "_StatisticsMain"), "_BGTrendChart"), "_BGChart"), t)), t => Assert.True(chart.Titles.Contains(t) && t.Position.Height > 0));
 
                     // the after-meal and general tags off: their readings go, and their targets from the band
@@ -159,6 +162,8 @@ namespace PcLink.Tests
                     Assert.Equal(new double[] { 95, 65, 110, 120 }, Ys(chart, "BGSeries"));
                     Assert.Equal(new double[] { 70, 140 }, Band(chart, 0));
                     Assert.Equal(labels, chart.ChartAreas[0].AxisX2.CustomLabels.Count);
+                    // a month in weeks puts the carbs and the exercise entries in the same week: the carbs bar keeps its dates
+                    Assert.Equal(carbs, ChartOf(OpenCharts(form, DatePeriedEnum.month1), SoftwareDefined.LeftTapEnum.BG).Series["CarbsSeries"].Points.Single(p => p.YValues[0] > 0).ToolTip);
                     TestApp.Call(form, "F_pb_Close_Click", null, EventArgs.Empty);
                 });
                 Settings.Default.Reload();
@@ -182,6 +187,15 @@ namespace PcLink.Tests
                 Chart ket = ChartOf(page, SoftwareDefined.LeftTapEnum.KET);
                 Assert.Equal(new[] { 0.5, 0.8 }, Ys(ket, "MPSeries"));
                 Assert.Equal(new[] { 0, 0.6 }, Band(ket, 0));
+                // the 09:00 reading and the 08:00 medicine fall in the same four-hour slot
+                Assert.Equal(ket.Series["MedicineSeries"].Points.Single().XValue, ket.Series["MPSeries"].Points[1].XValue);
+                // a month in weeks puts the carbs and the exercise entries in one bar each of the same week: each bar's
+                // tooltip keeps its own dates
+                string carbs = ket.Series["CarbsSeries"].Points.Single(p => p.YValues[0] > 0).ToolTip;
+                Call(page, "UC_DatePeriod_select", ((byte)DatePeriedEnum.month1).ToString());
+                ket = ChartOf(page, SoftwareDefined.LeftTapEnum.KET);
+                Assert.Equal(carbs, ket.Series["CarbsSeries"].Points.Single(p => p.YValues[0] > 0).ToolTip);
+                Call(page, "UC_DatePeriod_select", ((byte)DatePeriedEnum.week1).ToString());
 
                 Chart bp = ChartOf(page, SoftwareDefined.LeftTapEnum.BP);
                 Assert.Equal(new double[] { 118, 135, 110 }, Ys(bp, "SBPSeries"));
@@ -316,12 +330,16 @@ namespace PcLink.Tests
                 Settings.Default.BG_Unit = (byte)UnitEnum.mmol;
                 Settings.Default.BP_Unit = (byte)UnitEnum.kPa;
                 Settings.Default.BW_Unit = (byte)UnitEnum.pound;
+                Settings.Default.Hb_Unit = (byte)UnitEnum.mmol;
                 try
                 {
                     // AC 5.2 3.6 6.6 mmol/L against 3.9-7.2; SYS 15.7 18 14.7 kPa against 12-16; 134.9 133.3 131.8 lb against 110-154
                     Assert.Equal(new[] { "0%(0)", "67%(2)", "33%(1)" }, Column(Shown(page, SoftwareDefined.LeftTapEnum.BG), 3).Skip(5));
                     Assert.Equal(new[] { "33%(1)", "67%(2)", "0%(0)" }, Column(Shown(page, SoftwareDefined.LeftTapEnum.BP), 1).Skip(5));
                     Assert.Equal(new[] { "0%(0)", "100%(3)", "0%(0)" }, Column(Shown(page, SoftwareDefined.LeftTapEnum.BW), 1).Skip(5));
+                    // hemoglobin 7.19 mmol/L against 7.45-9.93
+                    string[][] mp = Shown(page, SoftwareDefined.LeftTapEnum.CHOL);
+                    Assert.Equal(new[] { "0%(0)", "0%(0)", "100%(1)" }, Column(mp, Array.IndexOf(mp[0], MainForm.rm.GetString("G_Hb_C"))).Skip(5));
                 }
                 finally
                 {
@@ -329,7 +347,12 @@ namespace PcLink.Tests
                     Settings.Default.BG_Unit = (byte)UnitEnum.mgdL;
                     Settings.Default.BP_Unit = (byte)UnitEnum.mmHg;
                     Settings.Default.BW_Unit = (byte)UnitEnum.kg;
+                    Settings.Default.Hb_Unit = (byte)UnitEnum.gdL;
                 }
+            }, (db, u) =>
+            {
+                TestDb.Sql("UPDATE UserProfile SET TG_Hb_Lo_1_F = 7.45, TG_Hb_Hi_1_F = 9.93");
+                Assert.True(db.MRecords_Insert(new List<stMRecords> { Rec(u, 2, "11:00:00", MeterType.MP, 11, "116") }, false));
             });
         }
 

@@ -1491,11 +1491,11 @@ namespace NewMSChart
                                     {
                                         if (_DateIntervalList[j].exercise <= 0)
                                         {
-                                            _DateIntervalList[j].strFromDate = _ExerciseList[i].mDate;
-                                            _DateIntervalList[j].strEndDate = _ExerciseList[i].mDate;
+                                            _DateIntervalList[j].strExerciseFromDate = _ExerciseList[i].mDate;
+                                            _DateIntervalList[j].strExerciseEndDate = _ExerciseList[i].mDate;
                                         }
                                         else
-                                            _DateIntervalList[j].strEndDate = _ExerciseList[i].mDate;
+                                            _DateIntervalList[j].strExerciseEndDate = _ExerciseList[i].mDate;
                                     }
                                     _DateIntervalList[j].exercise += _ExerciseList[i].mValue;
                                 }
@@ -1508,11 +1508,11 @@ namespace NewMSChart
                                         {
                                             if (_DateIntervalList[j].exercise <= 0)
                                             {
-                                                _DateIntervalList[j].strFromDate = _ExerciseList[i].mDate;
-                                                _DateIntervalList[j].strEndDate = _ExerciseList[i].mDate;
+                                                _DateIntervalList[j].strExerciseFromDate = _ExerciseList[i].mDate;
+                                                _DateIntervalList[j].strExerciseEndDate = _ExerciseList[i].mDate;
                                             }
                                             else
-                                                _DateIntervalList[j].strEndDate = _ExerciseList[i].mDate;
+                                                _DateIntervalList[j].strExerciseEndDate = _ExerciseList[i].mDate;
                                         }
                                         _DateIntervalList[j].exercise += _ExerciseList[i].mValue;
                                         break;
@@ -1653,8 +1653,8 @@ namespace NewMSChart
                 TimeSpan dPoint;
                 for (int i = 0; i < _DateIntervalList.Count; i++)
                 {
-                    // Bucket i starts at X = i * MaxIntervalCount - 1.
-                    iPointXInterval = i * MaxIntervalCount - 1;
+                    // Bucket i starts at X = i * MaxIntervalCount, as in the daily series.
+                    iPointXInterval = i * MaxIntervalCount;
                     for (int j = 0; j < _DateIntervalList[i].recList.Count; j ++)
                     {
                         bMatch = false;
@@ -1681,7 +1681,7 @@ namespace NewMSChart
                             sec = dPoint.Days * 24 + dPoint.Hours;
                             // The slot index is the whole hours divided by hours per slot,
                             // floored. For example, with 6 slots of 4 hours, a reading 9 hours
-                            // into bucket 0 lands at -1 + 2 + 2 = 3.
+                            // into bucket 0 lands at 0 + 2 + 2 = 4.
                             iPointX = iPointXInterval + Convert.ToInt16(Math.Floor((double)(sec / _iIntervalHour))) + _AxisOffsetValue;
 
                             // Y is the clipped mShowValue; the real value goes into the tooltip.
@@ -1922,8 +1922,8 @@ namespace NewMSChart
                                 dataPoint = new DataPoint(iPointX, _DateIntervalList[i].exercise);
                                 if (_DateIntervalList[i].exercise > 0)
                                 {
-                                    dataPoint.ToolTip = CommonFunction.convertDBDateToShowingString(_DateIntervalList[i].strFromDate, _chartAppr.DateTimeFormat) + "~" +
-                                    CommonFunction.convertDBDateToShowingString(_DateIntervalList[i].strEndDate, _chartAppr.DateTimeFormat) + Environment.NewLine +
+                                    dataPoint.ToolTip = CommonFunction.convertDBDateToShowingString(_DateIntervalList[i].strExerciseFromDate, _chartAppr.DateTimeFormat) + "~" +
+                                    CommonFunction.convertDBDateToShowingString(_DateIntervalList[i].strExerciseEndDate, _chartAppr.DateTimeFormat) + Environment.NewLine +
                                     _DateIntervalList[i].exercise.ToString() + " " + sUnit;
                                 }
                             }

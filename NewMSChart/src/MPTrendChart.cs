@@ -709,10 +709,6 @@ namespace NewMSChart
                                     {
                                         if (_DateIntervalList[j].carbs <= 0)
                                         {
-                                            // Carbs and exercise write the same strFromDate and
-                                            // strEndDate fields, so when both are loaded the list
-                                            // processed later replaces range dates the earlier one
-                                            // set for that bucket.
                                             _DateIntervalList[j].strFromDate = _CarbsList[i].mDate;
                                             _DateIntervalList[j].strEndDate = _CarbsList[i].mDate;
                                         }
@@ -767,11 +763,11 @@ namespace NewMSChart
                                     {
                                         if (_DateIntervalList[j].exercise <= 0)
                                         {
-                                            _DateIntervalList[j].strFromDate = _ExerciseList[i].mDate;
-                                            _DateIntervalList[j].strEndDate = _ExerciseList[i].mDate;
+                                            _DateIntervalList[j].strExerciseFromDate = _ExerciseList[i].mDate;
+                                            _DateIntervalList[j].strExerciseEndDate = _ExerciseList[i].mDate;
                                         }
                                         else
-                                            _DateIntervalList[j].strEndDate = _ExerciseList[i].mDate;
+                                            _DateIntervalList[j].strExerciseEndDate = _ExerciseList[i].mDate;
                                     }
                                     _DateIntervalList[j].exercise += _ExerciseList[i].mValue;
                                 }
@@ -785,11 +781,11 @@ namespace NewMSChart
                                     {
                                         if (_DateIntervalList[j].exercise <= 0)
                                         {
-                                            _DateIntervalList[j].strFromDate = _ExerciseList[i].mDate;
-                                            _DateIntervalList[j].strEndDate = _ExerciseList[i].mDate;
+                                            _DateIntervalList[j].strExerciseFromDate = _ExerciseList[i].mDate;
+                                            _DateIntervalList[j].strExerciseEndDate = _ExerciseList[i].mDate;
                                         }
                                         else
-                                            _DateIntervalList[j].strEndDate = _ExerciseList[i].mDate;
+                                            _DateIntervalList[j].strExerciseEndDate = _ExerciseList[i].mDate;
                                     }
                                     _DateIntervalList[j].exercise += _ExerciseList[i].mValue;
                                     break;
@@ -854,9 +850,9 @@ namespace NewMSChart
                 #region setting point position
                 for (int i = 0; i < _DateIntervalList.Count; i++)
                 {
-                    // Bucket i starts at slot i * MaxIntervalCount - 1, one slot before where
-                    // showMedicine and showColumn start the same bucket.
-                    intservalIndex = i * MaxIntervalCount - 1;
+                    // Bucket i starts at slot i * MaxIntervalCount, where showMedicine and
+                    // showColumn start the same bucket.
+                    intservalIndex = i * MaxIntervalCount;
                     for (int x2 = 0; x2 < _DateIntervalList[i].recList.Count; x2++)
                     {
                         t2 = CommonFunction.convertStringToDate(_DateIntervalList[i].mDate, _chartAppr.DateTimeFormat);
@@ -866,8 +862,8 @@ namespace NewMSChart
                         // Elapsed time counts whole days and hours only; minutes are dropped, so a
                         // reading 10 hours 59 minutes in counts as 10.
                         diff = tsDiff.Days * 24 + tsDiff.Hours;
-                        // Worked example: bucket 1 with 6 slots of 4 hours starts at 5; a reading
-                        // 10 hours in lands in slot floor(10 / 4) = 2, so x = 5 + 2 + 2 = 9.
+                        // Worked example: bucket 1 with 6 slots of 4 hours starts at 6; a reading
+                        // 10 hours in lands in slot floor(10 / 4) = 2, so x = 6 + 2 + 2 = 10.
                         x = intservalIndex + Convert.ToInt16(Math.Floor(diff / _iIntervalHour)) + _AxisOffsetValue;
                         sDate = CommonFunction.convertDBDateToShowingString(
                             _DateIntervalList[i].recList[x2].mDate,
@@ -1033,9 +1029,9 @@ namespace NewMSChart
                                 {
                                     mPoint.ToolTip =
                                         CommonFunction.convertDBDateToShowingString(
-                            _DateIntervalList[i].strFromDate, _chartAppr.DateTimeFormat) + "~" +
+                            _DateIntervalList[i].strExerciseFromDate, _chartAppr.DateTimeFormat) + "~" +
                                         CommonFunction.convertDBDateToShowingString(
-                            _DateIntervalList[i].strEndDate, _chartAppr.DateTimeFormat) + Environment.NewLine +
+                            _DateIntervalList[i].strExerciseEndDate, _chartAppr.DateTimeFormat) + Environment.NewLine +
                                         _DateIntervalList[i].exercise.ToString() + " " + mDailyUnit;
                                 }
                             }

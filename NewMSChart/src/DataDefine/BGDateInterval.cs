@@ -12,5 +12,7 @@ namespace NewMSChart.DataDefine
         public float exercise;
         public string strFromDate;
         public string strEndDate;
+        public string strExerciseFromDate;
+        public string strExerciseEndDate;
     }
 }

@@ -946,13 +946,13 @@ namespace NewPCLink.General
                         case UnitEnum.mmol:
                             if (MainForm._User_Profile.Gender == eGender.Male)
                             {
-                                mLow = Convert.ToInt32(MainForm._User_Profile.TG_Hb_Lo_1);
-                                mHigh = Convert.ToInt32(MainForm._User_Profile.TG_Hb_Hi_1);
+                                mLow = Convert.ToSingle(MainForm._User_Profile.TG_Hb_Lo_1);
+                                mHigh = Convert.ToSingle(MainForm._User_Profile.TG_Hb_Hi_1);
                             }
                             else
                             {
-                                mLow = Convert.ToInt32(MainForm._User_Profile.TG_Hb_Lo_1_F);
-                                mHigh = Convert.ToInt32(MainForm._User_Profile.TG_Hb_Hi_1_F);
+                                mLow = Convert.ToSingle(MainForm._User_Profile.TG_Hb_Lo_1_F);
+                                mHigh = Convert.ToSingle(MainForm._User_Profile.TG_Hb_Hi_1_F);
                             }
                             UnitConversion.MP_MeterValueToOthers(Paras, mUnit, Pvalue, out mValue);
                             break;
